@@ -1,0 +1,11 @@
+using UnityEngine;
+using DevelopeCommon;
+
+
+public class Popup_Networking : Menu
+{
+	public Popup_Networking()
+    {
+
+    }
+}

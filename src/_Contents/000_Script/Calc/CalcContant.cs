@@ -1,0 +1,4 @@
+public class CalcContant
+{
+    public const float Figheter_Class_Constant = 1f;
+}
