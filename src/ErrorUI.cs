@@ -1,7 +1,5 @@
 using UnityEngine;
-using UnityEngine.Purchasing;
 using DevelopeCommon;
-using MyProject;
 
 public class ErrorUI : MonoBehaviour
 {

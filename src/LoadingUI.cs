@@ -120,7 +120,7 @@ public class LoadingUI : MonoBehaviour
         }
     }
 
-    public void Show(bool is_show, float time)
+    public void Show(bool is_show, float time = 0f)
     {
         _is_show = is_show;
         _show_time = time;

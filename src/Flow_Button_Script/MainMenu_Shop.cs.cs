@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DevelopeCommon;
-using Unity.Tasks;
 using net_common;
 using UnityEngine;
 

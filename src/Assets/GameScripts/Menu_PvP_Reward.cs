@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 using DevelopeCommon;
 using UnityEngine;
-using XmlDataDef;
 
 
 public class Menu_PvP_Reward : Menu

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using TNTK;
-using ECM;
 using DevelopeCommon;
 
 public class Menu_Game_NumericCombo : MonoBehaviour {

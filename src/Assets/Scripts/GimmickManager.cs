@@ -1,9 +1,5 @@
 using UnityEngine;
-using Protocol_C_NetworkCommon;
 using System.Collections.Generic;
-using GuNetWork.NetworkCommon;
-using GuOsTool;
-using ProtocolCommon;
 
 public class GimmickManager : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using DevelopeCommon;
-using TimerAction;
 using UnityEngine;
 
 public class UnitTestSos : MonoBehaviour

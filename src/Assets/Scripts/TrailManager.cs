@@ -1,5 +1,4 @@
 using DevelopeCommon;
-using LunarConsolePluginInternal;
 using System.Collections.Generic;
 using UnityEngine;
 

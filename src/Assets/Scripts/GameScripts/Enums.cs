@@ -1014,6 +1014,9 @@ public enum ENUM_TEXT{
 
 
 public enum HERO_TYPE {
+	NONE,
+	FIGHTER,
+	ASSASSIN,
 	CRELONE,
 	BLAZ,
 }
@@ -1049,6 +1052,7 @@ public enum PLAYER_STATE
 
 public enum MONSTER_STATE
 {
+	NONE,
 	IDLE,
 	ALERT,
 	RUNNING,
@@ -1059,7 +1063,25 @@ public enum MONSTER_STATE
 	USING_SKILL,
 	DYING,
 	HEALING,
-	DEAD
+	DEAD,
+	READY,
+	MOVE,
+	STAND,
+	HIT,
+	STUN,
+	DAMAGED,
+	DAMAGED_BACK,
+	ATTACK_1,
+	ATTACK_2,
+	ATTACK_3,
+	ATTACK_CHAIN,
+	SKILL_1,
+	SKILL_2,
+	SKILL_3,
+	SKILL_4,
+	SKILL_5,
+	ESCAPE,
+	EXIT
 }
 
 public enum PROJECTILE_DIRECTION_TYPE
@@ -2088,4 +2110,212 @@ public enum INVENTROY_ITEM_SLOT {
 	BLAZ_RING_SLOT2 = 20,
 	
 	COUNT
+}
+
+public enum ATTDEF_TYPE { NONE, WEAPON, ARMOR }
+
+public enum AUTO_HERO { ME, YOU }
+
+public enum AUTO_TYPE { IDLE, MOVE, ATTACK, SKILL }
+
+public enum BONE_TYPE { NONE, HEAD, PELVIS }
+
+public enum CAMERA_EFFECT { NONE, ZOOM, SIZE }
+
+public enum COMBO_STATE { TIME_GAUGE_UP, COMBO_MINUS_TIME }
+
+public enum CREATURE_TYPE { HERO, MONSTER }
+
+public enum OBJECT_TYPE { HERO, MONSTER }
+
+public enum DIALOGUE_TYPE { OK, YES_NO, YES }
+
+public enum DIR { CENTER, LEFT, RIGHT }
+
+public enum EQUIP_PART_TYPE { HAIR, UP, DOWN }
+
+public enum GAME_MODE { STAGE, INFINITE, BOSS_RAID, PVP, P2P }
+
+public enum GAME_SECTION { LOBBY, INGAME }
+
+public enum HeadUI_Type { nickname, hp, damage, status }
+
+public enum HERO_STATE {
+	NONE,
+	MOVE,
+	ATTACK_1, ATTACK_2, ATTACK_3, ATTACK_4,
+	SKILL_1, SKILL_2, SKILL_3, SKILL_4, SKILL_5,
+	HIT,
+	DAMAGED_BACK,
+	STUN,
+	DIE,
+	VICTORY,
+	COMBO_SUCCESS,
+}
+
+public enum HERO_ANIMATION_TYPE {
+	IDLE,
+	MOVE,
+	ATTACK_1, ATTACK_2, ATTACK_3, ATTACK_4,
+	SKILL_1, SKILL_2, SKILL_3, SKILL_4, SKILL_5,
+	HIT,
+	HIT_LOOP,
+	STUN,
+	DIE,
+	VICTORY,
+	COMBO_SUCCESS,
+}
+
+public enum HERO_AUTO_STATE { NONE, IDLE, MOVE_TO_TARGET, ATTACK, HIT, DIE }
+
+public enum INSTANCE_STATUS { INSTANTIATE, ACTIVE, INACTIVE, SLEEP }
+
+public enum ITEM_INGAME_BTN_TYPE { NONE, USE, BUY, CANCEL }
+
+public enum ITEM_TYPE {
+	NONE,
+	SPIRIT,
+	CROWN,
+	HEART,
+	CONSUME_SPIRIT,
+	CONSUME_EXP,
+	CONSUME_GRINDER,
+	CONSUME_REFINE_KIT,
+	ELEMENTAL_FIRE,
+	ELEMENTAL_WATER,
+	ELEMENTAL_WIND,
+	ELEMENTAL_EARTH,
+	NOT_ELEMENTAL,
+	PET_1,
+	PET_2,
+	PET_3,
+	PET_4,
+	PACKAGE,
+	DAILY_PACKAGE_1,
+}
+
+public enum LOADING_STATUS { READY, LOAINDG, COMPLETE }
+
+public enum MISSION_TYPE {
+	NONE,
+	GAME_PLAYED,
+	MONSTER_KILL,
+	MIDDLE_BOSS_MONSTER_KILL,
+	SPIRIT_GET,
+	ELEMENTAL_GET,
+	CONSUME_ITEM_USE,
+	HEART_USE,
+	GOLD_BOX_OPEN,
+	GAWI_BAWI_BO_PLAY,
+	PVP_WIN,
+}
+
+public enum MONSTER_ANIMATION_TYPE {
+	IDLE_1, IDLE_2,
+	WALK,
+	ATTACK_1, ATTACK_2, ATTACK_3,
+	SKILL_1, SKILL_2, SKILL_3, SKILL_4, SKILL_5,
+	HIT,
+	STUN,
+	DEAD,
+}
+
+public enum MONSTER_SCRIPT_TYPE { NONE, MONSTER_NORMAL, MONSTER_BOSS, MONSTER_ETC }
+
+public enum PROJECTILE_TYPE { }
+
+public enum SERVER_TYPE { SERVER_AMAZON, SERVER_TEST_1, SERVER_TEST_2 }
+
+public enum SKILL_ACTION_TYPE { SELF, PROJECTILE }
+
+public enum SKILL_BTN_TYPE { NONE, SKILL_1, SKILL_2, SKILL_3, SKILL_4, SKILL_5 }
+
+public enum SlotBoxKind { bronze_box, silver_box, gold_box }
+
+public enum STAT_TYPE {
+	HP,
+	ATTACK,
+	DEFENCE,
+	ACCURACY,
+	AVOID,
+	CRITICAL_PROBABILITY,
+	CRITICAL_RATIO,
+	CRITICAL_DEFENCE_RATIO,
+	ATTACK_PROPERY_RATE,
+	DEFENCE_PROPERTY_RATE,
+	EXP_RATE,
+	SPIRIT_RATE,
+}
+
+[System.Flags]
+public enum STATUS_EFFECT_PROPERTY {
+	STIFF				= 1 << 0,
+	STUN				= 1 << 1,
+	SLOW				= 1 << 2,
+	POISON				= 1 << 3,
+	HOLD				= 1 << 4,
+	DISARM				= 1 << 5,
+	KNOCK_BACK			= 1 << 6,
+	ATTACK_POWER_UP		= 1 << 7,
+	SELF_INVINCIBILITY	= 1 << 8,
+	RANGE_DAMAGE		= 1 << 9,
+	HEAL				= 1 << 10,
+	ATTACK_PROVIDE		= 1 << 11,
+}
+
+public enum STATUS_EFFECT_TRIGGER { ALWAYSE, COLLIDER }
+
+public enum TAB_TYPE { CROWN, HEART, CONSUME }
+
+public enum TEXT_NATION { NONE, KOREA, USA, CHINA, JAPAN, TAIWAN, THAILAND, SPAIN }
+
+public enum PopupKind {
+	Pause,
+	Abandon,
+	Narration,
+	Stage,
+	Stage_buff,
+	Boss_stage,
+	Boss_start,
+	Infinity_select,
+	Infinity_start,
+	Result_sucess,
+	Result_fail,
+	Result_boss,
+	Result_infinity,
+	PvP,
+	PvP_reward,
+	Dialogue_pvp,
+	Hero,
+	Pet,
+	Bag,
+	Mail,
+	Event,
+	Option,
+	ABC,
+	Daily_check,
+	Mission,
+	Shop,
+	Shop_count,
+	Synobsys,
+	RandomBox,
+	RandomBox_dialogue,
+	RandomBox_reward,
+}
+
+public enum ENUM_ASSET_BUNDLE_INST { ab_inst_ui }
+
+public enum ENUM_ASSET_BUNDLE_INST_UI { ui_game_result_fail }
+
+public enum ENUM_SCRIPTABLE { stage, stage_infinite, stage_boss, s_boss, item, hero_skill, skill_lock }
+
+public enum ENUM_SPRITE { fighter_icon, assassin_icon }
+
+public enum ENUM_OBJECT {
+	Panel_Info, PvP_Panel_Info, UserID, Job, Lv, back, gauge, Label, Sprite,
+	panel_warning, hp_warning,
+	btn_attack, btn_skill_01, btn_skill_02, btn_skill_03, btn_skill_04, btn_skill_05,
+	btn_lobby, btn_lobby_auto, auto_blink, btn_lobby_auto_skill, auto_skill, btn_show_free, btn_pvp_tag, btn_zoom, _zoom,
+	label_main, label_timer, label_timer_pvp, label_fps, label_debug,
+	Joystick, sp_left_arrow, sp_right_arrow, consume_icon_root, panel_combo_chain,
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PlaymakerVariable;
 using DevelopeCommon;
 using System;
 using System.Linq;

@@ -6,7 +6,7 @@ using System.Text;
 
 using DevelopeCommon;
 
-public class HelperClass
+public static class HelperClass
 {
     private static Scriptable_Text _scriptable_text = null;
     private static List<Data_Mail> _list_data_mail = new List<Data_Mail>();
@@ -498,7 +498,7 @@ public class HelperClass
 
     
     #region ----Daily Reward               
-    public static int GetWeekNumberOfMonth(DateTime date)
+    public static int GetWeekNumberOfMonth(this DateTime date)
     {
         date = date.Date;
         DateTime firstMonthDay = new DateTime(date.Year, date.Month, 1);

@@ -214,7 +214,7 @@ public class HeartChargeManager : MonoBehaviour
     {
         if (IsUpdate == false) return;
 
-        if (MainGame.Inst.Game_Section == STATE_GAME_SESSION.MAIN_MENU)
+        if (MainGame.Inst.Game_Section == GAME_SECTION.LOBBY)
         {
             if (_label_heart == null) return;
 

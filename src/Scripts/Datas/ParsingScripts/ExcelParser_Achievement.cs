@@ -3,7 +3,6 @@ using UnityEngine;
 
 
 using LitJson;
-using SimpleDebugCommon;
 
 
 [System.Serializable]

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using DevelopeCommon;
 using System;
-using GameDataEditor;
 
 public class Menu_Game_Result_Infinity : Menu
 {

@@ -39,6 +39,9 @@ public class CONSTANT
 
     public const string FIGHTER_ASSET_NAME      = "pc_m_1_ab";
     public const string ASSASSIN_ASSET_NAME    = "pc_f_1_ab";
+
+    public const string AB_INST_FX              = "ab_inst_fx";
+    public const string SKILL_LOCK              = "skill_lock";
 }
 
 public class GAME_EVENT

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using DevelopeCommon;
 using net_common;
-using gu_net_common;
 using UnityEngine.SceneManagement;
 
 public class StateLogin : State

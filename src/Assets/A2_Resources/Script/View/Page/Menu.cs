@@ -144,12 +144,12 @@ public class Menu : MonoBehaviour {
 		DoLinkStateToMenu();
 	}
 
-	public void RefreshUI(string event_name)
+	public void RefreshUI(string event_name = "")
 	{
 		DoRefreshUI(event_name);
 	}
 
-	public void Show( bool is_show , float time  )
+	public void Show( bool is_show , float time = 0f )
 	{
 		_is_show = is_show;
 		_show_time = time;

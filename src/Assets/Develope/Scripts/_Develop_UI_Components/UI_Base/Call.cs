@@ -1,0 +1,4 @@
+namespace DevelopeCommon
+{
+	public delegate void Call();
+}

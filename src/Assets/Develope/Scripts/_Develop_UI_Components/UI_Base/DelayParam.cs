@@ -1,0 +1,6 @@
+namespace DevelopeCommon
+{
+	public class DelayParam
+	{
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using DevelopeCommon;
+
+public class ShaderReset : MonoBehaviour
+{
+	void Start()
+	{
+		DevCommon.ResetSahder(gameObject);
+	}
+}

@@ -1,0 +1,5 @@
+public class AutoHeroDeadInfo
+{
+    public AUTO_HERO auto_hero;
+    public int hero_count;
+}
