@@ -16,7 +16,7 @@ namespace UnityEngine
 		static string s_persistent;
 		public static string persistentDataPath
 		{
-			get => s_persistent ??= Environment.GetEnvironmentVariable("GAME_DATA_PATH") is string p && p != "" ? p : Path.Combine(Environment.CurrentDirectory, "save");
+			get => Directory.CreateDirectory(s_persistent ??= Environment.GetEnvironmentVariable("GAME_DATA_PATH") is string p && p != "" ? p : Path.Combine(Environment.CurrentDirectory, "save")).FullName;
 			set => s_persistent = value;
 		}
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;

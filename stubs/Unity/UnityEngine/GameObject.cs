@@ -114,9 +114,33 @@ namespace UnityEngine
 		internal Component AttachComponent(Type type)
 		{
 			var c = (Component)Activator.CreateInstance(type, true);
+			if (type.Assembly != typeof(GameObject).Assembly) SerializedDefaults(c, 0);
 			c._game_object = this;
 			_components.Add(c);
 			return c;
+		}
+
+		// Unity's serializer never leaves a serialized field of a scene component null: strings are empty,
+		// arrays and lists empty, and [Serializable] classes constructed.
+		static void SerializedDefaults(object target, int depth)
+		{
+			if (depth > 6) return;
+			for (var t = target.GetType(); t != null && t != typeof(Component) && t != typeof(object); t = t.BaseType)
+				foreach (var f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+				{
+					if (f.GetValue(target) != null || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
+					var ft = f.FieldType;
+					object value = null;
+					if (ft == typeof(string)) value = "";
+					else if (ft.IsArray) value = Array.CreateInstance(ft.GetElementType(), 0);
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) value = Activator.CreateInstance(ft);
+					else if (ft.IsClass && !ft.IsAbstract && ft.IsSerializable && !typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
+					{
+						value = Activator.CreateInstance(ft);
+						SerializedDefaults(value, depth + 1);
+					}
+					if (value != null) f.SetValue(target, value);
+				}
 		}
 
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));

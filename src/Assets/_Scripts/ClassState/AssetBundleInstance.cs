@@ -61,11 +61,41 @@ public class AssetBundleInstance : MonoBehaviour
 		T scriptable_object = ScriptableObject.CreateInstance<T>();
 		scriptable_object.name = asset_name;
 
-		IScriptableObject data = scriptable_object as IScriptableObject;
-		if (data != null)
-			data.SetData(text_asset.text);
+		// 배열이면 SetData, 객체이면 시트 이름(SetAnimationSettingData ...)마다 그 메소드로 읽는다
+		JSONObject json = new JSONObject(text_asset.text);
+		if (json.type == JSONObject.Type.OBJECT)
+		{
+			createRows(scriptable_object, json.list[0].list.Count);
+			for (int i = 0; i < json.keys.Count; i++)
+				callSetter(scriptable_object, json.keys[i], json.list[i].Print());
+		}
+		else
+		{
+			callSetter(scriptable_object, "SetData", text_asset.text);
+		}
 
 		callback(scriptable_object);
+	}
+
+	private void callSetter(ScriptableObject scriptable_object, string setter_name, string json_data_txt)
+	{
+		System.Reflection.MethodInfo setter = scriptable_object.GetType().GetMethod(setter_name, new System.Type[] { typeof(string) });
+		if (setter == null)
+			Debug.LogError(string.Format("AssetBundleInstance : {0}.{1} not found", scriptable_object.GetType().Name, setter_name));
+		else
+			setter.Invoke(scriptable_object, new object[] { json_data_txt });
+	}
+
+	// 시트가 채우기만 하는 표(Scriptable_Hero)는 임포터가 행을 먼저 만들어 두었다
+	private void createRows(ScriptableObject scriptable_object, int count)
+	{
+		System.Reflection.FieldInfo rows = scriptable_object.GetType().GetField("_arr_data");
+		if (rows == null || rows.GetValue(scriptable_object) != null || !rows.FieldType.IsArray)
+			return;
+		System.Array arr = System.Array.CreateInstance(rows.FieldType.GetElementType(), count);
+		for (int i = 0; i < count; i++)
+			arr.SetValue(System.Activator.CreateInstance(rows.FieldType.GetElementType()), i);
+		rows.SetValue(scriptable_object, arr);
 	}
 
 	private AssetBundle getAssetBundle(string asset_bundle_name)

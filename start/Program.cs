@@ -1,0 +1,86 @@
+// The start program: Unity's part and no more. It builds the game scene (Scene.cs), runs frames, and takes the
+// player's input from standard input, one command a line:
+//   click <button name> | key <KeyCode> | type <input name> <text> | wait <seconds> | look | quit
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		Scene.Build();
+		Player.Run(Console.In, Console.Out);
+		return 0;
+	}
+}
+
+public static class Player
+{
+	// Runs the commands until quit (or until the game quits); each command is followed by one frame.
+	public static void Run(TextReader input, TextWriter output)
+	{
+		EngineLoop.Tick();
+		string line;
+		while (!EngineLoop.IsQuitRequested && (line = input.ReadLine()) != null)
+		{
+			string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0) continue;
+			output.WriteLine("> " + line.Trim());
+			switch (words[0])
+			{
+				case "click": Click(words.Length > 1 ? words[1] : "", output); break;
+				case "key": Input.SetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); EngineLoop.Tick(); break;
+				case "type": Type(words[1], words.Length > 2 ? words[2] : "", output); break;
+				case "wait": EngineLoop.RunSeconds(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
+				case "look": Look(output); break;
+				case "quit": Application.Quit(); break;
+				default: output.WriteLine("unknown command: " + words[0]); break;
+			}
+			EngineLoop.Tick();
+		}
+		if (!EngineLoop.IsQuitRequested) Application.Quit();
+		EngineLoop.Tick();
+	}
+
+	static T Active<T>(string name) where T : Component
+	{
+		return GameObject.AllRoots().SelectMany(r => r.GetComponentsInChildren<T>())
+			.LastOrDefault(c => c.gameObject.name == name && c.gameObject.activeInHierarchy);
+	}
+
+	static void Click(string name, TextWriter output)
+	{
+		UIButton button = Active<UIButton>(name);
+		if (button == null) output.WriteLine("no active button " + name);
+		else button.Click();
+	}
+
+	static void Type(string name, string text, TextWriter output)
+	{
+		UIInput field = Active<UIInput>(name);
+		if (field == null) output.WriteLine("no active input " + name);
+		else field.value = text;
+	}
+
+	// The screen: every active label and sprite under the UI roots.
+	public static void Look(TextWriter output)
+	{
+		foreach (GameObject root in GameObject.AllRoots().Where(r => r.name.StartsWith("UI Root") && r.activeInHierarchy))
+			Print(root.transform, "", output);
+	}
+
+	static void Print(Transform tm, string path, TextWriter output)
+	{
+		path = path.Length == 0 ? tm.name : path + "/" + tm.name;
+		UILabel label = tm.GetComponent<UILabel>();
+		UISprite sprite = tm.GetComponent<UISprite>();
+		UIButton button = tm.GetComponent<UIButton>();
+		if (label != null && label.enabled) output.WriteLine(path + " \"" + label.text + "\"");
+		else if (button != null) output.WriteLine(path + (button.isEnabled ? " [button]" : " [button, disabled]"));
+		else if (sprite != null && sprite.enabled) output.WriteLine(path + " [" + sprite.spriteName + "]");
+		for (int i = 0; i < tm.childCount; i++)
+			if (tm.GetChild(i).gameObject.activeSelf) Print(tm.GetChild(i), path, output);
+	}
+}
