@@ -10,6 +10,7 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
+		if (args.Length > 1 && args[0] == "--component") return Tools.Run(args[1], Console.In, Console.Out);
 		Scene.Build();
 		Player.Run(Console.In, Console.Out);
 		return 0;

@@ -26,7 +26,9 @@ public static class Scene
 	{
 		var camera = Root("Main Camera");
 		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		var main_camera = camera.AddComponent<Camera>();
+		camera.transform.position = new Vector3(0f, 3f, -15f);
+		camera.AddComponent<Camera_Move>();
 		var world = Root("World");
 
 		var layer_1 = Root("UI Root_Layer1");
@@ -53,10 +55,40 @@ public static class Scene
 			typeof(PluginManager), typeof(GameClient), typeof(PVPClient), typeof(RandomBoxSlotManager), typeof(StageStarSaveManager),
 			typeof(PvPCountManager), typeof(NewCheckManager), typeof(AchievementManager), typeof(MissionCountManager),
 			typeof(StatGraphData), typeof(EtcGraphData), typeof(AnimationCurveData), typeof(NguiTweenManager),
-			typeof(ProjectileManager) })
+			typeof(ProjectileManager), typeof(MonsterManager), typeof(MonsterSpawnManager), typeof(InfiniteSpawnManager),
+			typeof(BossSpawnManager), typeof(GimmickManager), typeof(GimmickEffectManager), typeof(ComboChainManager),
+			typeof(NarrationManager), typeof(DebuffManager), typeof(HeadUI), typeof(DebuffUI) })
 		{
 			Make(type.Name, managers).AddComponent(type);
 		}
+		foreach (var manager in managers.GetComponentsInChildren<MonoBehaviour>(true)) Tools.Settings(manager);
+
+		// the project's layer collision matrix: monster and boss weapons reach only the hero; the hero's weapon skips plain objects and weapons
+		foreach (string layer in new[] { "Default", "hero_weapon", "monster", "boss", "semiboss", "monster_weapon", "boss_weapon", "gimmick_box" })
+			foreach (string weapon in new[] { "monster_weapon", "boss_weapon" })
+				Physics.IgnoreLayerCollision(LayerMask.NameToLayer(layer), LayerMask.NameToLayer(weapon));
+		Physics.IgnoreLayerCollision(LayerMask.NameToLayer("hero_weapon"), 0);
+		Physics.IgnoreLayerCollision(LayerMask.NameToLayer("hero_weapon"), LayerMask.NameToLayer("hero_weapon"));
+
+		// in-game: the joystick the hero looks up by tag, the coin spawner, the combo counter under layer 3
+		Make("joystick", layer_1).AddComponent<UIJoystick>().gameObject.tag = "joystic";
+		var coin_creator = Make("CoinCreator", managers).AddComponent<CoinCreator>();
+		coin_creator._origin_coin = Make("coin", coin_creator.gameObject);
+		coin_creator._origin_coin2 = Make("coin2", coin_creator.gameObject);
+		foreach (var coin in new[] { coin_creator._origin_coin, coin_creator._origin_coin2 })
+		{
+			coin.AddComponent<MeshRenderer>();
+			coin.AddComponent<TrailRenderer>();
+			coin.AddComponent<Rigidbody>();
+		}
+		coin_creator._main_camera = main_camera;
+		coin_creator._ngui_camera = ngui_camera;
+		var combo_back = Make("combo_back", layer_3);
+		Make("number", Make("combo_count", combo_back)).AddComponent<UILabel>();
+		Make("Remain", combo_back).AddComponent<UILabel>();
+		Make("Label", Make("combo_attack", combo_back)).AddComponent<UILabel>();
+		var playmaker = Make("PlaymakerManager", managers).AddComponent<PlaymakerManager>();
+		playmaker.numeric_combo_back = combo_back;
 
 		var main = Root("MainGame");
 		var main_game = main.AddComponent<MainGame>();

@@ -54,10 +54,48 @@ public class GameClient : MonoBehaviour
 	}
 
 	public void ConnectAuth( string host , int port ,  string server_name, System.Action< bool > callback  ) {
+		_callback_connect_Auth = callback;
+
+		Connect( host , port , server_name );
+
+		DelayFunCallScale.Inst.CallBack(
+			2.0f ,
+			new DelayParam() ,
+			(param)=>
+			{
+				if ( _callback_connect_Auth != null ) {
+					_callback_connect_Auth( false );
+					_callback_connect_Auth = null;
+				}
+			} );
 	}
 
 	public void ConnectGame( string host , int port ,  string server_name, System.Action< bool > callback  )
 	{
+		_callback_connect_Game = callback;
+
+		Connect( host , port , server_name );
+
+		DelayFunCallScale.Inst.CallBack(
+			2.0f ,
+			new DelayParam() ,
+			(param)=>
+			{
+				if ( _callback_connect_Game != null ) {
+					_callback_connect_Game( false );
+					_callback_connect_Game = null;
+				}
+			} );
+	}
+
+	void Connect( string host , int port , string server_name ) {
+		if ( _net_client != null ) {
+			_net_client.Shutdown( "bye" );
+		}
+
+		_net_client = new NetClient( new NetPeerConfiguration( server_name ) );
+		_net_client.Start();
+		_net_client.Connect( host , port );
 	}
 
 	public void Disconnect( System.Action< bool > callback ) {
@@ -335,15 +373,40 @@ public class GameClient : MonoBehaviour
 
     public void ReqLogin(ST_User_Info user_info , System.Action< ST_User_Info , string > callback )
     {
-  
+		_callback_login = callback;
+
+		var outmsg = _net_client.CreateMessage();
+		outmsg.Write( (byte) GamePacketType.C2S_LOGIN );
+		outmsg.Write( user_info.StructToByte() );
+		outmsg.Write( HelperClass.GetHeroInfoStruct( HERO_TYPE.FIGHTER ).StructToByte() );
+		outmsg.Write( HelperClass.GetHeroInfoStruct( HERO_TYPE.ASSASSIN ).StructToByte() );
+
+		_net_client.SendMessage( outmsg , NetDeliveryMethod.ReliableOrdered );
+
+		_net_client.FlushSendQueue();
     }
 
 	public void ReqMail( string user_id , System.Action< string > callback ) {
+		var outmsg = _net_client.CreateMessage();
+		outmsg.Write( (byte) GamePacketType.C2S_MAIL );
+		outmsg.Write( user_id );
 
+		_net_client.SendMessage( outmsg , NetDeliveryMethod.ReliableOrdered );
+
+		_net_client.FlushSendQueue();
 	}
 
 	public void ReqMailAccept( string user_id , string mail_str , System.Action< string > callback ) {
+		_callback_mail_accept = callback;
 
+		var outmsg = _net_client.CreateMessage();
+		outmsg.Write( (byte) GamePacketType.C2S_MAIL_ACCEPT );
+		outmsg.Write( user_id );
+		outmsg.Write( mail_str );
+
+		_net_client.SendMessage( outmsg , NetDeliveryMethod.ReliableOrdered );
+
+		_net_client.FlushSendQueue();
 	}
     
     void ReqLoginTest()
@@ -352,17 +415,43 @@ public class GameClient : MonoBehaviour
     }
     
 	public void ReqHeroInfo( int user_index , System.Action< bool , ST_Hero_Info , ST_Hero_Info > callback ) {
+		_callback_hero_info = callback;
 
+		var outmsg = _net_client.CreateMessage();
+		outmsg.Write( (byte) GamePacketType.C2S_HERO_INFO );
+		outmsg.Write( user_index );
+
+		_net_client.SendMessage( outmsg , NetDeliveryMethod.ReliableOrdered );
+
+		_net_client.FlushSendQueue();
     }
 
     public void ReqCurHeroInfoToServer()
     {
-  
+		if ( _net_client == null ) {
+			return;
+		}
+
+		var outmsg = _net_client.CreateMessage();
+		outmsg.Write( (byte) GamePacketType.C2S_CUR_HERO_INFO );
+		outmsg.Write( HelperClass.GetHeroInfoStruct( HERO_TYPE.FIGHTER ).StructToByte() );
+		outmsg.Write( HelperClass.GetHeroInfoStruct( HERO_TYPE.ASSASSIN ).StructToByte() );
+
+		_net_client.SendMessage( outmsg , NetDeliveryMethod.ReliableOrdered );
+
+		_net_client.FlushSendQueue();
     }
     
     public void Update_GCM_ID(string user_id, string gcm_registration_id)
     {
-        
+		var outmsg = _net_client.CreateMessage();
+		outmsg.Write( (byte) GamePacketType.C2S_UPDATE_GCM_ID );
+		outmsg.Write( user_id );
+		outmsg.Write( gcm_registration_id );
+
+		_net_client.SendMessage( outmsg , NetDeliveryMethod.ReliableOrdered );
+
+		_net_client.FlushSendQueue();
     }
 
 	public void Link_Google_ID(bool over_write,  string google_id )

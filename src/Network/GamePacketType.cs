@@ -9,7 +9,7 @@ namespace net_common
 		S2C_AUTH_GAME_SERVER,		// string game server host
 
 		// game server
-		C2S_LOGIN,					// ST_User_Info
+		C2S_LOGIN,					// ST_User_Info, ST_Hero_Info fighter, ST_Hero_Info assassin
 		S2C_LOGIN,					// string server game version, ST_User_Info
 		C2S_MAIL,					// string user_id
 		S2C_MAIL,					// string mail

@@ -21,7 +21,7 @@ class GameServer : Server
 		switch (type)
 		{
 			case GamePacketType.C2S_LOGIN:
-				Login(from, ReadStruct<ST_User_Info>(im));
+				Login(from, ReadStruct<ST_User_Info>(im), ReadStruct<ST_Hero_Info>(im), ReadStruct<ST_Hero_Info>(im));
 				break;
 
 			case GamePacketType.C2S_MAIL:
@@ -102,20 +102,19 @@ class GameServer : Server
 	}
 
 	// The account is found by index, else by id, else made. A client at least as new as the server's copy
-	// replaces it, but for the server's index, guest id and mail.
-	void Login(NetConnection from, ST_User_Info info)
+	// replaces it and its heroes, but for the server's index, guest id and mail.
+	void Login(NetConnection from, ST_User_Info info, ST_Hero_Info fighter, ST_Hero_Info assassin)
 	{
-		User user = _users.Find(info.user_index) ?? _users.FindById(info.user_id);
-		if (user == null)
-		{
-			user = _users.Create(info);
-		}
-		else if (info.version >= user.info.version)
+		User user = _users.Find(info.user_index) ?? _users.FindById(info.user_id) ?? _users.Create(info);
+		if (info.version >= user.info.version)
 		{
 			info.user_index = user.info.user_index;
 			info.guest_id = user.info.guest_id;
 			info.mail = user.info.mail;
 			user.info = info;
+			fighter.user_index = assassin.user_index = info.user_index;
+			user.fighter = fighter;
+			user.assassin = assassin;
 		}
 		_sessions[from] = user;
 

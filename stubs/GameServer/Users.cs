@@ -20,6 +20,9 @@ class User
 class Users
 {
 	readonly List<User> _list = new List<User>();
+	readonly string _new_account_mail;
+
+	public Users(string new_account_mail) => _new_account_mail = new_account_mail;
 
 	public IReadOnlyList<User> All => _list;
 
@@ -29,17 +32,15 @@ class Users
 
 	public User FindByGoogleId(string google_id) => string.IsNullOrEmpty(google_id) ? null : _list.Find(u => u.info.gcm_id == google_id);
 
-	// A new account: the next index, a guest id unless the client has one, no mail, two fresh heroes.
+	// A new account: the next index, a guest id unless the client has one, the new account mail (its heroes come with the login).
 	public User Create(ST_User_Info info)
 	{
 		int user_index = _list.Count + 1;
 		info.user_index = user_index;
 		if (string.IsNullOrEmpty(info.guest_id)) info.guest_id = "guest_" + user_index;
-		info.mail = string.Empty;
+		info.mail = _new_account_mail;
 
 		var user = new User { info = info };
-		user.fighter = new ST_Hero_Info { user_index = user_index, hero_type = User.FIGHTER };
-		user.assassin = new ST_Hero_Info { user_index = user_index, hero_type = User.ASSASSIN };
 		_list.Add(user);
 		return user;
 	}

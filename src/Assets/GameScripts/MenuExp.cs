@@ -73,7 +73,7 @@ public class MenuExp : MonoBehaviour
 
 			if (!PVPClient.Inst.Is_Pvp_Connected) {
 
-				PVPClient.Inst.Connect ("203.0.113.10", 14003, "sos_pvp_server", (bool ret_bool) => {
+				PVPClient.Inst.Connect (MainGame.Inst.GetServerAddr(), 14003, "sos_pvp_server", (bool ret_bool) => {
 
 					if(ret_bool){
 						PVPClient.Inst.ReqPVPLevelup(user_index, hero_type, hero_level);

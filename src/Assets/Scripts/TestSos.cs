@@ -25,11 +25,13 @@ public class UnitTestSos : MonoBehaviour
 
     void Update()
     {
-        
+        if (Input.GetKeyDown(KeyCode.F9))
+            Test();
     }
 
     public void Test()
     {
         int cur_index = HelperClass.GetCurrentStageToConvertedToalStageIndex();
+        DevDebug.LogDevice("UnitTestSos : total stage index = {0}", cur_index);
     }
 }

@@ -42,6 +42,11 @@ public class PVPClient : MonoBehaviour
 	
     public void Connect( string host, int port, string server_name, Action<bool> callback )
     {
+        _callback_connect_Game = callback;
+
+        _net_client = new NetClient(new NetPeerConfiguration(server_name));
+        _net_client.Start();
+        _net_client.Connect(host, port);
     }
 
 

@@ -56,6 +56,7 @@ namespace UnityEngine
 		{
 			GameObject root = null;
 			var stack = new List<GameObject>();
+			s_pending.Clear();
 			foreach (var raw in lines)
 			{
 				string line = raw.TrimEnd();
@@ -73,7 +74,41 @@ namespace UnityEngine
 				stack.Add(go);
 				if (colon >= 0) AddViewComponents(go, line.Substring(colon + 3), source);
 			}
+			foreach (var (c, a) in s_pending) SetFields(c, a, root);
+			s_pending.Clear();
 			return root;
+		}
+
+		static readonly List<(Component, string)> s_pending = new List<(Component, string)>();
+		static void SetFields(Component c, string args, GameObject root)
+		{
+			foreach (var part in args.Split(';', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
+			{
+				int eq = part.IndexOf('=');
+				string fname = part.Substring(0, eq).Trim(), val = part.Substring(eq + 1).Trim();
+				System.Reflection.FieldInfo f = null;
+				for (var t = c.GetType(); t != null && f == null; t = t.BaseType) f = t.GetField(fname, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+				if (f == null) { Debug.LogError("view: no field " + fname + " on " + c.GetType().Name); continue; }
+				Type ft = f.FieldType;
+				if (ft.IsArray)
+				{
+					var items = val.Split('|');
+					var arr = Array.CreateInstance(ft.GetElementType(), items.Length);
+					for (int i = 0; i < items.Length; i++) arr.SetValue(Conv(ft.GetElementType(), items[i].Trim(), root), i);
+					f.SetValue(c, arr);
+				}
+				else f.SetValue(c, Conv(ft, val, root));
+			}
+		}
+		static object Conv(Type t, string v, GameObject root)
+		{
+			if (t == typeof(string)) return v;
+			if (t.IsEnum) return Enum.Parse(t, v);
+			if (t.IsPrimitive) return Convert.ChangeType(v, t, System.Globalization.CultureInfo.InvariantCulture);
+			var tm = root.transform.FindDeep(v);
+			if (tm == null) { Debug.LogError("view: no object " + v); return null; }
+			if (t == typeof(GameObject)) return tm.gameObject;
+			return tm.gameObject.GetComponent(t);
 		}
 
 		static void AddViewComponents(GameObject go, string spec, string source)
@@ -101,7 +136,8 @@ namespace UnityEngine
 				var type = FindComponentType(type_name);
 				if (type == null) { Debug.LogError(source + ": no component type " + type_name); continue; }
 				var c = type == typeof(Transform) ? go.transform : go.AttachComponent(type);
-				if (args != null) c.OnViewArgs(args);
+				if (args != null && type.Assembly != typeof(AssetBundle).Assembly) s_pending.Add((c, args));
+				else if (args != null) c.OnViewArgs(args);
 			}
 		}
 
@@ -232,5 +268,17 @@ namespace UnityEngine
 		public byte[] bytes => isDone ? _bytes ?? new byte[0] : new byte[0];
 		public string text => Encoding.UTF8.GetString(bytes);
 		public Texture2D texture => new Texture2D(2, 2) { name = Path.GetFileNameWithoutExtension(url) };
+	}
+}
+namespace UnityEngine
+{
+	static class ViewFind
+	{
+		public static Transform FindDeep(this Transform tm, string name)
+		{
+			if (tm.name == name) return tm;
+			foreach (Transform c in tm) { var f = c.FindDeep(name); if (f != null) return f; }
+			return null;
+		}
 	}
 }

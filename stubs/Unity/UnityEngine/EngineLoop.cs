@@ -23,6 +23,7 @@ namespace UnityEngine
 		// ---- frames ----
 		public static void Tick()
 		{
+			if (s_quit_sent) return; // the player has quit: no more frames
 			s_in_frame = true;
 			Input.BeginFrame();
 			foreach (var b in Snapshot())
@@ -259,6 +260,7 @@ namespace UnityEngine
 		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
 		Keypad0 = 256, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9,
 		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
+		F9 = 290,
 		LeftControl = 306,
 	}
 }

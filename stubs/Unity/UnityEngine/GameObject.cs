@@ -53,7 +53,7 @@ namespace UnityEngine
 					if (r.name != root || !r.activeInHierarchy) continue;
 					if (slash < 0) return r;
 					var t = r.transform.Find(path.Substring(slash + 1));
-					if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+					if (t != null) return t.gameObject; // a path reaches inactive children below an active root
 				}
 				return null;
 			}

@@ -1,4 +1,5 @@
-// Stand-in for Unity's Collider and Rigidbody (engine not available): boxes that raise trigger messages when they overlap; no physics simulation.
+// Stand-in for Unity's Collider, Rigidbody and Physics (engine not available): boxes that raise trigger messages when they overlap,
+// unless their layers are set to ignore each other (the project's layer collision matrix); no physics simulation.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -34,7 +35,8 @@ namespace UnityEngine
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < live.Count; i++)
 				for (int j = i + 1; j < live.Count; j++)
-					if ((live[i].isTrigger || live[j].isTrigger) && live[i].gameObject != live[j].gameObject && bounds[i].Intersects(bounds[j]))
+					if ((live[i].isTrigger || live[j].isTrigger) && live[i].gameObject != live[j].gameObject && bounds[i].Intersects(bounds[j])
+						&& !Physics.GetIgnoreLayerCollision(live[i].gameObject.layer, live[j].gameObject.layer))
 					{
 						var pair = live[i].GetInstanceID() < live[j].GetInstanceID() ? (live[i], live[j]) : (live[j], live[i]);
 						now.Add(pair);
@@ -92,6 +94,17 @@ namespace UnityEngine
 				return new Vector3(direction == 0 ? h : d, direction == 1 ? h : d, direction == 2 ? h : d);
 			}
 		}
+	}
+
+	public static class Physics
+	{
+		static readonly HashSet<(int, int)> s_ignored = new HashSet<(int, int)>();
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		{
+			var pair = layer1 < layer2 ? (layer1, layer2) : (layer2, layer1);
+			if (ignore) s_ignored.Add(pair); else s_ignored.Remove(pair);
+		}
+		public static bool GetIgnoreLayerCollision(int layer1, int layer2) => s_ignored.Contains(layer1 < layer2 ? (layer1, layer2) : (layer2, layer1));
 	}
 
 	public class Rigidbody : Component

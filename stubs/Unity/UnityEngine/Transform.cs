@@ -14,6 +14,22 @@ namespace UnityEngine
 
 		protected Transform() { }
 
+		/// Not Unity API: view args `Transform(layer=name;position=x,y,z)` give the object's layer and local position.
+		protected internal override void OnViewArgs(string args)
+		{
+			foreach (string pair in args.Split(';'))
+			{
+				string[] kv = pair.Split('=');
+				string value = kv.Length > 1 ? kv[1].Trim() : "";
+				if (kv[0].Trim() == "layer") gameObject.layer = LayerMask.NameToLayer(value);
+				else if (kv[0].Trim() == "position")
+				{
+					float[] p = System.Array.ConvertAll(value.Split(','), v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture));
+					_local_position = new Vector3(p[0], p[1], p[2]);
+				}
+			}
+		}
+
 		// ---- hierarchy ----
 		public Transform parent { get => _parent; set => SetParent(value, true); }
 		public int childCount => _children.Count;

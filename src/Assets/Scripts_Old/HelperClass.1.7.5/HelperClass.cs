@@ -408,6 +408,40 @@ public static class HelperClass
 
     public static void UpdateLocalSavedUserIinfoFromServer(net_common.ST_User_Info user_info)
     {
+        SavedData.Inst._user_stat.user_index = user_info.user_index;
+        SavedData.Inst._user_stat.user_id = user_info.user_id;
+        SavedData.Inst._user_stat.nick_name = user_info.nick_name;
+        SavedData.Inst._user_stat.guest_id = user_info.guest_id;
+        SavedData.Inst._user_stat.version = user_info.version;
+        SavedData.Inst._user_stat.spirit_count = user_info.spirit;
+        SavedData.Inst._user_stat.crown = user_info.crown;
+        SavedData.Inst._user_stat.heart = user_info.heart;
+        SavedData.Inst._user_stat.fire_elemental = user_info.fire_elemental;
+        SavedData.Inst._user_stat.wind_elemental = user_info.wind_elemental;
+        SavedData.Inst._user_stat.earth_elemental = user_info.earth_elemental;
+        SavedData.Inst._user_stat.consume_spirit = user_info.consume_spirit;
+        SavedData.Inst._user_stat.consume_exp = user_info.consume_exp;
+        SavedData.Inst._user_stat.consume_grinder = user_info.consume_grinder;
+        SavedData.Inst._user_stat.consume_refine_kit = user_info.consume_refine_kit;
+        SavedData.Inst._user_stat.pet_1_level = user_info.pet_1_level;
+        SavedData.Inst._user_stat.pet_2_level = user_info.pet_2_level;
+        SavedData.Inst._user_stat.pet_3_level = user_info.pet_3_level;
+        SavedData.Inst._user_stat.pet_4_level = user_info.pet_4_level;
+        SavedData.Inst._user_stat.mail = user_info.mail;
+        SavedData.Inst._user_stat.ABC_count = user_info.ABC_count;
+        SavedData.Inst._user_stat.ABC_win = user_info.ABC_win;
+        SavedData.Inst._game_stat.current_stage_index_n = user_info.clear_stage_n;
+        SavedData.Inst._game_stat.current_map_index_n = user_info.clear_map_n;
+        SavedData.Inst._game_stat.current_stage_index_d = user_info.clear_stage_d;
+        SavedData.Inst._game_stat.current_map_index_d = user_info.clear_map_d;
+        SavedData.Inst._game_stat.current_stage_index_h = user_info.clear_stage_h;
+        SavedData.Inst._game_stat.current_map_index_h = user_info.clear_map_h;
+
+        SavedData.Inst._game_stat.infinity_time = user_info.infinity_time;
+        SavedData.Inst._game_stat.infinity_combo = user_info.infinity_combo;
+        SavedData.Inst._game_stat.infinity_stage = user_info.infinity_stage;
+
+        SavedData.Inst.SaveAll();
     }
     
     public static net_common.ST_Hero_Info GetHeroInfoStruct(HERO_TYPE hero_type)
@@ -492,6 +526,40 @@ public static class HelperClass
 
     public static void UpdateLocalSavedHeroInfoFromServer(net_common.ST_Hero_Info fighter_info, net_common.ST_Hero_Info assassin_info)
     {
+        UpdateLocalSavedHeroStat(SavedData.Inst._hero_stat_1, fighter_info);
+        UpdateLocalSavedHeroStat(SavedData.Inst._hero_stat_2, assassin_info);
+
+        SavedData.Inst.SaveAll();
+    }
+
+    // critical_ratio_stat_point 는 GetHeroInfoStruct 가 critical_defence_ratio_point 로 보내므로 받지 않음
+    static void UpdateLocalSavedHeroStat(HeroStat hero_stat, net_common.ST_Hero_Info hero_info)
+    {
+        hero_stat.stat_enchant_count = hero_info.stat_enchant_count;
+        hero_stat.level_index = hero_info.level_index;
+        hero_stat.exp = hero_info.exp;
+        hero_stat.hp_stat_point = hero_info.hp_stat_point;
+        hero_stat.attack_stat_point = hero_info.attack_stat_point;
+        hero_stat.defence_stat_point = hero_info.defence_stat_point;
+        hero_stat.critical_probability_stat_point = hero_info.critical_probability_stat_point;
+        hero_stat.avoid_stat_point = hero_info.avoid_stat_point;
+        hero_stat.accuracy_stat_point = hero_info.accuracy_stat_point;
+        hero_stat.critical_defence_ratio_point = hero_info.critical_defence_ratio_point;
+        hero_stat.weapon_stat_point = hero_info.weapon_stat_point;
+        hero_stat.armor_stat_point = hero_info.armor_stat_point;
+
+        hero_stat.stage_boss_1_challenge_count = hero_info.raid_1_challenge;
+        hero_stat.stage_boss_1_clear_count = hero_info.raid_1_clear;
+        hero_stat.stage_boss_2_challenge_count = hero_info.raid_2_challenge;
+        hero_stat.stage_boss_2_clear_count = hero_info.raid_2_clear;
+        hero_stat.stage_boss_3_challenge_count = hero_info.raid_3_challenge;
+        hero_stat.stage_boss_3_clear_count = hero_info.raid_3_clear;
+        hero_stat.stage_boss_4_challenge_count = hero_info.raid_4_challenge;
+        hero_stat.stage_boss_4_clear_count = hero_info.raid_4_clear;
+        hero_stat.stage_boss_5_challenge_count = hero_info.raid_5_challenge;
+        hero_stat.stage_boss_5_clear_count = hero_info.raid_5_clear;
+        hero_stat.stage_boss_6_challenge_count = hero_info.raid_6_challenge;
+        hero_stat.stage_boss_6_clear_count = hero_info.raid_6_clear;
     }
 
 	#endregion

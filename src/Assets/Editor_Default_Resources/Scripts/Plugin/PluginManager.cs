@@ -78,6 +78,7 @@ public class PluginManager : MonoBehaviour
         {
             SavedData.Inst._user_stat.is_google_login = true;
             SavedData.Inst.SaveAll();
+            OnPlayerConnected();
         }
         Debug.Log("Login success: " + success);
     }
@@ -85,8 +86,6 @@ public class PluginManager : MonoBehaviour
 
     public void Init_GooglePlayService( bool islink, bool isoverwrite, bool is_google_id_check )
     {
-        GameServices.Instance.LogIn(LoginResult);
-
         IsLink = islink;
         IsOverWrite = isoverwrite;
         IsGoogleIDCheck = is_google_id_check;
@@ -94,6 +93,8 @@ public class PluginManager : MonoBehaviour
         IsAdvertisement = false;
         IsGamePause = false;
         IsConnectProcess = true;
+
+        GameServices.Instance.LogIn(LoginResult);
     }
 
     public void Init_GooglePlayServiceEditor( bool islink, bool isoverwrite, bool is_google_id_check )

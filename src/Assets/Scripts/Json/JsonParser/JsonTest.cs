@@ -18,6 +18,7 @@ public class JsonTest : MonoBehaviour
             string key = one_place_by_area.keys[0];
 
             string place_name = one_place_by_area.list[0].str;
+            Debug.Log(key + " : " + place_name);
         }
     }
 

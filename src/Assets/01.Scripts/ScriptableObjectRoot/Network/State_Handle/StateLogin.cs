@@ -448,8 +448,8 @@ public class StateLogin : State
         LoadingUI.Inst.Show(true, 0);
         LoadingUI.Inst.SetTitle("Loading");
         LoadingUI.Inst.SetLoading(0);
-        DevDebug.LogDevice("인증 서버 연결 시도 : {0}", "203.0.113.10");
-        GameClient.Inst.ConnectAuth("203.0.113.10", 14000, "sos_auth_server",
+        DevDebug.LogDevice("인증 서버 연결 시도 : {0}", MainGame.Inst.GetServerAddr());
+        GameClient.Inst.ConnectAuth(MainGame.Inst.GetServerAddr(), 14000, "sos_auth_server",
         (bool ret_bool) =>
         {
             if (ret_bool == true)

@@ -96,6 +96,7 @@ namespace DevelopeCommon
 		{
 			GameObject go = Object.Instantiate(original.gameObject, parent, false);
 			go.name = name;
+			go.SetActive(true); // 템플릿은 숨겨 두고 복제본을 보인다
 			go.transform.localPosition = local_pos;
 			go.transform.localRotation = local_rot;
 			return go.GetComponent<T>();

@@ -62,8 +62,8 @@ public class Menu_MainMenu_Option : Menu
 
     void GameServerConnectCheck()
     {
-        DevDebug.LogDevice("인증 서버 연결 시도 : {0}", "203.0.113.10");
-        GameClient.Inst.ConnectAuth("203.0.113.10", 14000, "sos_auth_server", delegate(bool ret_bool)
+        DevDebug.LogDevice("인증 서버 연결 시도 : {0}", MainGame.Inst.GetServerAddr());
+        GameClient.Inst.ConnectAuth(MainGame.Inst.GetServerAddr(), 14000, "sos_auth_server", delegate(bool ret_bool)
         {
             if (ret_bool)
             {

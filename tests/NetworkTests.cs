@@ -1,0 +1,107 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// The network jobs: Google sign-in through the stand-in auth and game servers (stubs/GameServer, started here) to the
+// lobby with the server's mail, mail accept, and the failure path with no server.
+public class NetworkTests : IDisposable
+{
+	const string MAIL = "id_post_gift,HEART,5/id_post_gift,ELEMENTAL_WATER,7/";
+	static readonly string[] GoogleLogin = { "wait 5", "click btn_start_google", "wait 1", "click btn_yes" };
+
+	readonly string _save = Path.Combine(Path.GetTempPath(), "network_tests_" + Guid.NewGuid().ToString("N"));
+	Process _server;
+
+	public void Dispose()
+	{
+		if (_server != null)
+		{
+			_server.Kill();
+			_server.WaitForExit();
+			_server.Dispose();
+		}
+		EngineLoop.Reset();
+		if (Directory.Exists(_save)) Directory.Delete(_save, true);
+	}
+
+	// The server built beside these tests (same configuration), giving every new account MAIL.
+	void StartServer()
+	{
+		var root = new DirectoryInfo(AppContext.BaseDirectory);
+		while (!File.Exists(Path.Combine(root.FullName, "Program.slnx"))) root = root.Parent;
+		string build = Path.GetRelativePath(Path.Combine(root.FullName, "tests"), AppContext.BaseDirectory);
+		var info = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
+		info.ArgumentList.Add(Path.Combine(root.FullName, "stubs", "GameServer", build, "GameServer.dll"));
+		info.ArgumentList.Add(MAIL);
+		var ready = new ManualResetEventSlim();
+		_server = new Process { StartInfo = info };
+		_server.OutputDataReceived += (sender, e) => { if (e.Data == "ready") ready.Set(); };
+		_server.Start();
+		_server.BeginOutputReadLine();
+		Assert.True(ready.Wait(10000), "the stand-in server did not start (ports 14000-14003 in use?)");
+	}
+
+	// GameTests.Play, but a command every 50 ms of real time: the servers answer in real time, frames run unpaced.
+	string Play(params string[] commands)
+	{
+		EngineLoop.Reset();
+		Application.persistentDataPath = _save;
+		var output = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(output);
+		try
+		{
+			Scene.Build();
+			Player.Run(new PacedReader(string.Join("\n", commands)), output);
+		}
+		finally { Console.SetOut(console); }
+		return output.ToString();
+	}
+
+	class PacedReader : StringReader
+	{
+		public PacedReader(string s) : base(s) { }
+		public override string ReadLine() { Thread.Sleep(50); return base.ReadLine(); }
+	}
+
+	static string[] GoogleLoginThenWait(params string[] last)
+	{
+		return GoogleLogin.Concat(Enumerable.Repeat("wait 0.2", 40)).Concat(last).ToArray();
+	}
+
+	[Fact]
+	public void GoogleLoginReachesTheLobbyWithTheServersAccountAndMail()
+	{
+		StartServer();
+		string run = Play(GoogleLoginThenWait("look"));
+		Assert.Contains("ui_main_menu_ab/Panel_Btn/btn_mail [button]", run);
+		Assert.Contains("first guest id setting", run);
+		Assert.Equal(1, SavedData.Inst._user_stat.user_index);
+		Assert.Equal("guest_1", SavedData.Inst._user_stat.guest_id);
+		Assert.Equal(MAIL, SavedData.Inst._user_stat.mail);
+		Assert.True(SavedData.Inst._user_stat.is_google_login);
+	}
+
+	[Fact]
+	public void AcceptingAMailGrantsItsItemsAndRemovesItOnTheServer()
+	{
+		StartServer();
+		Play(GoogleLoginThenWait("click btn_mail", "wait 2", "click btn_accept", "wait 1"));	// the last row
+		Assert.Equal(50 + 7, SavedData.Inst._user_stat.water_elemental);	// btn_start_google's starter items and the mail
+		Assert.Equal("id_post_gift,HEART,5/", SavedData.Inst._user_stat.mail);	// what the server kept, in its reply
+	}
+
+	[Fact]
+	public void GoogleLoginWithNoServerToastsAndStillReachesTheLobby()
+	{
+		string run = Play(GoogleLogin.Concat(new[] { "wait 2.5", "look", "wait 4", "look" }).ToArray());
+		Assert.Contains("인증 서버와 연결 되지 않았습니다.", run);
+		Assert.Contains("ui_main_menu_ab/Panel_Btn/btn_mail [button]", run);
+		Assert.False(SavedData.Inst._user_stat.is_google_login);
+		Assert.Equal(-1, SavedData.Inst._user_stat.user_index);
+	}
+}
