@@ -1,6 +1,6 @@
 // The start program: Unity's part and no more. It builds the game scene (Scene.cs), runs frames, and takes the
 // player's input from standard input, one command a line:
-//   click <button name> | key <KeyCode> | type <input name> <text> | wait <seconds> | look | quit
+//   click <button name> | key <KeyCode>[+<KeyCode>...] | type <input name> <text> | wait <seconds> | look | quit
 using System;
 using System.IO;
 using System.Linq;
@@ -32,7 +32,10 @@ public static class Player
 			switch (words[0])
 			{
 				case "click": Click(words.Length > 1 ? words[1] : "", output); break;
-				case "key": Input.SetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); EngineLoop.Tick(); break;
+				case "key": // keys pressed together: key LeftControl+Z
+					foreach (string key in words[1].Split('+')) Input.SetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), key, true));
+					EngineLoop.Tick();
+					break;
 				case "type": Type(words[1], words.Length > 2 ? words[2] : "", output); break;
 				case "wait": EngineLoop.RunSeconds(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
 				case "look": Look(output); break;

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -14,10 +17,33 @@ public class GameTests : IDisposable
 		if (Directory.Exists(_save)) Directory.Delete(_save, true);
 	}
 
+	// Each run is a new process: the game's statics (carousel index, in-game flags, counters, listeners) start at the
+	// values they had before any test ran; the few collections among them start empty again.
+	static readonly List<KeyValuePair<FieldInfo, object>> s_initial_statics = new List<KeyValuePair<FieldInfo, object>>();
+
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void TakeInitialStatics()
+	{
+		foreach (Type type in typeof(MainGame).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters && !t.Name.StartsWith("<")))
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!field.IsLiteral && !field.IsInitOnly) s_initial_statics.Add(new KeyValuePair<FieldInfo, object>(field, field.GetValue(null)));
+	}
+
+	public static void FreshStatics()
+	{
+		foreach (var pair in s_initial_statics)
+		{
+			object value = pair.Value;
+			if (value != null && !(value is string) && !value.GetType().IsValueType) value = Activator.CreateInstance(value.GetType());
+			pair.Key.SetValue(null, value);
+		}
+	}
+
 	// One run of the program on this test's save: what the player saw and what the game logged.
 	public static string Play(string save, params string[] commands)
 	{
 		EngineLoop.Reset();
+		FreshStatics();
 		Application.persistentDataPath = save;
 		var output = new StringWriter();
 		TextWriter console = Console.Out;

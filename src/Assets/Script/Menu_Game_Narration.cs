@@ -147,7 +147,7 @@ public class Menu_Game_Narration : Menu {
     {
         if (go.name.Equals ("character_back")||go.name.Equals("villein_back"))
         {
-            Back_Btn_Narration();
+            if (Back_Btn_Narration().activeSelf == false) MainGame.Inst.RemovePopup();
         }
     }
 }

@@ -165,7 +165,8 @@ public class ComboChainUI : MonoBehaviour
         if (
             ((_list_comboe_element[_combo_key_index]._label.text == "1") && key == SKILL_BTN_TYPE.SKILL_1) ||
             ((_list_comboe_element[_combo_key_index]._label.text == "2") && key == SKILL_BTN_TYPE.SKILL_2) ||
-            ((_list_comboe_element[_combo_key_index]._label.text == "3") && key == SKILL_BTN_TYPE.SKILL_3)
+            ((_list_comboe_element[_combo_key_index]._label.text == "3") && key == SKILL_BTN_TYPE.SKILL_3) ||
+            ((_list_comboe_element[_combo_key_index]._label.text == "4") && key == SKILL_BTN_TYPE.SKILL_4)
            )
         {
             _list_comboe_element[_combo_key_index]._label.color = Color.blue;
