@@ -58,7 +58,11 @@ public static class Player
 	{
 		UIButton button = Active<UIButton>(name);
 		if (button == null) output.WriteLine("no active button " + name);
-		else button.Click();
+		else
+		{
+			try { button.Click(); }
+			catch (Exception e) { Debug.LogException(e); } // as Unity's event system: the handler's error is logged, the game goes on
+		}
 	}
 
 	static void Type(string name, string text, TextWriter output)

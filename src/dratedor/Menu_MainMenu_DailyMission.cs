@@ -387,7 +387,7 @@ Vector3.zero, Quaternion.identity, item_root.parent);
                     int next_index = _list_achievement_node[item_index].SetNextAchievement();
                     _list_achievement_node[item_index].RefreshAchievement();
                     Dictionary<MISSION_TYPE, List<Scriptable_Achievement_Element>> dic = AchievementManager.Inst.GetAchievement_Dic();
-                    Scriptable_Achievement_Element achievement_element = dic[MISSION_TYPE.MONSTER_KILL][next_index-1];
+                    Scriptable_Achievement_Element achievement_element = dic[MISSION_TYPE.MONSTER_KILL][next_index-2];
 
                     Scriptable_Item scriptable_item = MainGame.Inst.GetScriptableObject("item") as Scriptable_Item;
                     Scriptable_Item_Element item_element = scriptable_item.GetElement(achievement_element.reward);
@@ -404,7 +404,7 @@ Vector3.zero, Quaternion.identity, item_root.parent);
                     int next_index = _list_achievement_node[item_index].SetNextAchievement();
                     _list_achievement_node[item_index].RefreshAchievement();
                     Dictionary<MISSION_TYPE, List<Scriptable_Achievement_Element>> dic = AchievementManager.Inst.GetAchievement_Dic();
-                    Scriptable_Achievement_Element achievement_element = dic[MISSION_TYPE.CONSUME_ITEM_USE][next_index - 1];
+                    Scriptable_Achievement_Element achievement_element = dic[MISSION_TYPE.CONSUME_ITEM_USE][next_index - 2];
 
                     Scriptable_Item scriptable_item = MainGame.Inst.GetScriptableObject("item") as Scriptable_Item;
                     Scriptable_Item_Element item_element = scriptable_item.GetElement(achievement_element.reward);
@@ -420,7 +420,7 @@ Vector3.zero, Quaternion.identity, item_root.parent);
                     int next_index = _list_achievement_node[item_index].SetNextAchievement();
                     _list_achievement_node[item_index].RefreshAchievement();
                     Dictionary<MISSION_TYPE, List<Scriptable_Achievement_Element>> dic = AchievementManager.Inst.GetAchievement_Dic();
-                    Scriptable_Achievement_Element achievement_element = dic[MISSION_TYPE.GOLD_BOX_OPEN][next_index - 1];
+                    Scriptable_Achievement_Element achievement_element = dic[MISSION_TYPE.GOLD_BOX_OPEN][next_index - 2];
 
                     Scriptable_Item scriptable_item = MainGame.Inst.GetScriptableObject("item") as Scriptable_Item;
                     Scriptable_Item_Element item_element = scriptable_item.GetElement(achievement_element.reward);
@@ -436,7 +436,7 @@ Vector3.zero, Quaternion.identity, item_root.parent);
                     int next_index = _list_achievement_node[item_index].SetNextAchievement();
                     _list_achievement_node[item_index].RefreshAchievement();
                     Dictionary<MISSION_TYPE, List<Scriptable_Achievement_Element>> dic = AchievementManager.Inst.GetAchievement_Dic();
-                    Scriptable_Achievement_Element achievement_element = dic[MISSION_TYPE.MIDDLE_BOSS_MONSTER_KILL][next_index - 1];
+                    Scriptable_Achievement_Element achievement_element = dic[MISSION_TYPE.MIDDLE_BOSS_MONSTER_KILL][next_index - 2];
 
                     Scriptable_Item scriptable_item = MainGame.Inst.GetScriptableObject("item") as Scriptable_Item;
                     Scriptable_Item_Element item_element = scriptable_item.GetElement(achievement_element.reward);
@@ -452,7 +452,7 @@ Vector3.zero, Quaternion.identity, item_root.parent);
                     int next_index = _list_achievement_node[item_index].SetNextAchievement();
                     _list_achievement_node[item_index].RefreshAchievement();
                     Dictionary<MISSION_TYPE, List<Scriptable_Achievement_Element>> dic = AchievementManager.Inst.GetAchievement_Dic();
-                    Scriptable_Achievement_Element achievement_element = dic[MISSION_TYPE.SPIRIT_GET][next_index - 1];
+                    Scriptable_Achievement_Element achievement_element = dic[MISSION_TYPE.SPIRIT_GET][next_index - 2];
 
                     Scriptable_Item scriptable_item = MainGame.Inst.GetScriptableObject("item") as Scriptable_Item;
                     Scriptable_Item_Element item_element = scriptable_item.GetElement(achievement_element.reward);
@@ -468,7 +468,7 @@ Vector3.zero, Quaternion.identity, item_root.parent);
                     int next_index = _list_achievement_node[item_index].SetNextAchievement();
                     _list_achievement_node[item_index].RefreshAchievement();
                     Dictionary<MISSION_TYPE, List<Scriptable_Achievement_Element>> dic = AchievementManager.Inst.GetAchievement_Dic();
-                    Scriptable_Achievement_Element achievement_element = dic[MISSION_TYPE.PVP_WIN][next_index - 1];
+                    Scriptable_Achievement_Element achievement_element = dic[MISSION_TYPE.PVP_WIN][next_index - 2];
 
                     Scriptable_Item scriptable_item = MainGame.Inst.GetScriptableObject("item") as Scriptable_Item;
                     Scriptable_Item_Element item_element = scriptable_item.GetElement(achievement_element.reward);

@@ -283,7 +283,7 @@ public class Menu_MainMenu_Pet : Menu
             var pet_data = MainGame.Inst.GetScriptableObject("pet") as Scriptable_Pet;
 
             // 펫 고유의 키
-            string cur_pet_key = string.Format("id_pet_{0}", idx);
+            string cur_pet_key = string.Format("id_pet_{0}", idx + 1);
             Scriptable_Pet_Element pet_element = pet_data.GetElement(cur_pet_key);
 
             // 대상펫을 구매한다. 다만 구매시 재확인 메세지가 필요하다. 현재상점구매와 같은 방식으로..
