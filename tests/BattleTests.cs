@@ -180,6 +180,48 @@ public class BattleTests : IDisposable
 		Assert.True(SavedData.Inst._user_stat.is_auto_control);
 	}
 
+	// debug keys, off mobile (MainGame._is_debug): Keypad1 attacks, Keypad6 casts skill 1, J/L step, Ctrl+Z makes the wave unkillable, the FPS label
+	[Fact]
+	public void DebugKeysAttackCastStepAndFillTheWavesHpWithTheFpsShown()
+	{
+		var seen = new List<string>();
+		Action record = () => seen.Add(MainGame.Inst.HeroMain.GetStateEnum() + " " + MainGame.Inst.HeroMain.TransformRef.position.x.ToString("0.00")
+			+ " " + MonsterSpawnManager.Inst.CurSpawnedList.Min(m => m.GetFloatStat(STAT_TYPE.HP)));
+		string run = Play(Then(StageOne, "click btn_lobby_auto", "wait 3", "key Keypad1", record, "wait 1", "key Keypad6", record, "wait 2",
+			"key J", "key J", record, "key L", record, "key LeftControl+Z", record, "look"));
+		Clean(run);
+		Assert.Equal(new[] { "ATTACK_1 0.00 100", "SKILL_1 0.00 58", "MOVE -0.67 58", "MOVE -0.33 58", "MOVE -0.33 " + float.MaxValue }, seen);
+		Assert.Contains("btn_skill_01/label \"45\"", run);
+		Assert.Contains("ui_game_ab/label_fps \"FPS : 30\"", run);
+	}
+
+	// hearts: a start spends one and stamps HeartInfo.dat; a later run adds one per 5 minutes since the stamp, the lobby's countdown one more, up to 20
+	void StampHearts(int heart, DateTime at)
+	{
+		SavedData.Inst._user_stat.heart = heart;
+		SavedData.Inst.SaveAll();
+		using (var w = new BinaryWriter(File.Create(Path.Combine(_save, "HeartInfo.dat"))))
+			foreach (int v in new[] { at.Day, at.Hour, at.Minute, at.Second, 4, 30 }) w.Write(v);
+	}
+
+	[Fact]
+	public void HeartsComeBackOnePerFiveMinutesAcrossRunsUpToTwenty()
+	{
+		Play(Then(StageOne, "quit"));
+		Assert.Equal(19, SavedData.Inst._user_stat.heart);
+		Assert.True(File.Exists(Path.Combine(_save, "HeartInfo.dat")));
+		DateTime before = DateTime.Now.AddMinutes(-12);
+		StampHearts(14, before);
+		string later = Run("wait 5", "click btn_start_guest_center", "wait 6", "look", "wait 160", "look", "quit");
+		Clean(later);
+		string[] screens = later.Split("> look");
+		Assert.Contains("panel_heart/label \"" + (before.Day == DateTime.Now.Day ? 16 : 20) + "\"", screens[1]);	// a new day fills them
+		Assert.Contains("panel_heart/label \"" + (before.Day == DateTime.Now.Day ? 17 : 20) + "\"", screens[2]);
+		StampHearts(19, DateTime.Now.AddMinutes(-12));
+		Run("wait 5", "click btn_start_guest_center", "wait 6", "quit");
+		Assert.Equal(20, SavedData.Inst._user_stat.heart);
+	}
+
 	// ---- rules ----
 
 	class Stats : IStatCommon

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -93,6 +94,22 @@ public class NetworkTests : IDisposable
 		Play(GoogleLoginThenWait("click btn_mail", "wait 2", "click btn_accept", "wait 1"));	// the last row
 		Assert.Equal(50 + 7, SavedData.Inst._user_stat.water_elemental);	// btn_start_google's starter items and the mail
 		Assert.Equal("id_post_gift,HEART,5/", SavedData.Inst._user_stat.mail);	// what the server kept, in its reply
+	}
+
+	[Fact]
+	public void APaidCrownPackPassesTheServersReceiptCheckAndIsGrantedOnce()
+	{
+		StartServer();
+		UnityIAP.TestStoreAnswersPaid = true;
+		string run;
+		try { run = Play(GoogleLoginThenWait("look", "click btn_shop", "wait 1", "click btn_crown", "click btn_purchase_crown_0", "wait 1")); }
+		finally { UnityIAP.TestStoreAnswersPaid = false; }
+		int before = int.Parse(Regex.Match(run, "panel_crown/label \"(\\d+)\"").Groups[1].Value);
+		var pack = (MainGame.Inst.GetScriptableObject("shop_tab_crwon_package") as Scriptable_Shop_Tab_Crwon_Package).GetArray()[0];
+		var item = (MainGame.Inst.GetScriptableObject("item") as Scriptable_Item).GetElement(pack.item_id);
+		Assert.Equal(ITEM_TYPE.CROWN, item.item_type);
+		Assert.Equal(before + item.product_count, SavedData.Inst._user_stat.crown);
+		Assert.Equal("probe", before + " " + item.product_count + " " + pack.item_id + " " + string.Join("|", run.Split('\n').Where(l => l.Contains("rown") || l.Contains("IAP") || l.Contains("xception"))));
 	}
 
 	[Fact]

@@ -97,10 +97,10 @@ public class HeartChargeManager : MonoBehaviour
 
         SavedData.Inst._user_stat.heart  += re_m;
 
-        int diff_h = c.Hour - heartinfo.h;
+        int diff_h = c.Hour - heartinfo.h - (c.Minute < heartinfo.m ? 1 : 0);
         if (diff_h < 0)
         {
-            diff_h = (c.Hour + 24) - heartinfo.h;
+            diff_h += 24;
             next_day = true;
         }
 
