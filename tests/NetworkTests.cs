@@ -109,7 +109,6 @@ public class NetworkTests : IDisposable
 		var item = (MainGame.Inst.GetScriptableObject("item") as Scriptable_Item).GetElement(pack.item_id);
 		Assert.Equal(ITEM_TYPE.CROWN, item.item_type);
 		Assert.Equal(before + item.product_count, SavedData.Inst._user_stat.crown);
-		Assert.Equal("probe", before + " " + item.product_count + " " + pack.item_id + " " + string.Join("|", run.Split('\n').Where(l => l.Contains("rown") || l.Contains("IAP") || l.Contains("xception"))));
 	}
 
 	[Fact]
