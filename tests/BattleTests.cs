@@ -121,10 +121,11 @@ public class BattleTests : IDisposable
 		Assert.Equal(1f, Time.timeScale);
 	}
 
+	// a fresh level 1 fighter on auto beats the first boss in about 80 s; with auto off and no input the boss wins
 	[Fact]
-	public void BossRaidWithAStrongHeroEndsInTheBossResultAndSavesTheClear()
+	public void BossRaidOnAutoWithAFreshHeroEndsInTheBossResultAndSavesTheClear()
 	{
-		string run = PlayBossWithAStrongHero("wait 40", "look");
+		string run = Play("click Left_btn", "wait 1", "click Center_btn", "wait 2", "look", "click btn_boss_1", "wait 2", "click btn_normal_stage_start", "wait 100", "look");
 		Clean(run);
 		Assert.Contains("ui_select_boss_stage/btn_boss_1 [button]", run);
 		Assert.Contains("ui_boss_result_sucess/content/sprite_reward_element1/icon [icon_elemental_fire]", run);
@@ -132,6 +133,8 @@ public class BattleTests : IDisposable
 		Assert.Equal(1, SavedData.Inst._hero_stat_1.stage_boss_1_challenge_count);
 		Assert.Equal(18, SavedData.Inst._user_stat.heart);
 		Assert.True(SavedData.Inst.GetInvenItemCount(ITEM_TYPE.ELEMENTAL_FIRE) > 50);
+		Assert.Contains("ui_game_result_fail/btn_to_replay [button]", Run("wait 5", "click btn_start_guest_center", "wait 6", "click Left_btn", "wait 1", "click Center_btn",
+			"wait 2", "click btn_boss_1", "wait 2", "click btn_normal_stage_start", "wait 3", "click btn_lobby_auto", "wait 150", "look"));
 	}
 
 	[Fact]
