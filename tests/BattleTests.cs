@@ -81,6 +81,7 @@ public class BattleTests : IDisposable
 		string run = Play(Then(StageOne, "wait 40", "look"));
 		Clean(run);
 		Assert.Contains("ui_game_result_sucess/btn_to_next_stage [button]", run);
+		Assert.Contains("ui_game_result_sucess/content/label_clear_time \"0 : ", run);	// the stage's minute, less what was left
 		Assert.Contains("ui_game_ab/label_main \"" + HelperClass.GetText(ENUM_TEXT.id_text_game_win) + "\"", run);
 		Assert.Equal(19, SavedData.Inst._user_stat.heart);
 		Assert.Equal(1, SavedData.Inst._game_stat.current_stage_index_n);
