@@ -241,8 +241,12 @@ public class LobbyTests : IDisposable
 	[Fact]
 	public void RankShowsTheScoresTheGameServicesHold()
 	{
-		string run = Lobby("click btn_rank");
-		Assert.Contains("[leaderboard] 0 score(s)", run);
+		// signed in from the options, an infinite run submits its score, and the rank button shows it
+		string run = Lobby("click btn_option", "wait 1", "click google", "wait 4", "key Escape", "wait 1", "click Left_btn", "wait 1",
+			"click Left_btn", "wait 1", "click Center_btn", "wait 2", "click btn_short_cut_1", "wait 2", "click btn_normal_stage_start",
+			"wait 60", "click btn_to_lobby", "wait 6", "click btn_rank");
+		Assert.Contains("[leaderboard] 1 score(s)", run);
+		Assert.Contains("[leaderboard] best_stage_fever1 Player ", run);
 	}
 
 	[Fact]

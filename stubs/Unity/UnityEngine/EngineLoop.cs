@@ -73,6 +73,7 @@ namespace UnityEngine
 			GUILayout.Reset();
 			Application.Reset();
 			Social.Reset();
+			GameServices.Reset();
 		}
 
 		static Behaviour[] Snapshot() => s_live.ToArray();
