@@ -33,19 +33,7 @@ public class BattleTests : IDisposable
 	// one run of the program on this test's save: what the player saw and what the game logged
 	string Run(params object[] script)
 	{
-		EngineLoop.Reset();
-		GameTests.FreshStatics();
-		Application.persistentDataPath = _save;
-		var output = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(output);
-		try
-		{
-			Scene.Build();
-			Player.Run(new Script(script), output);
-		}
-		finally { Console.SetOut(console); }
-		return output.ToString();
+		return GameTests.Play(_save, new Script(script));
 	}
 
 	// guest login, the daily check closed, then the script

@@ -42,6 +42,11 @@ public class GameTests : IDisposable
 	// One run of the program on this test's save: what the player saw and what the game logged.
 	public static string Play(string save, params string[] commands)
 	{
+		return Play(save, new StringReader(string.Join("\n", commands)));
+	}
+
+	public static string Play(string save, TextReader input)
+	{
 		EngineLoop.Reset();
 		FreshStatics();
 		Application.persistentDataPath = save;
@@ -51,7 +56,7 @@ public class GameTests : IDisposable
 		try
 		{
 			Scene.Build();
-			Player.Run(new StringReader(string.Join("\n", commands)), output);
+			Player.Run(input, output);
 		}
 		finally { Console.SetOut(console); }
 		return output.ToString();

@@ -49,24 +49,20 @@ public class NetworkTests : IDisposable
 	// GameTests.Play, but a command every 50 ms of real time: the servers answer in real time, frames run unpaced.
 	string Play(params string[] commands)
 	{
-		EngineLoop.Reset();
-		Application.persistentDataPath = _save;
-		var output = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(output);
-		try
-		{
-			Scene.Build();
-			Player.Run(new PacedReader(string.Join("\n", commands)), output);
-		}
-		finally { Console.SetOut(console); }
-		return output.ToString();
+		return Play(null, commands);
 	}
 
+	string Play(Action first, params string[] commands)
+	{
+		return GameTests.Play(_save, new PacedReader(string.Join("\n", commands), first));
+	}
+
+	// one command every 50 ms; `first` runs before the first, once the run's fresh statics are set
 	class PacedReader : StringReader
 	{
-		public PacedReader(string s) : base(s) { }
-		public override string ReadLine() { Thread.Sleep(50); return base.ReadLine(); }
+		Action _first;
+		public PacedReader(string s, Action first = null) : base(s) { _first = first; }
+		public override string ReadLine() { _first?.Invoke(); _first = null; Thread.Sleep(50); return base.ReadLine(); }
 	}
 
 	static string[] GoogleLoginThenWait(params string[] last)
@@ -100,9 +96,8 @@ public class NetworkTests : IDisposable
 	public void APaidCrownPackPassesTheServersReceiptCheckAndIsGrantedOnce()
 	{
 		StartServer();
-		UnityIAP.TestStoreAnswersPaid = true;
 		string run;
-		try { run = Play(GoogleLoginThenWait("look", "click btn_shop", "wait 1", "click btn_crown", "click btn_purchase_crown_0", "wait 1")); }
+		try { run = Play(() => UnityIAP.TestStoreAnswersPaid = true, GoogleLoginThenWait("look", "click btn_shop", "wait 1", "click btn_crown", "click btn_purchase_crown_0", "wait 1")); }
 		finally { UnityIAP.TestStoreAnswersPaid = false; }
 		int before = int.Parse(Regex.Match(run, "panel_crown/label \"(\\d+)\"").Groups[1].Value);
 		var pack = (MainGame.Inst.GetScriptableObject("shop_tab_crwon_package") as Scriptable_Shop_Tab_Crwon_Package).GetArray()[0];
