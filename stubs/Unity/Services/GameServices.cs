@@ -17,7 +17,6 @@ public class GameServices
 	public static GameServices Instance => s_instance ??= new GameServices();
 
 	readonly List<Score> _scores = new List<Score>();
-	public IReadOnlyList<Score> Scores => _scores;
 	internal static void Reset() => s_instance = null;
 
 	public void LogIn(Action<bool> loginResult) => Social.localUser.Authenticate(success => loginResult?.Invoke(success));

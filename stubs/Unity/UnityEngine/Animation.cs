@@ -32,7 +32,6 @@ namespace UnityEngine
 
 		public AnimationClip clip { get; set; }
 		public WrapMode wrapMode { get; set; }
-		public bool isPlaying => _states.Any(s => s._playing);
 		public AnimationState this[string name] => _states.FirstOrDefault(s => s.name == name);
 
 		void AddClip(string name, float length)

@@ -91,16 +91,13 @@ namespace UnityEngine
 	public static class Social
 	{
 		static readonly LocalUser s_user = new LocalUser();
-		static readonly Dictionary<string, double> s_progress = new Dictionary<string, double>();
 		public static ILocalUser localUser => s_user;
-		/// Not Unity API: the achievement progress reported so far.
-		public static IReadOnlyDictionary<string, double> ReportedProgress => s_progress;
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{
-			s_progress[achievementID] = progress;
+			Debug.Log("[social] progress " + achievementID + " " + progress);
 			callback?.Invoke(true);
 		}
-		internal static void Reset() { s_progress.Clear(); s_user.authenticated = false; }
+		internal static void Reset() { s_user.authenticated = false; }
 
 		sealed class LocalUser : ILocalUser
 		{

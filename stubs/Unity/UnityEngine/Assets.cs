@@ -45,11 +45,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public void Unload(bool unloadAllLoadedObjects)
-		{
-			if (unloadAllLoadedObjects) foreach (var go in _prefabs.Values) DestroyNow(go);
-			_prefabs.Clear();
-		}
 
 		// ---- view files: one line per object, 2 spaces per depth, "[!]name [: Comp Comp(args) ...]" ----
 		internal static GameObject ParseView(IEnumerable<string> lines, string source)

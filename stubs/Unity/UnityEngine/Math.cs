@@ -23,7 +23,6 @@ namespace UnityEngine
 		public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
 		public static float Floor(float f) => (float)Math.Floor(f);
 		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
-		public static int FloorToInt(float f) => (int)Math.Floor(f);
 	}
 
 	public struct Vector2

@@ -41,7 +41,6 @@ namespace UnityEngine
 			obj._destroy_pending = true;
 			EngineLoop.ScheduleDestroy(obj, -1f);
 		}
-		public static void DestroyImmediate(Object obj) => DestroyNow(obj);
 
 		internal static void DestroyNow(Object obj)
 		{
