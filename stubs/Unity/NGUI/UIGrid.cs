@@ -3,9 +3,6 @@ using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 	/// cells per line before wrapping; 0 = one line
@@ -26,9 +23,7 @@ public class UIGrid : MonoBehaviour
 			if (!child.gameObject.activeSelf) continue;
 			int along = maxPerLine > 0 ? index % maxPerLine : index;
 			int across = maxPerLine > 0 ? index / maxPerLine : 0;
-			int x = arrangement == Arrangement.Horizontal ? along : across;
-			int y = arrangement == Arrangement.Horizontal ? across : along;
-			child.localPosition = new Vector3(cellWidth * x, -cellHeight * y, child.localPosition.z);
+			child.localPosition = new Vector3(cellWidth * along, -cellHeight * across, child.localPosition.z);
 			index++;
 		}
 	}

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Loop = 2, PingPong = 4, ClampForever = 8 }
 
 	public class AnimationClip : Object
 	{
@@ -52,7 +52,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool Play() => clip != null && Play(clip.name);
 		public bool Play(string animation)
 		{
 			var st = this[animation];
@@ -63,10 +62,8 @@ namespace UnityEngine
 			return true;
 		}
 		public void CrossFade(string animation) => Play(animation);
-		public void CrossFade(string animation, float fadeLength) => Play(animation);
 		public bool IsPlaying(string name) => this[name]?._playing == true;
 		public void Stop() { foreach (var s in _states) { s._playing = false; s.time = 0f; } }
-		public void Stop(string name) { var s = this[name]; if (s != null) { s._playing = false; s.time = 0f; } }
 
 		internal static void AdvanceAll(IEnumerable<Behaviour> live, float dt)
 		{
@@ -87,44 +84,15 @@ namespace UnityEngine
 	public struct Keyframe
 	{
 		public float time, value, inTangent, outTangent;
-		public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
-		public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
 	}
 
 	[Serializable]
 	public class AnimationCurve
 	{
 		Keyframe[] _keys;
-		readonly HashSet<float> _auto = new HashSet<float>();
 		public AnimationCurve() { _keys = new Keyframe[0]; }
-		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 
 		public Keyframe[] keys { get => (Keyframe[])_keys.Clone(); set => _keys = value.OrderBy(k => k.time).ToArray(); }
-		public int length => _keys.Length;
-		public Keyframe this[int index] => _keys[index];
-
-		/// adds a key whose tangents, like those of the other keys added this way, follow the neighbouring keys
-		public int AddKey(float time, float value)
-		{
-			int i = AddKey(new Keyframe(time, value));
-			if (i < 0) return i;
-			_auto.Add(time);
-			for (int k = 0; k < _keys.Length; k++)
-			{
-				if (!_auto.Contains(_keys[k].time) || _keys.Length < 2) continue;
-				Keyframe a = _keys[Math.Max(0, k - 1)], b = _keys[Math.Min(_keys.Length - 1, k + 1)];
-				_keys[k].inTangent = _keys[k].outTangent = (b.value - a.value) / (b.time - a.time);
-			}
-			return i;
-		}
-		int AddKey(Keyframe key)
-		{
-			var list = _keys.ToList();
-			if (list.Any(k => k.time == key.time)) return -1;
-			list.Add(key);
-			_keys = list.OrderBy(k => k.time).ToArray();
-			return Array.FindIndex(_keys, k => k.time == key.time);
-		}
 
 		// cubic Hermite between the keys around time (clamped outside the keys)
 		public float Evaluate(float time)

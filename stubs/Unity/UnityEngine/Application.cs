@@ -7,9 +7,9 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum SystemLanguage { Chinese = 6, English = 10, Japanese = 22, Korean = 23, Spanish = 34, Thai = 36, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
+	public enum SystemLanguage { Chinese = 6, English = 10, Japanese = 22, Korean = 23, Spanish = 34, Thai = 36, ChineseSimplified = 40, ChineseTraditional = 41 }
 
 	public static class Application
 	{
@@ -43,11 +43,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Console.Out.WriteLine("[log] " + message);
-		public static void Log(object message, Object context) => Log(message);
 		public static void LogWarning(object message) => Console.Out.WriteLine("[warning] " + message);
-		public static void LogWarning(object message, Object context) => LogWarning(message);
 		public static void LogError(object message) => Console.Out.WriteLine("[error] " + message);
-		public static void LogError(object message, Object context) => LogError(message);
 		public static void LogException(Exception exception) => Console.Out.WriteLine("[error] " + exception);
 	}
 
@@ -77,10 +74,8 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) => Set(key, (long)value);
-		public static void SetFloat(string key, float value) => Set(key, (double)value);
 		public static void SetString(string key, string value) => Set(key, value);
 		public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) && v is long l ? (int)l : defaultValue;
-		public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out var v) && v is double d ? (float)d : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
 		public static bool HasKey(string key) => Values.ContainsKey(key);
 		public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }

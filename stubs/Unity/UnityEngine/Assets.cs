@@ -185,12 +185,10 @@ namespace UnityEngine
 	}
 	public class Material : Object
 	{
-		readonly Dictionary<string, object> _props = new Dictionary<string, object>();
 		public Material(Shader shader) { this.shader = shader; _name = shader?.name ?? ""; }
 		public Shader shader { get; set; }
-		public void SetColor(string name, Color value) => _props[name] = value;
-		public void SetFloat(string name, float value) => _props[name] = value;
-		public float GetFloat(string name) => _props.TryGetValue(name, out var v) && v is float f ? f : 0f;
+		public void SetColor(string name, Color value) { }
+		public void SetFloat(string name, float value) { }
 	}
 
 	public class Renderer : Component

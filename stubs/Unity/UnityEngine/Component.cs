@@ -11,16 +11,11 @@ namespace UnityEngine
 		public GameObject gameObject => _game_object;
 		public Transform transform => _game_object.transform;
 		public override string name { get => _game_object.name; set => _game_object.name = value; }
-		public string tag { get => _game_object.tag; set => _game_object.tag = value; }
-		public bool CompareTag(string tag) => _game_object.CompareTag(tag);
 
 		public T GetComponent<T>() => _game_object.GetComponent<T>();
-		public Component GetComponent(Type type) => _game_object.GetComponent(type);
 		public T[] GetComponents<T>() => _game_object.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => _game_object.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _game_object.GetComponentsInChildren<T>(includeInactive);
-		public T GetComponentInParent<T>() => _game_object.GetComponentInParent<T>();
-		public void SendMessage(string methodName, object value = null) => _game_object.SendMessage(methodName, value);
 
 		/// Not Unity API: receives the arguments written after the component's name in a view file.
 		protected internal virtual void OnViewArgs(string args) { }
@@ -104,19 +99,10 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
 				return null;
 			}
-			return EngineLoop.StartCoroutine(this, routine, null);
-		}
-		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			var m = EngineLoop.FindMethod(GetType(), methodName);
-			if (m == null || IsNull(this) || !gameObject.activeInHierarchy) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-			return EngineLoop.StartCoroutine(this, routine, methodName);
+			return EngineLoop.StartCoroutine(this, routine);
 		}
 		public void StopCoroutine(IEnumerator routine) => EngineLoop.StopCoroutines(this, c => c.Root == routine);
 		public void StopCoroutine(Coroutine routine) => EngineLoop.StopCoroutines(this, c => c == routine);
-		public void StopCoroutine(string methodName) => EngineLoop.StopCoroutines(this, c => c.MethodName == methodName);
 		public void StopAllCoroutines() => EngineLoop.StopCoroutines(this, c => true);
 
 		internal override void OnBecameInactive()

@@ -117,16 +117,16 @@ namespace UnityEngine
 			try
 			{
 				var ret = m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg });
-				if (ret is IEnumerator e && b is MonoBehaviour mb && !Object.IsNull(mb) && mb.gameObject.activeInHierarchy) StartCoroutine(mb, e, null);
+				if (ret is IEnumerator e && b is MonoBehaviour mb && !Object.IsNull(mb) && mb.gameObject.activeInHierarchy) StartCoroutine(mb, e);
 			}
 			catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); }
 			return true;
 		}
 
 		// ---- coroutines ----
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var c = new Coroutine(owner, routine, method);
+			var c = new Coroutine(owner, routine);
 			s_coroutines.Add(c);
 			c.Step();
 			return c;
@@ -159,16 +159,15 @@ namespace UnityEngine
 		internal enum Phase { Frame, Fixed, EndOfFrame }
 		internal readonly MonoBehaviour Owner;
 		internal readonly IEnumerator Root;
-		internal readonly string MethodName;
 		internal bool Done;
 		readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
 		object _wait;
 		double _until;
 		int _resume_frame;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string method)
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Owner = owner; Root = routine; MethodName = method;
+			Owner = owner; Root = routine;
 			_stack.Push(routine);
 		}
 
@@ -256,10 +255,9 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, Space = 32, Escape = 27,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		Keypad0 = 256, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9,
+		Space = 32, Escape = 27, Alpha1 = 49,
+		A = 97, D = 100, F = 102, J = 106, L = 108, S = 115, Z = 122,
+		Keypad1 = 257, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6,
 		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
 		F9 = 290,
 		LeftControl = 306,

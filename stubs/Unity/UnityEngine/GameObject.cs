@@ -16,12 +16,7 @@ namespace UnityEngine
 
 		static readonly List<GameObject> s_scene = new List<GameObject>();
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
-		public GameObject(string name, params Type[] components) : this(name, true)
-		{
-			foreach (var t in components) AddComponent(t);
-		}
 		internal GameObject(string name, bool in_scene)
 		{
 			_name = name;
@@ -33,7 +28,6 @@ namespace UnityEngine
 		public Transform transform => _transform;
 		public int layer { get => _layer; set => _layer = value; }
 		public string tag { get => _tag; set => _tag = value; }
-		public bool CompareTag(string tag) => _tag == tag;
 		public bool activeSelf => _active_self;
 		public bool activeInHierarchy => _active_self && (_transform._parent == null || _transform._parent.gameObject.activeInHierarchy);
 
@@ -173,25 +167,6 @@ namespace UnityEngine
 			foreach (var c in g._components)
 				if (c is T t && !IsNull(c)) list.Add(t);
 			foreach (var child in g._transform._children) Collect(child.gameObject, include_inactive, list);
-		}
-		public T GetComponentInParent<T>()
-		{
-			for (var t = _transform; t != null; t = t._parent)
-			{
-				if (!t.gameObject.activeInHierarchy) continue;
-				var c = t.gameObject.GetComponent<T>();
-				if (c != null) return c;
-			}
-			return default;
-		}
-
-		public void SendMessage(string methodName, object value = null)
-		{
-			bool received = false;
-			foreach (var c in _components.ToArray())
-				if (c is MonoBehaviour mb && !IsNull(mb)) received |= EngineLoop.Call(mb, methodName, value);
-			if (!received)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
 		// ---- destruction ----

@@ -19,7 +19,6 @@ namespace UnityEngine
 		public override string ToString() => name + " (" + GetType().Name + ")";
 
 		internal static bool IsNull(Object o) => ReferenceEquals(o, null) || o._destroyed;
-		public static implicit operator bool(Object o) => !IsNull(o);
 		public static bool operator ==(Object a, Object b)
 		{
 			bool an = IsNull(a), bn = IsNull(b);
@@ -53,18 +52,14 @@ namespace UnityEngine
 		public static void DontDestroyOnLoad(Object target) { }
 
 		// ---- Instantiate ----
-		public static Object Instantiate(Object original) => InstantiateAt(original, null, false, null, null);
-		public static Object Instantiate(Object original, Transform parent) => InstantiateAt(original, parent, false, null, null);
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => InstantiateAt(original, parent, instantiateInWorldSpace, null, null);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => InstantiateAt(original, null, false, position, rotation);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => InstantiateAt(original, parent, false, position, rotation);
+		public static Object Instantiate(Object original) => InstantiateAt(original, null, false);
+		public static Object Instantiate(Object original, Transform parent) => InstantiateAt(original, parent, false);
+		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => InstantiateAt(original, parent, instantiateInWorldSpace);
 		public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
 		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
 		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Instantiate((Object)original, parent, worldPositionStays);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Instantiate((Object)original, position, rotation, parent);
 
-		static Object InstantiateAt(Object original, Transform parent, bool world_stays, Vector3? position, Quaternion? rotation)
+		static Object InstantiateAt(Object original, Transform parent, bool world_stays)
 		{
 			if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			var map = new Dictionary<Object, Object>();
@@ -76,7 +71,6 @@ namespace UnityEngine
 					if (pair.Key is Component sc && !(sc is Transform)) CopyFields(sc, pair.Value, map);
 				Transform t = copy.transform;
 				if (!ReferenceEquals(parent, null)) t.SetParent(parent, world_stays);
-				if (position.HasValue) { t.position = position.Value; t.rotation = rotation.Value; }
 				copy.EnterScene();
 				return map[original];
 			}

@@ -75,27 +75,6 @@ namespace UnityEngine
 		static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 	}
 
-	public class SphereCollider : Collider
-	{
-		public float radius { get; set; } = 0.5f;
-		internal override Vector3 LocalSize => Vector3.one * (radius * 2f);
-	}
-
-	public class CapsuleCollider : Collider
-	{
-		public float radius { get; set; } = 0.5f;
-		public float height { get; set; } = 2f;
-		public int direction { get; set; } = 1;
-		internal override Vector3 LocalSize
-		{
-			get
-			{
-				float d = radius * 2f, h = Math.Max(height, d);
-				return new Vector3(direction == 0 ? h : d, direction == 1 ? h : d, direction == 2 ? h : d);
-			}
-		}
-	}
-
 	public static class Physics
 	{
 		static readonly HashSet<(int, int)> s_ignored = new HashSet<(int, int)>();
