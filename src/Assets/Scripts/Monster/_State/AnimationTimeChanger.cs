@@ -13,21 +13,4 @@ public class AnimationTimeChanger : MonoBehaviour
 
     public float CurAccumTime { get; set; }
     public MONSTER_STATE CurState { get; set; }
-
-    void Update()
-    {
-        if (CurState == MONSTER_STATE.NONE)
-            return;
-
-        CurAccumTime += Time.deltaTime;
-
-        for (int i = 0; i < change_time_info.Length; i++)
-        {
-            if (change_time_info[i].state == CurState && CurAccumTime >= change_time_info[i].ChangeTimeValue)
-            {
-                CurState = MONSTER_STATE.NONE;
-                break;
-            }
-        }
-    }
 }

@@ -193,7 +193,9 @@ namespace DevelopeCommon
 			using (Aes aes = Aes.Create())
 			{
 				aes.Key = Encoding.UTF8.GetBytes(key);
-				byte[] encrypted = aes.EncryptEcb(Encoding.UTF8.GetBytes(plain_text), PaddingMode.PKCS7);
+				aes.Mode = CipherMode.ECB;
+				byte[] plain = Encoding.UTF8.GetBytes(plain_text);
+				byte[] encrypted = aes.CreateEncryptor().TransformFinalBlock(plain, 0, plain.Length);
 				return System.Convert.ToBase64String(encrypted);
 			}
 		}
@@ -203,7 +205,9 @@ namespace DevelopeCommon
 			using (Aes aes = Aes.Create())
 			{
 				aes.Key = Encoding.UTF8.GetBytes(key);
-				byte[] decrypted = aes.DecryptEcb(System.Convert.FromBase64String(encrypted_text), PaddingMode.PKCS7);
+				aes.Mode = CipherMode.ECB;
+				byte[] encrypted = System.Convert.FromBase64String(encrypted_text);
+				byte[] decrypted = aes.CreateDecryptor().TransformFinalBlock(encrypted, 0, encrypted.Length);
 				return Encoding.UTF8.GetString(decrypted);
 			}
 		}

@@ -4,10 +4,6 @@ namespace DevelopeCommon
 {
 	public class DevDebug
 	{
-		protected DevDebug()
-		{
-		}
-
 		public static void Assert(bool condition, string format, params object[] args)
 		{
 			if (!condition)
