@@ -29,7 +29,7 @@ public class GameTests : IDisposable
 				if (!field.IsLiteral && !field.IsInitOnly) s_initial_statics.Add(new KeyValuePair<FieldInfo, object>(field, field.GetValue(null)));
 	}
 
-	public static void FreshStatics()
+	internal static void FreshStatics()
 	{
 		foreach (var pair in s_initial_statics)
 		{
