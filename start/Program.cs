@@ -1,6 +1,7 @@
 // The start program: Unity's part and no more. It builds the game scene (Scene.cs), runs frames, and takes the
 // player's input from standard input, one command a line:
 //   click <button name> | key <KeyCode>[+<KeyCode>...] | type <input name> <text> | wait <seconds> | look | quit
+//   drag <object name> <dx> <dy> <seconds>
 using System;
 using System.IO;
 using System.Linq;
@@ -33,10 +34,13 @@ public static class Player
 			{
 				case "click": Click(words.Length > 1 ? words[1] : "", output); break;
 				case "key": // keys pressed together: key LeftControl+Z
-					foreach (string key in words[1].Split('+')) Input.SetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), key, true));
+					foreach (string key in words[1].Split('+'))
+						if (Enum.TryParse(key, true, out KeyCode code)) Input.SetKeyDown(code);
+						else output.WriteLine("unknown key: " + key);
 					EngineLoop.Tick();
 					break;
 				case "type": Type(words[1], words.Length > 2 ? words[2] : "", output); break;
+				case "drag": Drag(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries), output); break;
 				case "wait": EngineLoop.RunSeconds(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
 				case "look": Look(output); break;
 				case "quit": Application.Quit(); break;
@@ -70,6 +74,20 @@ public static class Player
 		UIInput field = Active<UIInput>(name);
 		if (field == null) output.WriteLine("no active input " + name);
 		else field.value = text;
+	}
+
+	// a touch as NGUI sends it: pressed, dragged by (dx, dy) spread over the held seconds, released
+	static void Drag(string[] words, TextWriter output)
+	{
+		var n = new float[3];
+		GameObject target = words.Length == 5 ? GameObject.Find(words[1]) : null;
+		for (int i = 0; i < 3 && target != null; i++)
+			if (!float.TryParse(words[i + 2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out n[i])) target = null;
+		if (target == null) { output.WriteLine("no active object to drag: drag <object name> <dx> <dy> <seconds>"); return; }
+		int frames = Math.Max(1, Mathf.CeilToInt(n[2] / EngineLoop.FrameTime - 0.001f));
+		target.SendMessage("OnPress", true);
+		for (int i = 0; i < frames && !EngineLoop.IsQuitRequested; i++) { target.SendMessage("OnDrag", new Vector2(n[0] / frames, n[1] / frames)); EngineLoop.Tick(); }
+		target.SendMessage("OnPress", false);
 	}
 
 	// The screen: every active label and sprite under the UI roots.

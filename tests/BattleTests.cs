@@ -94,6 +94,17 @@ public class BattleTests : IDisposable
 		Assert.Equal(0, SavedData.Inst._game_stat.current_stage_index_n);
 	}
 
+	// the in-game menu is destroyed with the stage: its fail result does not come back over the lobby
+	[Fact]
+	public void TimedOutStageLeftForTheLobbyStaysLeft()
+	{
+		string run = Play(Then(StageOne, "click btn_lobby_auto", "wait 70", "click btn_to_lobby", "wait 8", "look"));
+		Clean(run);
+		string lobby = run.Split("> look")[1];
+		Assert.Contains("ui_main_menu_ab/panel_dungeon/Center_btn [button]", lobby);
+		Assert.DoesNotContain("ui_game_result_fail", lobby);
+	}
+
 	[Fact]
 	public void PauseStopsTheClockContinueResumesAndLobbyGivesUp()
 	{

@@ -264,6 +264,7 @@ public class LobbyTests : IDisposable
 		Menu_MainMenu_Dungeon.start_idx = 0;
 		string run = Lobby("click Left_btn", "click Center_btn", "wait 1", "look", "click btn_close_normal_stage", "click Right_btn", "click Right_btn", "click Center_btn", "wait 1", "look");
 		Assert.Contains("ui_select_boss_stage/btn_boss_1/name \"Raid boss1\"", run);
+		Assert.Contains("panel_dungeon/Center_btn/Label \"" + HelperClass.GetText("id_text_main_raid") + "\"", run);	// the labels follow the pick
 		Assert.Contains("ui_main_menu_pvp", run);
 		Assert.Equal(3, Menu_MainMenu_Dungeon.start_idx);
 		Menu_MainMenu_Dungeon.start_idx = 0;

@@ -140,5 +140,6 @@ public class Menu_MainMenu_Dungeon : Menu {
             }
 
         }
+        SetBtnInfo(); // in Unity the carousel's animation events called it
     }
 }

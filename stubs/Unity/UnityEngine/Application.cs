@@ -21,7 +21,7 @@ namespace UnityEngine
 		}
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+		public static RuntimePlatform platform => Enum.TryParse(Environment.GetEnvironmentVariable("GAME_PLATFORM"), out RuntimePlatform p) ? p : RuntimePlatform.LinuxPlayer;
 		public static string version => "1.0";
 		public static bool runInBackground { get; set; }
 		public static int targetFrameRate { get; set; } = -1;

@@ -80,7 +80,7 @@ namespace UnityEngine
 		static void RunMessage(string message)
 		{
 			foreach (var b in Snapshot())
-				if (b._started && !Object.IsNull(b) && b.isActiveAndEnabled) Call(b, message);
+				if (b._started && !Object.IsNull(b) && b.isActiveAndEnabled && !b.gameObject._destroy_pending) Call(b, message); // an object destroyed this frame updates no more
 		}
 
 		internal static void Register(Behaviour b) => s_live.Add(b);

@@ -21,6 +21,7 @@ public class Item_Inven {
 	}
 
 	public void Reset(){ 
+		_item_type = ITEM_TYPE.NONE;
 		_label.enabled = false;
 		_icon.enabled  = false; 
 		_select.enabled = false;

@@ -1,3 +1,4 @@
+// Stand-in for NGUI's UIJoystick (NGUI not available): a touch's OnPress / OnDrag move the stick; `position` is its offset, -1 to 1 on each axis.
 using UnityEngine;
 
 public class UIJoystick : MonoBehaviour
