@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Purchasing;
 using DevelopeCommon;
 
 public class ErrorUI : MonoBehaviour

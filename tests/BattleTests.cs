@@ -139,6 +139,23 @@ public class BattleTests : IDisposable
 		Assert.Equal(SavedData.Inst._user_stat.infinite_index, SavedData.Inst._game_stat.infinity_stage);
 	}
 
+	// the resurrection ad at the infinite result: when it ends the hero stands again with full hp in the round it fell in
+	[Fact]
+	public void ResurrectionAdGoesOnFromTheSameRoundWithFullHp()
+	{
+		int round = -1;
+		float hp = 0, full = -1;
+		string run = Play("click Left_btn", "wait 1", "click Left_btn", "wait 1", "click Center_btn", "wait 2", "click btn_short_cut_1", "wait 2",
+			"click btn_normal_stage_start", "wait 60", (Action)(() => round = SavedData.Inst._user_stat.infinite_index), "click btn_to_resurrection", "wait 1.2",
+			(Action)(() => { hp = MainGame.Inst.HeroMain._cur_hp; full = MainGame.Inst.HeroMain._hp; }), "look");
+		Clean(run);
+		Assert.Equal(full, hp);
+		Assert.NotEqual(HERO_STATE.DIE, MainGame.Inst.HeroMain.GetStateEnum());
+		Assert.False(StaticClass_InGame.IS_GAME_OVER);
+		Assert.Equal(round, SavedData.Inst._user_stat.infinite_index);
+		Assert.DoesNotContain("ui_infinity_result_fail", run.Substring(run.LastIndexOf("> look")));
+	}
+
 	[Fact]
 	public void PvpAgainstTheAiOpponentEndsInItsDialogueWithTheScoreSaved()
 	{

@@ -226,6 +226,21 @@ public class LobbyTests : IDisposable
 		Assert.InRange(User.crown - before, int.Parse(crowns.min), int.Parse(crowns.max));
 	}
 
+	// the free open's ad: when it ends the box opens without crowns, the dialogue closes and its rewards are in the bag
+	[Fact]
+	public void RandomBoxOpensFreeAfterItsAd()
+	{
+		string run = Again(() => RandomBoxSlotManager.Inst.InsertSlotInfo(SlotBoxKind.silver_box),
+			"click btn_randombox", "wait 1", "click slot1_box", "wait 1", "click btn_open_free", "wait 2", "look");
+		var shown = Enumerable.Range(3, 8).Select(i => int.Parse(Regex.Match(run, "item_back/item_" + i + "/Label \"x(\\d+)\"").Groups[1].Value));
+		var bag = new[] { ITEM_TYPE.ELEMENTAL_FIRE, ITEM_TYPE.ELEMENTAL_WIND, ITEM_TYPE.ELEMENTAL_EARTH, ITEM_TYPE.ELEMENTAL_WATER,
+			ITEM_TYPE.CONSUME_SPIRIT, ITEM_TYPE.CONSUME_EXP, ITEM_TYPE.CONSUME_GRINDER, ITEM_TYPE.CONSUME_REFINE_KIT }.Select(SavedData.Inst.GetInvenItemCount);
+		Assert.Equal(shown.Select((n, i) => n + (i < 4 ? 50 : 20)), bag);
+		Assert.InRange(User.crown - 5, 2, 6);	// the box's crowns, none spent
+		Assert.True(RandomBoxSlotManager.Inst.GetSlot(0).IsEmpty);
+		Assert.DoesNotContain("ui_dialogue_randombox/", run.Substring(run.LastIndexOf("> look")));
+	}
+
 	[Fact]
 	public void EnoughExpLevelsTheHeroUpAndGrantsStatPoints()
 	{

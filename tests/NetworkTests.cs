@@ -97,8 +97,8 @@ public class NetworkTests : IDisposable
 	{
 		StartServer();
 		string run;
-		try { run = Play(() => UnityIAP.TestStoreAnswersPaid = true, GoogleLoginThenWait("look", "click btn_shop", "wait 1", "click btn_crown", "click btn_purchase_crown_0", "wait 1")); }
-		finally { UnityIAP.TestStoreAnswersPaid = false; }
+		try { run = Play(() => UnityEngine.Purchasing.Store.TestStoreAnswersPaid = true, GoogleLoginThenWait("look", "click btn_shop", "wait 1", "click btn_crown", "click btn_purchase_crown_0", "wait 1")); }
+		finally { UnityEngine.Purchasing.Store.TestStoreAnswersPaid = false; }
 		int before = int.Parse(Regex.Match(run, "panel_crown/label \"(\\d+)\"").Groups[1].Value);
 		var pack = (MainGame.Inst.GetScriptableObject("shop_tab_crwon_package") as Scriptable_Shop_Tab_Crwon_Package).GetArray()[0];
 		var item = (MainGame.Inst.GetScriptableObject("item") as Scriptable_Item).GetElement(pack.item_id);

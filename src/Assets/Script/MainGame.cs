@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using UnityEngine.Purchasing;
 
 using UnityEngine.SceneManagement;
 
@@ -152,7 +153,7 @@ public class MainGame : MonoBehaviour {
   public void AddDebug(string format, params object[] args){
   }
 
-  void Reward() {
+  void Reward(int slot) {
     switch (_reward) {
       case "heart": {
           ToastMessage.Inst.Open(string.Empty, string.Format(HelperClass.GetText("id_text_reward_heart"), 12));
@@ -174,7 +175,37 @@ public class MainGame : MonoBehaviour {
           _state_main_menu.GetABC().Challenge_Count_Refresh();
       }
         break;
-      default:
+      case "randombox":
+        RemovePopup().popup.SetActive(false);
+        RandomBoxSlotManager.Inst.SetSlotOpen(slot, true, true);
+        Popup_Randombox._menu_randombox.RefreshUI("box_open");
+        break;
+      case "resurrection":
+        HeroMain.Resurrection();
+        break;
+      case "spirit":
+        if (Game_Mode == GAME_MODE.INFINITE) {
+          SavedData.Inst.reward_spirit(int.Parse(_state_game.GetInfinityResult()._lb_spirit.text.Substring(2)));
+          _state_game.GetInfinityResult().BtnActive(false);
+        } else {
+          SavedData.Inst.reward_spirit(int.Parse(_state_game.GetResultSucess().lb_getSpirit.text));
+          _state_game.GetResultSucess().BtnActive(false);
+        }
+        break;
+      case "crown":
+        ToastMessage.Inst.Open(string.Empty, string.Format(HelperClass.GetText("id_text_reward_crown"), 1));
+        SavedData.Inst.AddItem(ITEM_TYPE.CROWN, 1);
+        PluginManager.Inst.IsAdvertisement = false;
+        break;
+      default:// 일시정지 창의 광고 : "autostop" 또는 아이템 (ITEM_TYPE 이름), 크라운 없이
+        if (_reward == "autostop") {
+          game_pause.BuyAuto(false);
+        } else {
+          game_pause.BuyItemCrown(_reward, false);
+        }
+        Time.timeScale = 1.0f;
+        RemovePopup();
+        game_pause.Show(false, 0.3f);
         break;
     }
     SavedData.Inst.SaveAll();
@@ -203,8 +234,7 @@ public class MainGame : MonoBehaviour {
 
     if(!Is_Wait) {
       if (reward_queue.Count > 0) {
-        reward_queue.Dequeue();
-        Reward();// 큐를 Dequeue 한 후 Reward 함수 호출
+        Reward(reward_queue.Dequeue());// 큐를 Dequeue 한 후 Reward 함수 호출
         Debug.Log("UpdateRewardQueue Dequeue");
       }
 

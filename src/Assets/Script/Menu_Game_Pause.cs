@@ -116,9 +116,9 @@ public class Menu_Game_Pause : Menu
 
     }
 
-    void BuyAuto()
+    public void BuyAuto(bool charge = true)
     {
-        if( SavedData.Inst._user_stat.crown < 30 )
+        if( charge && SavedData.Inst._user_stat.crown < 30 )
         {
             ToastMessage.Inst.Open(string.Empty,HelperClass.GetText(ENUM_TEXT.id_text_shop_not_enough_crwon),true);
             return;
@@ -126,16 +126,16 @@ public class Menu_Game_Pause : Menu
         
         Menu_MainMenu_GameStart.count = 0;
         MainGame.Inst._state_game.GetMenuGame().AutoTimerReset();
-        SavedData.Inst.AddItem(ITEM_TYPE.CROWN,-30);
+        if (charge) SavedData.Inst.AddItem(ITEM_TYPE.CROWN,-30);
         SavedData.Inst.SaveAll();
         
         HelperClass.SetAutoController(true);
         SavedData.Inst._user_stat.is_auto_control = true;
     }
 
-    void BuyItemCrown(string reward)
+    public void BuyItemCrown(string reward, bool charge = true)
     {
-        if( SavedData.Inst._user_stat.crown < 20 )
+        if( charge && SavedData.Inst._user_stat.crown < 20 )
         {
             ToastMessage.Inst.Open(string.Empty,HelperClass.GetText(ENUM_TEXT.id_text_shop_not_enough_crwon),true);
             return;
@@ -194,7 +194,7 @@ public class Menu_Game_Pause : Menu
                 SavedData.Inst.AddItem(rewardItemType, 100);
                 break;
         }
-        SavedData.Inst.AddItem(ITEM_TYPE.CROWN,-20);
+        if (charge) SavedData.Inst.AddItem(ITEM_TYPE.CROWN,-20);
         SavedData.Inst.SaveAll();
         
         switch(rewardItemType)

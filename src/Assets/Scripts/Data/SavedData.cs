@@ -693,7 +693,7 @@ public class SavedData : MonoBehaviour
         }
     }
 
-    void reward_spirit(int count)
+    public void reward_spirit(int count)
     {
         ToastMessage.Inst.Open(string.Empty, string.Format(HelperClass.GetText("id_text_reward_spirit"), count), true);
 

@@ -2173,6 +2173,14 @@ public class Hero : MonoBehaviour, IHero, IStatCommon, IStatusEffectReceiver, IH
 
     public void Resurrection()
     {
+        InfiniteSpawnManager.Inst.SetStage("stage_" + StaticClass_InGame.INFINITY_START_ROUND, true);
+
+        StaticClass_InGame.IS_GAME_OVER = false;
+        _cur_hp = _hp;
+        ChangeState(HERO_STATE.MOVE);
+
+        MonsterManager.Inst.RecycleAll();
+        MainGame.Inst._state_game.GetMenuGame().HideLabel();
     }
 
 

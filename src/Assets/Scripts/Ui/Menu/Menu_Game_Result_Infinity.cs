@@ -9,7 +9,7 @@ public class Menu_Game_Result_Infinity : Menu
     UILabel _lb_max_combo;
 
     UILabel _lb_max_playtime;
-    UILabel _lb_spirit;
+    public UILabel _lb_spirit;
 
     public GameObject free_heart_btn;
 
