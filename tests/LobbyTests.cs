@@ -275,6 +275,7 @@ public class LobbyTests : IDisposable
 	{
 		EngineLoop.Reset();
 		Application.persistentDataPath = _save;
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;	// up, whatever the machine's state
 		var screen = new StringWriter();
 		Scene.Build();
 		Player.Run(new NetworkDrops(GameTests.GuestLogin.Concat(new[] { "look", "drop", "wait 2", "look" })), screen);

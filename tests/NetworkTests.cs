@@ -8,11 +8,11 @@ using UnityEngine;
 using Xunit;
 
 // The network jobs: Google sign-in through the stand-in auth and game servers (stubs/GameServer, started here) to the
-// lobby with the server's mail, mail accept, and the failure path with no server.
+// lobby with the server's mail, mail accept, the PvP rewards, and the failure path with no server.
 public class NetworkTests : IDisposable
 {
 	const string MAIL = "id_post_gift,HEART,5/id_post_gift,ELEMENTAL_WATER,7/";
-	static readonly string[] GoogleLogin = { "wait 5", "click btn_start_google", "wait 1", "click btn_yes" };
+	static readonly string[] GoogleLogin = { "wait 5", "click btn_start_google", "click btn_yes" };
 
 	readonly string _save = Path.Combine(Path.GetTempPath(), "network_tests_" + Guid.NewGuid().ToString("N"));
 	Process _server;
@@ -46,7 +46,6 @@ public class NetworkTests : IDisposable
 		Assert.True(ready.Wait(10000), "the stand-in server did not start (ports 14000-14003 in use?)");
 	}
 
-	// GameTests.Play, but a command every 50 ms of real time: the servers answer in real time, frames run unpaced.
 	string Play(params string[] commands)
 	{
 		return Play(null, commands);
@@ -54,28 +53,30 @@ public class NetworkTests : IDisposable
 
 	string Play(Action first, params string[] commands)
 	{
-		return GameTests.Play(_save, new PacedReader(string.Join("\n", commands), first));
+		return GameTests.Play(_save, new FirstReader(string.Join("\n", commands), first));
 	}
 
-	// one command every 50 ms; `first` runs before the first, once the run's fresh statics are set
-	class PacedReader : StringReader
+	// `first` runs before the first command, once the run's fresh statics are set
+	class FirstReader : StringReader
 	{
 		Action _first;
-		public PacedReader(string s, Action first = null) : base(s) { _first = first; }
-		public override string ReadLine() { _first?.Invoke(); _first = null; Thread.Sleep(50); return base.ReadLine(); }
+		public FirstReader(string s, Action first) : base(s) { _first = first; }
+		public override string ReadLine() { _first?.Invoke(); _first = null; return base.ReadLine(); }
 	}
 
 	static string[] GoogleLoginThenWait(params string[] last)
 	{
-		return GoogleLogin.Concat(Enumerable.Repeat("wait 0.2", 40)).Concat(last).ToArray();
+		return GoogleLogin.Concat(new[] { "wait 10" }).Concat(last).ToArray();
 	}
 
+	// typed plainly: the answers come within the game time the client waits, and the lobby is entered once
 	[Fact]
 	public void GoogleLoginReachesTheLobbyWithTheServersAccountAndMail()
 	{
 		StartServer();
 		string run = Play(GoogleLoginThenWait("look"));
-		Assert.Contains("ui_main_menu_ab/Panel_Btn/btn_mail [button]", run);
+		Assert.Single(Regex.Matches(run, "ui_main_menu_ab/Panel_Btn/btn_mail \\[button\\]"));
+		Assert.Single(Regex.Matches(run, "ui_main_menu_daily_check/item_00/lb_day"));
 		Assert.Contains("first guest id setting", run);
 		Assert.Equal(1, SavedData.Inst._user_stat.user_index);
 		Assert.Equal("guest_1", SavedData.Inst._user_stat.guest_id);
@@ -104,6 +105,15 @@ public class NetworkTests : IDisposable
 		var item = (MainGame.Inst.GetScriptableObject("item") as Scriptable_Item).GetElement(pack.item_id);
 		Assert.Equal(ITEM_TYPE.CROWN, item.item_type);
 		Assert.Equal(before + item.product_count, SavedData.Inst._user_stat.crown);
+	}
+
+	[Fact]
+	public void PvpRewardListShowsWhatTheServerSent()
+	{
+		StartServer();
+		string run = Play(GoogleLoginThenWait("click Right_btn", "wait 1", "click Center_btn", "wait 1", "click btn_reward", "wait 1", "look"));
+		Assert.Contains("scroll_item0/lb_count \"500\"", run);
+		Assert.Contains("scroll_item7/lb_count \"20\"", run);
 	}
 
 	[Fact]

@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 
 namespace net_common
 {
-	// A user's PvP record and this week's ranking.
+	// A user's PvP record, this week's ranking and the ranking rewards.
 	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
 	public struct ST_PvP_Info
 	{
@@ -10,6 +10,9 @@ namespace net_common
 		public int			lose;
 		public int			pvp_point;
 		public ST_PvP_Rank	week_my_rank;
+		// the weekly reward of each ranking tier (RankReward_Item shows 8)
+		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+		public ST_PvP_Reward[]	list_reward;
 
 		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
 		public struct ST_PvP_Rank

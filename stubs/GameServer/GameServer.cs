@@ -1,5 +1,4 @@
-// Stand-in for the game server: login, mail, heroes, Google account link and purchase receipts.
-using System.Collections.Generic;
+// Stand-in for the game server: login, mail, heroes, Google account check and purchase receipts.
 using Lidgren.Network;
 using net_common;
 
@@ -9,12 +8,8 @@ class GameServer : Server
 	const string GAME_VERSION = "2017021016";
 
 	readonly Users _users;
-	readonly Dictionary<NetConnection, User> _sessions = new Dictionary<NetConnection, User>();
-	readonly HashSet<string> _used_purchase_tokens = new HashSet<string>();
 
 	public GameServer(Users users) : base("sos_game_server", 14001) => _users = users;
-
-	protected override void OnDisconnected(NetConnection connection) => _sessions.Remove(connection);
 
 	protected override void OnPacket(NetConnection from, GamePacketType type, NetIncomingMessage im)
 	{
@@ -82,19 +77,13 @@ class GameServer : Server
 				break;
 			}
 
-			case GamePacketType.C2S_LINK_GOOGLE_ID:
-				LinkGoogleId(from, im.ReadBoolean(), im.ReadString());
-				break;
-
 			case GamePacketType.C2S_CHECK_GOOGLE_RECEIPT:
 			{
 				string product_id = im.ReadString();
 				string purchase_token = im.ReadString();
 				im.ReadString();	// package name
-				// a token pays once
-				bool valid = !string.IsNullOrEmpty(purchase_token) && _used_purchase_tokens.Add(purchase_token);
 				NetOutgoingMessage om = CreatePacket(GamePacketType.S2C_CHECK_GOOGLE_RECEIPT);
-				om.Write(valid ? product_id : "error");
+				om.Write(string.IsNullOrEmpty(purchase_token) ? "error" : product_id);
 				Send(from, om);
 				break;
 			}
@@ -116,31 +105,9 @@ class GameServer : Server
 			user.fighter = fighter;
 			user.assassin = assassin;
 		}
-		_sessions[from] = user;
 
 		NetOutgoingMessage om = CreatePacket(GamePacketType.S2C_LOGIN);
 		om.Write(GAME_VERSION);
-		om.Write(user.info.StructToByte());
-		Send(from, om);
-	}
-
-	// Links the logged-in account to the Google id, taking it from another account when over_write;
-	// otherwise an account already linked to it becomes the connection's account.
-	void LinkGoogleId(NetConnection from, bool over_write, string google_id)
-	{
-		User user = _users.FindByGoogleId(google_id);
-		User current;
-		_sessions.TryGetValue(from, out current);
-		if (current != null && (over_write || user == null))
-		{
-			if (user != null) user.info.gcm_id = string.Empty;
-			current.info.gcm_id = google_id;
-			user = current;
-		}
-		if (user == null) return;
-		_sessions[from] = user;
-
-		NetOutgoingMessage om = CreatePacket(GamePacketType.S2C_LINK_GOOGLE_ID);
 		om.Write(user.info.StructToByte());
 		Send(from, om);
 	}

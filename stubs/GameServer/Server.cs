@@ -33,18 +33,12 @@ abstract class Server
 				try { OnPacket(im.SenderConnection, type, im); }
 				catch (EndOfStreamException) { Console.WriteLine("  short packet, dropped"); }
 			}
-			else if (im.MessageType == NetIncomingMessageType.StatusChanged && (NetConnectionStatus)im.ReadByte() == NetConnectionStatus.Disconnected)
-			{
-				OnDisconnected(im.SenderConnection);
-			}
 			_net_server.Recycle(im);
 		}
 		return any;
 	}
 
 	protected abstract void OnPacket(NetConnection from, GamePacketType type, NetIncomingMessage im);
-
-	protected virtual void OnDisconnected(NetConnection connection) { }
 
 	protected NetOutgoingMessage CreatePacket(GamePacketType type)
 	{

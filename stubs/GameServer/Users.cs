@@ -1,5 +1,4 @@
 // The stand-in servers' accounts, in memory.
-using System;
 using System.Collections.Generic;
 using net_common;
 
@@ -12,9 +11,6 @@ class User
 	public ST_User_Info info;
 	public ST_Hero_Info fighter;
 	public ST_Hero_Info assassin;
-	public ST_PvP_Result pvp;
-
-	public int MaxLevel => Math.Max(fighter.level_index, assassin.level_index);
 }
 
 class Users
@@ -23,8 +19,6 @@ class Users
 	readonly string _new_account_mail;
 
 	public Users(string new_account_mail) => _new_account_mail = new_account_mail;
-
-	public IReadOnlyList<User> All => _list;
 
 	public User Find(int user_index) => _list.Find(u => u.info.user_index == user_index);
 

@@ -1,9 +1,9 @@
 // Stand-in for Lidgren.Network's NetPeer, NetClient and NetServer (library not available): TCP on loopback instead of UDP.
 // Each frame is an int32 length and its bytes. A connection opens with one frame each way: the client's app identifier,
 // then the server's refusal reason ("" when accepted). Messages arrive on background threads and wait in a queue
-// that ReadMessage empties without blocking, one message per call.
+// that ReadMessage empties, one message per call. A client's frames run faster than real time, so while its connect
+// or sends owe answers, a read waits for them (at most ANSWER_WAIT_MS of real time after the last one).
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
@@ -13,9 +13,13 @@ namespace Lidgren.Network
 {
 	public abstract class NetPeer
 	{
-		readonly ConcurrentQueue<NetIncomingMessage> _incoming = new ConcurrentQueue<NetIncomingMessage>();
+		const int ANSWER_WAIT_MS = 1000;
+
+		readonly Queue<NetIncomingMessage> _incoming = new Queue<NetIncomingMessage>();
 		readonly List<NetConnection> _connections = new List<NetConnection>();
 		bool _started;
+		int _owed;
+		long _owed_until;
 
 		public NetPeerConfiguration Configuration { get; }
 
@@ -25,7 +29,17 @@ namespace Lidgren.Network
 
 		public NetOutgoingMessage CreateMessage() => new NetOutgoingMessage();
 
-		public NetIncomingMessage ReadMessage() => _incoming.TryDequeue(out var msg) ? msg : null;
+		public NetIncomingMessage ReadMessage()
+		{
+			lock (_incoming)
+			{
+				long left;
+				while (_incoming.Count == 0 && _owed > 0 && (left = _owed_until - Environment.TickCount64) > 0)
+					Monitor.Wait(_incoming, (int)left);
+				if (_incoming.Count == 0) _owed = 0;     // nothing came in time: no longer waited for
+				return _incoming.Count > 0 ? _incoming.Dequeue() : null;
+			}
+		}
 
 		// Nothing is pooled: a read message is left to the garbage collector.
 		public void Recycle(NetIncomingMessage msg) { }
@@ -48,7 +62,25 @@ namespace Lidgren.Network
 			if (!_started) throw new InvalidOperationException("Must call Start() first");
 		}
 
-		internal void Enqueue(NetIncomingMessage msg) => _incoming.Enqueue(msg);
+		internal void Enqueue(NetIncomingMessage msg)
+		{
+			lock (_incoming)
+			{
+				_incoming.Enqueue(msg);
+				if (_owed > 0) _owed--;
+				Monitor.Pulse(_incoming);
+			}
+		}
+
+		// Client side: a connect or a send now owes an answer.
+		internal void Owe()
+		{
+			lock (_incoming)
+			{
+				_owed++;
+				_owed_until = Environment.TickCount64 + ANSWER_WAIT_MS;
+			}
+		}
 
 		internal void Track(NetConnection connection, bool open)
 		{
@@ -74,11 +106,16 @@ namespace Lidgren.Network
 			CheckStarted();
 			var connection = new NetConnection(this);
 			_server_connection = connection;
+			Owe();
 			RunInBackground(() => connection.ConnectTo(host, port, Configuration.AppIdentifier));
 			return connection;
 		}
 
-		public void SendMessage(NetOutgoingMessage msg, NetDeliveryMethod method) => _server_connection?.Send(msg.Data);
+		public void SendMessage(NetOutgoingMessage msg, NetDeliveryMethod method)
+		{
+			if (_server_connection?.Status == NetConnectionStatus.Connected) Owe();
+			_server_connection?.Send(msg.Data);
+		}
 
 		public void Disconnect(string bye) => _server_connection?.Disconnect(bye);
 

@@ -19,7 +19,8 @@ public class GameServices
 	readonly List<Score> _scores = new List<Score>();
 	internal static void Reset() => s_instance = null;
 
-	public void LogIn(Action<bool> loginResult) => Social.localUser.Authenticate(success => loginResult?.Invoke(success));
+	/// answered a frame later, as the service answers
+	public void LogIn(Action<bool> loginResult) => EngineLoop.NextFrame(() => Social.localUser.Authenticate(success => loginResult?.Invoke(success)));
 
 	/// the game's LeaderboardNames enum lives in the game's own code, so any enum value names the board
 	public void SubmitScore(long score, Enum leaderboardName, Action<bool> submitComplete = null)

@@ -2,6 +2,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Net.NetworkInformation;
 using Newtonsoft.Json;
 using UnityEngine.SocialPlatforms;
 
@@ -19,7 +21,14 @@ namespace UnityEngine
 			get => Directory.CreateDirectory(s_persistent ??= Environment.GetEnvironmentVariable("GAME_DATA_PATH") is string p && p != "" ? p : Path.Combine(Environment.CurrentDirectory, "save")).FullName;
 			set => s_persistent = value;
 		}
-		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+		// the machine's state (any interface but loopback up), unless set
+		static NetworkReachability? s_reachability;
+		public static NetworkReachability internetReachability
+		{
+			get => s_reachability ?? (NetworkInterface.GetAllNetworkInterfaces().Any(n => n.OperationalStatus == OperationalStatus.Up && n.NetworkInterfaceType != NetworkInterfaceType.Loopback)
+				? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable);
+			set => s_reachability = value;
+		}
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
 		public static string version => "1.0";
@@ -29,7 +38,7 @@ namespace UnityEngine
 		public static void OpenURL(string url) => Debug.Log("Application.OpenURL " + url);
 		internal static void Reset()
 		{
-			internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			s_reachability = null;
 			systemLanguage = SystemLanguage.English;
 		}
 	}

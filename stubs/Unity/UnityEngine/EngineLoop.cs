@@ -18,6 +18,7 @@ namespace UnityEngine
 		static readonly List<Behaviour> s_live = new List<Behaviour>();
 		static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
 		static readonly List<KeyValuePair<Object, float>> s_destroy = new List<KeyValuePair<Object, float>>();
+		static readonly List<Action> s_next_frame = new List<Action>();
 		static readonly Dictionary<Type, Dictionary<string, MethodInfo>> s_methods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 
 		// ---- frames ----
@@ -26,6 +27,9 @@ namespace UnityEngine
 			if (s_quit_sent) return; // the player has quit: no more frames
 			s_in_frame = true;
 			Input.BeginFrame();
+			var answers = s_next_frame.ToArray();
+			s_next_frame.Clear();
+			foreach (var answer in answers) try { answer(); } catch (Exception ex) { Debug.LogException(ex); }
 			foreach (var b in Snapshot())
 				if (!b._started && b.isActiveAndEnabled && !Object.IsNull(b)) { b._started = true; Call(b, "Start"); }
 			RunMessage("Update");
@@ -55,6 +59,9 @@ namespace UnityEngine
 			s_quit_sent = true;
 			foreach (var b in Snapshot()) Call(b, "OnApplicationQuit");
 		}
+		/// a service's answer, given at the start of the next frame
+		internal static void NextFrame(Action answer) => s_next_frame.Add(answer);
+
 		public static void RunFrames(int n) { for (int i = 0; i < n && !IsQuitRequested; i++) Tick(); }
 		public static void RunSeconds(float seconds) => RunFrames(Mathf.CeilToInt(seconds / FrameTime - 0.001f));
 
@@ -64,6 +71,7 @@ namespace UnityEngine
 			s_live.Clear();
 			s_coroutines.Clear();
 			s_destroy.Clear();
+			s_next_frame.Clear();
 			IsQuitRequested = s_quit_sent = s_in_frame = false;
 			Time.Reset();
 			Input.Reset();

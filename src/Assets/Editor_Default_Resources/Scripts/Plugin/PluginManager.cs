@@ -86,6 +86,8 @@ public class PluginManager : MonoBehaviour
 
     public void Init_GooglePlayService( bool islink, bool isoverwrite, bool is_google_id_check )
     {
+        GameServices.Instance.LogIn(LoginResult);
+
         IsLink = islink;
         IsOverWrite = isoverwrite;
         IsGoogleIDCheck = is_google_id_check;
@@ -93,8 +95,6 @@ public class PluginManager : MonoBehaviour
         IsAdvertisement = false;
         IsGamePause = false;
         IsConnectProcess = true;
-
-        GameServices.Instance.LogIn(LoginResult);
     }
 
     public void Init_GooglePlayServiceEditor( bool islink, bool isoverwrite, bool is_google_id_check )

@@ -209,6 +209,24 @@ public class Menu_MainMenu_PvP : Menu
         pvp_info.pvp_point = SavedData.Inst._user_stat.pvp_score;
 
         refreshUI(pvp_info);
+
+        // 보상 목록은 PvP 서버 정보에서 받음
+        if (SavedData.Inst._user_stat.is_google_login)
+        {
+            if (PVPClient.Inst.Is_Pvp_Connected)
+                ReqPvPReward();
+            else
+                PVPClient.Inst.Connect(MainGame.Inst.GetServerAddr(), 14003, "sos_pvp_server", (bool ret_bool) => ReqPvPReward());
+        }
+    }
+
+    void ReqPvPReward()
+    {
+        PVPClient.Inst.ReqPVPInfo((bool ret_bool, ST_PvP_Info ret_pvp_info) =>
+        {
+            if (ret_bool)
+                _list_pvp_reward = new List<ST_PvP_Info.ST_PvP_Reward>(ret_pvp_info.list_reward);
+        });
     }
 
     void refreshUI(ST_PvP_Info result_pvp_info)
