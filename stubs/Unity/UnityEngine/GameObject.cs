@@ -169,6 +169,15 @@ namespace UnityEngine
 			foreach (var child in g._transform._children) Collect(child.gameObject, include_inactive, list);
 		}
 
+		public void SendMessage(string methodName, object value = null)
+		{
+			bool received = false;
+			foreach (var c in _components.ToArray())
+				if (c is MonoBehaviour mb && !IsNull(mb)) received |= EngineLoop.Call(mb, methodName, value);
+			if (!received)
+				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+		}
+
 		// ---- destruction ----
 		internal void DestroyObject()
 		{
