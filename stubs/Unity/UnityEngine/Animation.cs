@@ -7,8 +7,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Loop = 2, PingPong = 4, ClampForever = 8 }
-
 	public class AnimationClip : Object
 	{
 		public float length { get; set; }
@@ -23,7 +21,6 @@ namespace UnityEngine
 		public float length => clip.length;
 		public float speed { get; set; } = 1f;
 		public float time { get; set; }
-		public WrapMode wrapMode { get; set; }
 	}
 
 	public class Animation : Behaviour
@@ -31,7 +28,6 @@ namespace UnityEngine
 		List<AnimationState> _states = new List<AnimationState>();
 
 		public AnimationClip clip { get; set; }
-		public WrapMode wrapMode { get; set; }
 		public AnimationState this[string name] => _states.FirstOrDefault(s => s.name == name);
 
 		void AddClip(string name, float length)
@@ -74,8 +70,7 @@ namespace UnityEngine
 				{
 					if (!s._playing) continue;
 					s.time += dt * s.speed;
-					WrapMode mode = s.wrapMode != WrapMode.Default ? s.wrapMode : a.wrapMode;
-					if (s.time >= s.length && mode != WrapMode.Loop && mode != WrapMode.PingPong && mode != WrapMode.ClampForever) { s._playing = false; s.time = 0f; }
+					if (s.time >= s.length) { s._playing = false; s.time = 0f; }
 				}
 			}
 		}
