@@ -1,6 +1,6 @@
 // The start program: Unity's part and no more. It builds the game scene (Scene.cs), runs frames, and takes the
 // player's input from standard input, one command a line:
-//   click <button name> | key <KeyCode>[+<KeyCode>...] | type <input name> <text> | wait <seconds> | look | quit
+//   click <button name or path end> | key <KeyCode>[+<KeyCode>...] | type <input name> <text> | wait <seconds> | look | quit
 //   drag <object name> <dx> <dy> <seconds>
 using System;
 using System.IO;
@@ -34,14 +34,20 @@ public static class Player
 			{
 				case "click": Click(words.Length > 1 ? words[1] : "", output); break;
 				case "key": // keys pressed together: key LeftControl+Z
+					if (words.Length < 2) { output.WriteLine("usage: key <KeyCode>[+<KeyCode>...]"); break; }
 					foreach (string key in words[1].Split('+'))
 						if (Enum.TryParse(key, true, out KeyCode code)) Input.SetKeyDown(code);
 						else output.WriteLine("unknown key: " + key);
 					EngineLoop.Tick();
 					break;
-				case "type": Type(words[1], words.Length > 2 ? words[2] : "", output); break;
+				case "type":
+					if (words.Length < 2) output.WriteLine("usage: type <input name> <text>");
+					else Type(words[1], words.Length > 2 ? words[2] : "", output); break;
 				case "drag": Drag(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries), output); break;
-				case "wait": EngineLoop.RunSeconds(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
+				case "wait":
+					if (words.Length > 1 && float.TryParse(words[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float seconds)) EngineLoop.RunSeconds(seconds);
+					else output.WriteLine("usage: wait <seconds>");
+					break;
 				case "look": Look(output); break;
 				case "quit": Application.Quit(); break;
 				default: output.WriteLine("unknown command: " + words[0]); break;
@@ -52,10 +58,19 @@ public static class Player
 		EngineLoop.Tick();
 	}
 
+	// by name, or by the end of its path: consume_item_0/icon is an icon whose parent is consume_item_0
 	static T Active<T>(string name) where T : Component
 	{
+		string[] path = name.Split('/');
 		return GameObject.AllRoots().SelectMany(r => r.GetComponentsInChildren<T>())
-			.LastOrDefault(c => c.gameObject.name == name && c.gameObject.activeInHierarchy);
+			.LastOrDefault(c => c.gameObject.activeInHierarchy && EndsWith(c.transform, path));
+	}
+
+	static bool EndsWith(Transform tm, string[] path)
+	{
+		for (int i = path.Length - 1; i >= 0; i--, tm = tm.parent)
+			if (tm == null || tm.name != path[i]) return false;
+		return true;
 	}
 
 	static void Click(string name, TextWriter output)

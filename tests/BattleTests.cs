@@ -94,6 +94,23 @@ public class BattleTests : IDisposable
 		Assert.Equal(0, SavedData.Inst._game_stat.current_stage_index_n);
 	}
 
+	// the start's click takes the end of a path among buttons of the same name; a command missing its word answers its usage
+	[Fact]
+	public void ClickByPathUsesTheFirstConsumableAndTheWaterSkillsItemPause()
+	{
+		Action noWater = () => { SavedData.Inst._user_stat.water_elemental = 0; SavedData.Inst._user_stat.crown = 20; };
+		string run = Play(new object[] { noWater }.Concat(Then(StageOne, "click btn_lobby_auto", "wait 1", "click consume_item_0/icon", "wait 1", "look",
+			"click btn_skill_01/back", "wait 1", "look", "click btn_buy_crown", "wait 1", "key", "wait x", "look")).ToArray());
+		Clean(run);
+		string[] screens = run.Split("> look");
+		Assert.Contains("consume_icon_root/consume_item_0/glow", screens[1]);
+		Assert.DoesNotContain("consume_item_3/glow", screens[1]);
+		Assert.Contains("ui_game_pause/btn_buy_crown [button]", screens[2]);
+		Assert.Contains("> key\nusage: key", screens[2]);
+		Assert.Contains("> wait x\nusage: wait <seconds>", screens[2]);
+		Assert.Contains("btn_skill_01/label \"100\"", screens[3]);
+	}
+
 	// the in-game menu is destroyed with the stage: its fail result does not come back over the lobby
 	[Fact]
 	public void TimedOutStageLeftForTheLobbyStaysLeft()
