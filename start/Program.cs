@@ -42,7 +42,8 @@ public static class Player
 					break;
 				case "type":
 					if (words.Length < 2) output.WriteLine("usage: type <input name> <text>");
-					else Type(words[1], words.Length > 2 ? words[2] : "", output); break;
+					else Type(words[1], words.Length > 2 ? words[2] : "", output);
+					break;
 				case "drag": Drag(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries), output); break;
 				case "wait":
 					if (words.Length > 1 && float.TryParse(words[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float seconds)) EngineLoop.RunSeconds(seconds);
