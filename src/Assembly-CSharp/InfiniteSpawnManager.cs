@@ -379,7 +379,7 @@ public class InfiniteSpawnManager : MonoBehaviour
     public void MonsterDead(MonsterBase dead_monster)
     {
         _list_cur_spawned_monster.Remove(dead_monster);
-        if (_list_cur_spawned_monster.Count == 0)
+        if (_list_cur_spawned_monster.Count == 0 && _stack_spawn.Count == 0)
         {
             spawn_NormalMonster();
         }
@@ -388,6 +388,7 @@ public class InfiniteSpawnManager : MonoBehaviour
     public void Reset()
     {
         _queue_infinite_spawn_info_template.Clear();
+        _stack_spawn.Clear();
         _list_monster_loading_names.Clear();
         _list_cur_spawned_monster.Clear();
         _monster_loading_count = 0;
