@@ -462,6 +462,7 @@ public class StateLogin : State
                         GameClient.Inst.Disconnect (delegate (bool ret_bool_3)
                         {
                             if (ret_bool_3) ConnectGameServer();
+                            else LoadingUI.Inst.Show(false, 0);
                         });
 
                         DevDebug.LogDevice("게임 서버와 연결됨");
@@ -470,6 +471,7 @@ public class StateLogin : State
                     else
                     {
                         DevDebug.LogDevice("게임 서버와 연결 안됨");
+                        LoadingUI.Inst.Show(false, 0);
                     }
                 });
             }
