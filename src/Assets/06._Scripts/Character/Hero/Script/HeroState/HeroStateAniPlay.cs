@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class HeroStateAniPlay : HeroStateBase
 {
+	private int _enter_id = 0;
+
 	public HeroStateAniPlay()
 	{
 	}
@@ -16,12 +18,14 @@ public class HeroStateAniPlay : HeroStateBase
 	{
 		_parent_hero.ChangeAni(_default_animation_type_enum);
 		_cur_pos = _parent_hero.TransformRef.position;
+		int enter_id = ++_enter_id;
 
 		DevelopeCommon.DelayFunCallScale.Inst.CallBack(_parent_hero.GetAniLength(_default_animation_type_enum),
            default(DevelopeCommon.DelayParam),
            (param) =>
            {
-               _parent_hero.ChangeState(HERO_STATE.MOVE);
+               if (enter_id == _enter_id)
+                   _parent_hero.ChangeState(HERO_STATE.MOVE);
            }
        );
 	}
@@ -33,6 +37,7 @@ public class HeroStateAniPlay : HeroStateBase
 	
 	protected override void	DoExit()
 	{
+		++_enter_id;
 
 	}
 }
