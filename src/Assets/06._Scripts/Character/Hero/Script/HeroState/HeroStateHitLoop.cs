@@ -54,7 +54,7 @@ public class HeroStateHitLoop : HeroStateBase
             Vector3 test_pos = Vector3.zero;
             if (_parent_hero.TransformRef.forward == Vector3.right)
             {
-                test_pos = _cur_pos - _curve_pos;
+                test_pos = new Vector3(_cur_pos.x - _curve_pos.x, _cur_pos.y + _curve_pos.y, _cur_pos.z - _curve_pos.z);
             }
             else if (_parent_hero.TransformRef.forward == Vector3.left)
             {
