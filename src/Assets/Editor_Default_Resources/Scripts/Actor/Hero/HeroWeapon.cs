@@ -76,7 +76,7 @@ public class HeroWeapon : MonoBehaviour
             return;
 
         IHero other_hero = other.GetComponent<IHero>();
-        if ( other_hero.IsHitting() )
+        if ( other_hero == null || other_hero.IsHitting() )
             return;
 
 
