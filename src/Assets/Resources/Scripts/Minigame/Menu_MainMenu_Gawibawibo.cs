@@ -132,7 +132,7 @@ public class Menu_MainMenu_Gawibawibo : Menu
 		textbox.result_desc.gameObject.SetActive(false);
 		textbox.desc.gameObject.SetActive(true);
 
-		win_count = SavedData.Inst._user_stat.ABC_win;
+		win_count = 0;
 		cur_get_spirit = _batting_spirit;
 		continue_win.text = string.Format(HelperClass.GetText(ENUM_TEXT.id_text_rsp_currently), 0);
 		get_sprit.SetActive(false);
