@@ -55,7 +55,7 @@ public class Scriptable_Item : ScriptableObject, IScriptableObject {
 			j++;
 
 			if (_Item.keys[j] == "product_count")
-				_arr_data[i].product_count	= int.Parse(_Item.list[j].str);
+				_arr_data[i].product_count	= _Item.list[j].str.Length <= 0 ? 0 : int.Parse(_Item.list[j].str);
 			else
 				Debug.LogError("weird");
 			j++;
