@@ -791,7 +791,8 @@ public class Hero : MonoBehaviour, IHero, IStatCommon, IStatusEffectReceiver, IH
         _head_tm = _transform.GetHeadTransform();
         _pelvis_tm = DevCommon.GetPelvisTransform(_transform);
 
-        _local_weapon_trail_obj = _transform.FindHierachyTmByNameEquals("X-WeaponTrail").gameObject;
+        var weapon_trail_tm = _transform.FindHierachyTmByNameEquals("X-WeaponTrail");
+        _local_weapon_trail_obj = weapon_trail_tm != null ? weapon_trail_tm.gameObject : null;
         if(_local_weapon_trail_obj != null){
             _local_weapon_trail = _local_weapon_trail_obj.GetComponent<XWeaponTrail>();
             if(_local_weapon_trail != null){
@@ -1924,7 +1925,7 @@ public class Hero : MonoBehaviour, IHero, IStatCommon, IStatusEffectReceiver, IH
             SetColor(temp_col);
         }
 
-        if(_stumble_state_count == STUMBLE_MAX_COUNT){
+        if(_stumble_state_count >= STUMBLE_MAX_COUNT){
             _is_stumble_state = false;
         }else{
             DelayFunCallScale.Inst.CallBack(Delayed_Stumble_Effect, 0.03f);
