@@ -42,7 +42,7 @@ public class NguiTweenManager : MonoBehaviour
     {
         if (false == _dic_tween_play_pool.ContainsKey(ngui_tween_play_name))
         {
-            StartCoroutine(AssetBundleInstance.Inst.InstantiateGameObjectAsync(asset_bundle_name, ngui_tween_play_name, OnLoginAssetBundleInstanceCallback));
+            yield return StartCoroutine(AssetBundleInstance.Inst.InstantiateGameObjectAsync(asset_bundle_name, ngui_tween_play_name, OnLoginAssetBundleInstanceCallback));
         }
 
         yield return new WaitForEndOfFrame();
