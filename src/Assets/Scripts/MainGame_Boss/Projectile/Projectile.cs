@@ -223,6 +223,8 @@ public class Projectile : MonoBehaviour, IStatusEffectSender
             if (_cur_pos.y < 0.0f || 
                 _time_accum > LIFT_TIME)
             {
+                _is_collide = true;
+
                 if (IsInstantStop)
                 {
                     Stop();
