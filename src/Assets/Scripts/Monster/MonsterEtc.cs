@@ -428,7 +428,7 @@ public class MonsterEtc : MonsterBase
                 x *= -1;
 
             pos.x = pos.x + x;
-            TargetTm.position = new Vector3(pos.x,0,0);
+            _transform.position = new Vector3(pos.x,0,0);
         }
 
         for (int i=0;i<_list_monster_state.Count;i++)
@@ -556,6 +556,7 @@ public class MonsterEtc : MonsterBase
 		catch(Exception)
 		{
 			Debug.LogError("MonsterNormal DoChangeState Exception : " + monster_state);
+			return;
 		}
 		
 		_cur_state.Enter();
