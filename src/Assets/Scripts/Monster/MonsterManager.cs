@@ -58,11 +58,11 @@ public class MonsterManager : MonoBehaviour
 
 		MonsterBase monster_base = pool.GetMonster();		
 		
-		if(monster_script_type == MONSTER_SCRIPT_TYPE.MONSTER_BOSS)
+		if(monster_script_type == MONSTER_SCRIPT_TYPE.MONSTER_BOSS || monster_script_type == MONSTER_SCRIPT_TYPE.MONSTER_NORMAL)
 		{
 			if(monster_base != null)
 			{
-				if(!monster_base.Is_Boss)
+				if(monster_base.Is_Boss != (monster_script_type == MONSTER_SCRIPT_TYPE.MONSTER_BOSS))
 				{
 					monster_base = null;
 				}
