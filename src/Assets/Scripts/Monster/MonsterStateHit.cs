@@ -3,6 +3,8 @@ using DevelopeCommon;
 
 public class MonsterStateHit : MonsterStateBase 
 {
+    private int _enter_serial = 0;
+
     // Use this for initialization
     protected override void DoInit(string obj_id) 
     {
@@ -14,10 +16,12 @@ public class MonsterStateHit : MonsterStateBase
     {
         _monster_base.ChangeAni(_default_animation_type_enum, true);
         _cur_pos = _monster_base.TransformRef.position;
+        int enter_serial = ++_enter_serial;
 
         DevelopeCommon.DelayFunCallScale.Inst.CallBack(_monster_base.GetAniLength(_default_animation_type_enum), default(DelayParam), (param) =>
         {
-            _monster_base.ChangeState(MONSTER_STATE.MOVE);
+            if (enter_serial == _enter_serial)
+                _monster_base.ChangeState(MONSTER_STATE.MOVE);
         });
     }
 
@@ -32,5 +36,6 @@ public class MonsterStateHit : MonsterStateBase
 
     protected override void DoExit()
     {
+        _enter_serial++;
     }
 }
