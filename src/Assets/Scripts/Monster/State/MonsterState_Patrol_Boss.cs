@@ -57,13 +57,14 @@ public class MonsterStatePatrolBoss : MonsterStatePatrol
 			setNextBossAttack (next_boss_attack);
 			if (MainGame.Inst.Boss_Monster_Ref != null) 
 			{
-				while (_next_attack_state == MainGame.Inst.Boss_Monster_Ref.Pre_Attack_State) {
+				while (_next_attack_state == MainGame.Inst.Boss_Monster_Ref.Pre_Attack_State && canPickOtherBossAttack(MainGame.Inst.Boss_Monster_Ref.Pre_Attack_State)) {
 					next_boss_attack = UnityEngine.Random.Range(0, 100);
 					setNextBossAttack(next_boss_attack);
 				}
 			}
 		}
-		MainGame.Inst.Boss_Monster_Ref.Pre_Attack_State = _next_attack_state;
+		if (MainGame.Inst.Boss_Monster_Ref != null)
+			MainGame.Inst.Boss_Monster_Ref.Pre_Attack_State = _next_attack_state;
 
 
 		_monster_base.ChangeAni(this._default_animation_type_enum, false);
@@ -77,6 +78,22 @@ public class MonsterStatePatrolBoss : MonsterStatePatrol
         {
 			moveToTarget();
 		});
+	}
+	//--------------------------------------------------------------------------//
+
+	private bool canPickOtherBossAttack(MONSTER_STATE pre_state)
+	{
+		MONSTER_STATE saved_state = this._next_attack_state;
+		float saved_range = this._attack_range;
+		bool found = false;
+		for (int i = 0; i < 100 && !found; ++i)
+		{
+			setNextBossAttack(i);
+			found = this._next_attack_state != pre_state;
+		}
+		this._next_attack_state = saved_state;
+		this._attack_range = saved_range;
+		return found;
 	}
 	//--------------------------------------------------------------------------//
 
