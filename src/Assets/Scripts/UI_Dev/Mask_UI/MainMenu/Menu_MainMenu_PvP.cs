@@ -225,7 +225,11 @@ public class Menu_MainMenu_PvP : Menu
         PVPClient.Inst.ReqPVPInfo((bool ret_bool, ST_PvP_Info ret_pvp_info) =>
         {
             if (ret_bool)
+            {
                 _list_pvp_reward = new List<ST_PvP_Info.ST_PvP_Reward>(ret_pvp_info.list_reward);
+                pvp_info.week_my_rank = ret_pvp_info.week_my_rank;
+                refreshUI(pvp_info);
+            }
         });
     }
 
