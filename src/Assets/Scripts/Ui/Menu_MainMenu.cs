@@ -267,6 +267,12 @@ public class Menu_MainMenu : Menu{
 			break;
 		}
 
+		back_1.SetActive(false);
+		back_2.SetActive(false);
+		back_3.SetActive(false);
+		back_4.SetActive(false);
+		back_5.SetActive(false);
+		back_6.SetActive(false);
 		switch (depth_index) {
 		case 1:
         	back_1.SetActive(true);
