@@ -17,6 +17,7 @@ public class Menu_Hero_Stat_Btn {
         _btn.isEnabled = is_enable;
         if (is_enable)
         {
+            _arrow.enabled = true;
             _arrow.spriteName = "arrow_gold";
             DevCommon.TweenPlay(_arrow.transform, true);
         }
