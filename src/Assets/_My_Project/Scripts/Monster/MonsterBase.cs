@@ -110,7 +110,7 @@ public class MonsterBase : MonoBehaviour, IStatCommon
         if (stat_type == STAT_TYPE.HP)
         {
             _cur_hp += val;
-            Damaged(val);
+            if (val < 0) Damaged(-val);
         }
         else if (stat_type == STAT_TYPE.CRITICAL_RATIO)
         {
@@ -210,7 +210,7 @@ public class MonsterBase : MonoBehaviour, IStatCommon
 
     public bool SetDamage(float damage)
     {
-        AddFloatStat(STAT_TYPE.HP, -damage);
+        _cur_hp -= damage;
         Damaged(damage);
         return true;
     }
