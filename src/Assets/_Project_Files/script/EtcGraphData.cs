@@ -291,7 +291,7 @@ public class EtcGraphData : MonoBehaviour
             }
             else 
             {
-                output_value = (graphBase.graph.Evaluate(anim_input_time) * graphBase.y_value_scale) + graphBase.init_value;
+                output_value = (loop_cnt > 0 ? loop_cnt_value : graphBase.graph.Evaluate(anim_input_time) * graphBase.y_value_scale) + graphBase.init_value;
             }
         }
         else
