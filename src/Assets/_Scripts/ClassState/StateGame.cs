@@ -1081,7 +1081,7 @@ public class StateGame : State
 		time.AppendFormat("{0} : {1:00}", (int)((60f - _menu_game.GetCurrentTimeSecond())/ 60f),  (int)((60f - _menu_game.GetCurrentTimeSecond()) % 60f));
 
 		obj.GetComponent<Menu_Boss_Result_Sucess> ().clearTime.text = _menu_game.GetCurrentTime().text;
-		obj.GetComponent<Menu_Boss_Result_Sucess> ().maxCombo.text = time.ToString();
+		obj.GetComponent<Menu_Boss_Result_Sucess> ().maxCombo.text = Menu_Game_NumericCombo.max_combo_count.ToString();
 		
 
 		string stage_id = string.Format("s_boss_{0}", StaticClass_InGame.BOSS_STAGE_NUM);
