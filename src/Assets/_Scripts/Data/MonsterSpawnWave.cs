@@ -144,7 +144,7 @@ public class MonsterSpawnWave : MonsterSpawnBase
 			}
 		}
 
-		if ( nearest_monster != null ) {
+		if ( nearest_monster != null || ( MainGame.Inst.Game_Mode == GAME_MODE.BOSS_RAID && MainGame.Inst.Boss_Monster_Ref != null ) ) {
 		
 			if ( MainGame.Inst.Game_Mode == GAME_MODE.STAGE ) {
 
