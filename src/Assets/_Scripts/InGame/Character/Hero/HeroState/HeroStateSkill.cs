@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using DevelopeCommon;
 
@@ -41,6 +42,7 @@ public class HeroStateSkill : HeroStateBase , IStatusEffectSender
 	DevelopeCommon.DelayFunCallTimeChangeNode delay_attack_flag_off = null;
 	protected DevelopeCommon.DelayFunCallTimeChangeNode delay_status_1 = null;
 	protected DevelopeCommon.DelayFunCallTimeChangeNode delay_status_2 = null;
+	List<DevelopeCommon.DelayFunCallTimeChangeNode> delay_status_extra = new List<DevelopeCommon.DelayFunCallTimeChangeNode>();
 
 	public void SetSkill_NewInfo( HeroStat cur_sel_hero_stat , int skill_num )
 	{
@@ -281,7 +283,7 @@ public class HeroStateSkill : HeroStateBase , IStatusEffectSender
 			});
 		}
 		else {
-			this.delay_status_2 = DevelopeCommon.DelayFunCallTimeChange.Inst.CallBack( delay_time , new DevelopeCommon.DelayParam() ,  ( DelayParam param ) => 
+			DevelopeCommon.DelayFunCallTimeChangeNode delay_status_node = DevelopeCommon.DelayFunCallTimeChange.Inst.CallBack( delay_time , new DevelopeCommon.DelayParam() ,  ( DelayParam param ) => 
 			{
 				IStatusEffectReceiver iStatusEffectReceiver = this._parent_hero;
 				if( iStatusEffectReceiver != null ) {
@@ -289,6 +291,7 @@ public class HeroStateSkill : HeroStateBase , IStatusEffectSender
 				}
 				this.CheckRangeStatusEffectToMonster( delay_time );
 			});
+			if( this.delay_status_2 == null ) { this.delay_status_2 = delay_status_node; } else { this.delay_status_extra.Add( delay_status_node ); }
 		}
 	}
 
@@ -336,6 +339,7 @@ public class HeroStateSkill : HeroStateBase , IStatusEffectSender
 		if( this.delay_attack_flag_off != null ) this.delay_attack_flag_off .Process( delta_dime );
 		if( this.delay_status_1 != null ) this.delay_status_1 .Process( delta_dime );
 		if( this.delay_status_2 != null ) this.delay_status_2 .Process( delta_dime );
+		for( int i = 0; i < this.delay_status_extra.Count; i++ ) this.delay_status_extra[i].Process( delta_dime );
 		
 		if( this._skill_element.skill_action_type == SKILL_ACTION_TYPE.PROJECTILE && this._is_skill_used == false ) {
 			this.process_Skill_Projectile();
@@ -441,6 +445,8 @@ public class HeroStateSkill : HeroStateBase , IStatusEffectSender
 			this.delay_status_2.ReleaseLock();
 			this.delay_status_2 = null;
 		}
+		for( int i = 0; i < this.delay_status_extra.Count; i++ ) this.delay_status_extra[i].ReleaseLock();
+		this.delay_status_extra.Clear();
 
 		this._parent_hero.IsAttack = false;
 		this._parent_hero.ActivateTrail( false );
