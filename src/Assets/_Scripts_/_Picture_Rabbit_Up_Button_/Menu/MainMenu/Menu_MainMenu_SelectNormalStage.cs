@@ -63,7 +63,7 @@ public class Menu_MainMenu_SelectNormalStage : Menu
             case 2: _map_index = SavedData.Inst._game_stat.current_map_index_h; break;
         }
 
-        StageStarSaveManager.StageStarInfo star = StageStarSaveManager.Inst.GetStageStar(_map_index, stageidx);
+        StageStarSaveManager.StageStarInfo star = StageStarSaveManager.Inst.GetStageStar(SavedData.Inst._game_stat.ui_map_selected, stageidx);
         star1on.SetActive(false);
         star2on.SetActive(false);
         star3on.SetActive(false);
@@ -195,7 +195,7 @@ public class Menu_MainMenu_SelectNormalStage : Menu
 
         int current_stage_index = 0;
 
-        StaticClass_InGame.DIFFICULTY_INDEX = SavedData.Inst._game_stat.current_difficulty_index;
+        StaticClass_InGame.DIFFICULTY_INDEX = SavedData.Inst._game_stat.ui_difficulty_selected;
 
         switch (StaticClass_InGame.DIFFICULTY_INDEX)
         {
