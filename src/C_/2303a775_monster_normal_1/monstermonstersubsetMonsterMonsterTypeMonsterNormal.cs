@@ -670,8 +670,13 @@ public class MonsterNormal : MonsterBase , IStatusEffectReceiver
                   }
                this._head_ui_obj_damaged.Fadeout();
 
+               int seq = ++this._damaged_callback_seq;
                DelayFunCallScale.Inst.CallBack(1.5f, default(DelayParam), param =>
                {
+                      if (seq != this._damaged_callback_seq)
+                      {
+                             return;
+                         }
                       this._head_ui_obj_damaged.SetText(string.Empty, HeadUI_Type.damage);
                       if (this._cur_hp <= 0f)
                       {
@@ -724,5 +729,6 @@ public class MonsterNormal : MonsterBase , IStatusEffectReceiver
         protected StatusEffectRangeDamage _status_rannge_damage = new StatusEffectRangeDamage();
 
         private bool IsName;
+        private int _damaged_callback_seq;
         protected Scriptable_Monster_Element _scriptable_monster_element;
  }
