@@ -15,6 +15,7 @@ public class Coin : MonoBehaviour
 	const float MAX_LIFE_TIME = 5f;
 	TrailRenderer _trail_renderer;
 	bool _is_target_to_move = false;
+	Coroutine _process_coroutine;
 
 	Vector3 _cur_pos = Vector3.zero;
 	public bool Is_Using { get; private set; }
@@ -64,7 +65,11 @@ public class Coin : MonoBehaviour
 
 		_trail_renderer.enabled = false;
 
-		StartCoroutine(Coroutine_Process());
+		if (_process_coroutine != null)
+		{
+			StopCoroutine(_process_coroutine);
+		}
+		_process_coroutine = StartCoroutine(Coroutine_Process());
 	}
 
 	IEnumerator Coroutine_Process()
