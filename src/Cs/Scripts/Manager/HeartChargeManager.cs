@@ -137,6 +137,11 @@ public class HeartChargeManager : MonoBehaviour
         else
         {
             int time_m = heartinfo.remain_m - re_s;
+            if (time_m < 0)
+            {
+                time_m += HEART_CHARGE_MIN;
+                SavedData.Inst._user_stat.heart++;
+            }
 
             int time_s = heartinfo.remain_s - diff_s;
             if (time_s < 0)
