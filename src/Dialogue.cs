@@ -42,6 +42,8 @@ public class Dialogue : MonoBehaviour
 
 	void OnButtonUp(GameObject go)
 	{
+		close();
+
 		if (go.name.Equals("btn_ok"))
 		{
 			MainGame.Inst.RemovePopup();
@@ -59,8 +61,6 @@ public class Dialogue : MonoBehaviour
 			MainGame.Inst.RemovePopup();
 			_call_back(false);
 		}
-
-		close();
 	}
 
 	public void Open(string title, string content, DIALOGUE_TYPE dialogue_type, System.Action<bool> call_back, string ok_btn_str = "", string yes_btn_str = "", string no_btn_str = "")
@@ -109,6 +109,7 @@ public class Dialogue : MonoBehaviour
 
 		_alpha = 0f;
 		_ui_panel.alpha = _alpha;
+		StopAllCoroutines();
 		StartCoroutine(Coroutine_Open());
 	}
 
