@@ -188,7 +188,8 @@ public class HeroAuto : MonoBehaviour, IHero, IStatCommon
 
         _animation = new System.WeakReference(base.GetComponent<Animation>()).Target as Animation;
         _transform.forward = Vector3.right;
-        _local_weapon_trail_obj = DevelopeCommon.DevCommon.FindHierachyTmByNameEquals(_transform, "X-WeaponTrail").gameObject;
+        Transform weapon_trail_tm = DevelopeCommon.DevCommon.FindHierachyTmByNameEquals(_transform, "X-WeaponTrail");
+        _local_weapon_trail_obj = weapon_trail_tm != null ? weapon_trail_tm.gameObject : null;
         if (_local_weapon_trail_obj != null)
         {
             _local_weapon_trail = new System.WeakReference(_local_weapon_trail_obj.GetComponent<Xft.XWeaponTrail>()).Target as Xft.XWeaponTrail;
