@@ -369,7 +369,7 @@ public class Scriptable_Hero : ScriptableObject
 				data_str = DevCommon.RemoveSpace(data_str);
 				string[] split_data = data_str.Split(',');
 				_arr_data[data_count].ani_hit_loop = split_data[0];
-				_arr_data[data_count].is_hit_loop_curve = (split_data[1] == "TRUE") ? true : false;
+				_arr_data[data_count].is_hit_loop_curve = (split_data.Length > 1 && split_data[1] == "TRUE") ? true : false;
 			}
 			else
 			{
