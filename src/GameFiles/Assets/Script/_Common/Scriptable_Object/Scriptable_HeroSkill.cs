@@ -151,7 +151,7 @@ public class Scriptable_HeroSkill : ScriptableObject
 			{
 				if(!string.IsNullOrEmpty(parsing_data.list[row_count].str))
 				{
-					_arr_data[data_count].projectile_start_time = float.Parse(parsing_data.list[row_count].str);
+					_arr_data[data_count].projectile_start_time = float.Parse(parsing_data.list[row_count].str, System.Globalization.CultureInfo.InvariantCulture);
 				}
 			}
 			else
@@ -193,7 +193,7 @@ public class Scriptable_HeroSkill : ScriptableObject
 			{
 				if(!string.IsNullOrEmpty(parsing_data.list[row_count].str))
 				{
-					_arr_data[data_count].effect_start_time = float.Parse(parsing_data.list[row_count].str);
+					_arr_data[data_count].effect_start_time = float.Parse(parsing_data.list[row_count].str, System.Globalization.CultureInfo.InvariantCulture);
 				}
 			}
 			else
@@ -235,7 +235,7 @@ public class Scriptable_HeroSkill : ScriptableObject
 			{
 				if(!string.IsNullOrEmpty(parsing_data.list[row_count].str))
 				{
-					_arr_data[data_count].effect_end_time = float.Parse(parsing_data.list[row_count].str);
+					_arr_data[data_count].effect_end_time = float.Parse(parsing_data.list[row_count].str, System.Globalization.CultureInfo.InvariantCulture);
 				}
 			}
 			else
