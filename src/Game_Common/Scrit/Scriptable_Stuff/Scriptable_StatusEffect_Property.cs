@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using DevelopeCommon;
 
 public class Scriptable_StatusEffect_Property : ScriptableObject
@@ -39,8 +40,8 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 
 					_arr_data[i].stiff			= STATUS_EFFECT_PROPERTY.STIFF;
 					_arr_data[i].stiff_trigger	= (STATUS_EFFECT_TRIGGER)Enum.Parse(typeof(STATUS_EFFECT_TRIGGER), splited[1]);
-					_arr_data[i].stiff_delay	= float.Parse(splited[2]);
-					_arr_data[i].stiff_range	= float.Parse(splited[3]);
+					_arr_data[i].stiff_delay	= float.Parse(splited[2], CultureInfo.InvariantCulture);
+					_arr_data[i].stiff_range	= float.Parse(splited[3], CultureInfo.InvariantCulture);
 				}
 			}
 			else
@@ -62,9 +63,9 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 			{
 				value_str = DevCommon.RemoveSpace(value_str);
 				string[]	value_splited = value_str.Split(new char[]{','});
-				_arr_data[i].stiff_time = float.Parse(value_splited[0]);
+				_arr_data[i].stiff_time = float.Parse(value_splited[0], CultureInfo.InvariantCulture);
 				_arr_data[i].stiff_fx = value_splited[1];
-				_arr_data[i].stiff_fx_offset = float.Parse(value_splited[2]);
+				_arr_data[i].stiff_fx_offset = float.Parse(value_splited[2], CultureInfo.InvariantCulture);
 			}
 			idx++;
 
@@ -76,8 +77,8 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 
 					_arr_data[i].stun			= STATUS_EFFECT_PROPERTY.STUN;
 					_arr_data[i].stun_trigger	= (STATUS_EFFECT_TRIGGER)Enum.Parse(typeof(STATUS_EFFECT_TRIGGER), splited[1]);
-					_arr_data[i].stun_delay		= float.Parse(splited[2]);
-					_arr_data[i].stun_range		= float.Parse(splited[3]);
+					_arr_data[i].stun_delay		= float.Parse(splited[2], CultureInfo.InvariantCulture);
+					_arr_data[i].stun_range		= float.Parse(splited[3], CultureInfo.InvariantCulture);
 				}
 			}
 			else
@@ -98,9 +99,9 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 			{
 				value_str = DevCommon.RemoveSpace(value_str);
 				string[]	value_splited = value_str.Split(new char[]{','});
-				_arr_data[i].stun_time = float.Parse(value_splited[0]);
+				_arr_data[i].stun_time = float.Parse(value_splited[0], CultureInfo.InvariantCulture);
 				_arr_data[i].stun_fx = value_splited[1];
-				_arr_data[i].stun_fx_offset = float.Parse(value_splited[2]);
+				_arr_data[i].stun_fx_offset = float.Parse(value_splited[2], CultureInfo.InvariantCulture);
 			}
 			idx++;
 
@@ -113,8 +114,8 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 
 					_arr_data[i].slow			= STATUS_EFFECT_PROPERTY.SLOW;
 					_arr_data[i].slow_trigger	= (STATUS_EFFECT_TRIGGER)Enum.Parse(typeof(STATUS_EFFECT_TRIGGER), splited[1]);
-					_arr_data[i].slow_delay		= float.Parse(splited[2]);
-					_arr_data[i].slow_range		= float.Parse(splited[3]);
+					_arr_data[i].slow_delay		= float.Parse(splited[2], CultureInfo.InvariantCulture);
+					_arr_data[i].slow_range		= float.Parse(splited[3], CultureInfo.InvariantCulture);
 				}
 			}
 			else
@@ -135,10 +136,10 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 			{
 				value_str = DevCommon.RemoveSpace(value_str);
 				string[]	value_splited = value_str.Split(new char[]{','});
-				_arr_data[i].slow_time = float.Parse(value_splited[0]);
-				_arr_data[i].slow_value = float.Parse(value_splited[1]);
+				_arr_data[i].slow_time = float.Parse(value_splited[0], CultureInfo.InvariantCulture);
+				_arr_data[i].slow_value = float.Parse(value_splited[1], CultureInfo.InvariantCulture);
 				_arr_data[i].slow_fx = value_splited[2];
-				_arr_data[i].slow_fx_offset = float.Parse(value_splited[3]);
+				_arr_data[i].slow_fx_offset = float.Parse(value_splited[3], CultureInfo.InvariantCulture);
 			}
 			idx++;
 
@@ -150,8 +151,8 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 
 					_arr_data[i].poison			= STATUS_EFFECT_PROPERTY.POISON;
 					_arr_data[i].poison_trigger	= (STATUS_EFFECT_TRIGGER)Enum.Parse(typeof(STATUS_EFFECT_TRIGGER), splited[1]);
-					_arr_data[i].poison_delay		= float.Parse(splited[2]);
-					_arr_data[i].poison_range		= float.Parse(splited[3]);
+					_arr_data[i].poison_delay		= float.Parse(splited[2], CultureInfo.InvariantCulture);
+					_arr_data[i].poison_range		= float.Parse(splited[3], CultureInfo.InvariantCulture);
 				}
 			}
 			else
@@ -172,10 +173,10 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 			{
 				value_str = DevCommon.RemoveSpace(value_str);
 				string[]	value_splited = value_str.Split(new char[]{','});
-				_arr_data[i].poison_time = float.Parse(value_splited[0]);
-				_arr_data[i].poison_damage = float.Parse(value_splited[1]);
+				_arr_data[i].poison_time = float.Parse(value_splited[0], CultureInfo.InvariantCulture);
+				_arr_data[i].poison_damage = float.Parse(value_splited[1], CultureInfo.InvariantCulture);
 				_arr_data[i].poison_fx = value_splited[2];
-				_arr_data[i].poison_fx_offset = float.Parse(value_splited[3]);
+				_arr_data[i].poison_fx_offset = float.Parse(value_splited[3], CultureInfo.InvariantCulture);
 				_arr_data[i].poison_type = value_splited[4];
 			}
 			idx++;
@@ -188,8 +189,8 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 
 					_arr_data[i].hold			= STATUS_EFFECT_PROPERTY.HOLD;
 					_arr_data[i].hold_trigger	= (STATUS_EFFECT_TRIGGER)Enum.Parse(typeof(STATUS_EFFECT_TRIGGER), splited[1]);
-					_arr_data[i].hold_delay		= float.Parse(splited[2]);
-					_arr_data[i].hold_range		= float.Parse(splited[3]);
+					_arr_data[i].hold_delay		= float.Parse(splited[2], CultureInfo.InvariantCulture);
+					_arr_data[i].hold_range		= float.Parse(splited[3], CultureInfo.InvariantCulture);
 				}
 			}
 			else
@@ -210,9 +211,9 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 			{
 				value_str = DevCommon.RemoveSpace(value_str);
 				string[]	value_splited = value_str.Split(new char[]{','});
-				_arr_data[i].hold_time = float.Parse(value_splited[0]);
+				_arr_data[i].hold_time = float.Parse(value_splited[0], CultureInfo.InvariantCulture);
 				_arr_data[i].hold_fx = value_splited[1];
-				_arr_data[i].hold_fx_offset = float.Parse(value_splited[2]);
+				_arr_data[i].hold_fx_offset = float.Parse(value_splited[2], CultureInfo.InvariantCulture);
 			}
 			idx++;
 
@@ -224,8 +225,8 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 
 					_arr_data[i].disarm			= STATUS_EFFECT_PROPERTY.DISARM;
 					_arr_data[i].disarm_trigger	= (STATUS_EFFECT_TRIGGER)Enum.Parse(typeof(STATUS_EFFECT_TRIGGER), splited[1]);
-					_arr_data[i].disarm_delay		= float.Parse(splited[2]);
-					_arr_data[i].disarm_range		= float.Parse(splited[3]);
+					_arr_data[i].disarm_delay		= float.Parse(splited[2], CultureInfo.InvariantCulture);
+					_arr_data[i].disarm_range		= float.Parse(splited[3], CultureInfo.InvariantCulture);
 				}
 			}
 			else
@@ -246,9 +247,9 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 			{
 				value_str = DevCommon.RemoveSpace(value_str);
 				string[]	value_splited = value_str.Split(new char[]{','});
-				_arr_data[i].disarm_time = float.Parse(value_splited[0]);
+				_arr_data[i].disarm_time = float.Parse(value_splited[0], CultureInfo.InvariantCulture);
 				_arr_data[i].disarm_fx = value_splited[1];
-				_arr_data[i].disarm_fx_offset = float.Parse(value_splited[2]);
+				_arr_data[i].disarm_fx_offset = float.Parse(value_splited[2], CultureInfo.InvariantCulture);
 			}
 			idx++;
 
@@ -260,8 +261,8 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 
 					_arr_data[i].knock_back			= STATUS_EFFECT_PROPERTY.KNOCK_BACK;
 					_arr_data[i].knock_back_trigger	= (STATUS_EFFECT_TRIGGER)Enum.Parse(typeof(STATUS_EFFECT_TRIGGER), splited[1]);
-					_arr_data[i].knock_back_delay		= float.Parse(splited[2]);
-					_arr_data[i].knock_back_range		= float.Parse(splited[3]);
+					_arr_data[i].knock_back_delay		= float.Parse(splited[2], CultureInfo.InvariantCulture);
+					_arr_data[i].knock_back_range		= float.Parse(splited[3], CultureInfo.InvariantCulture);
 				}
 			}
 			else
@@ -282,8 +283,8 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 			{
 				value_str = DevCommon.RemoveSpace(value_str);
 				string[]	value_splited = value_str.Split(new char[]{','});
-				_arr_data[i].knock_back_power = float.Parse(value_splited[0]);
-				_arr_data[i].knock_back_time = float.Parse(value_splited[1]);
+				_arr_data[i].knock_back_power = float.Parse(value_splited[0], CultureInfo.InvariantCulture);
+				_arr_data[i].knock_back_time = float.Parse(value_splited[1], CultureInfo.InvariantCulture);
 			}
 			idx++;
 
@@ -295,8 +296,8 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 
 					_arr_data[i].ack_pow			= STATUS_EFFECT_PROPERTY.ATTACK_POWER_UP;
 					_arr_data[i].ack_pow_trigger	= (STATUS_EFFECT_TRIGGER)Enum.Parse(typeof(STATUS_EFFECT_TRIGGER), splited[1]);
-					_arr_data[i].damage_delay		= float.Parse(splited[2]);
-					_arr_data[i].damage_range		= float.Parse(splited[3]);
+					_arr_data[i].damage_delay		= float.Parse(splited[2], CultureInfo.InvariantCulture);
+					_arr_data[i].damage_range		= float.Parse(splited[3], CultureInfo.InvariantCulture);
 				}
 			}
 			else
@@ -316,9 +317,9 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 			if( value_str.Length > 0)
 			{
 				string[]	value_splited = jelement.list[idx].str.Split(new char[]{','});
-				_arr_data[i].ack_pow_up_time = float.Parse(value_splited[0]);
-				_arr_data[i].ack_pow_up_value = float.Parse(value_splited[1]);
-				_arr_data[i].projectile_value = float.Parse(value_splited[2]);
+				_arr_data[i].ack_pow_up_time = float.Parse(value_splited[0], CultureInfo.InvariantCulture);
+				_arr_data[i].ack_pow_up_value = float.Parse(value_splited[1], CultureInfo.InvariantCulture);
+				_arr_data[i].projectile_value = float.Parse(value_splited[2], CultureInfo.InvariantCulture);
 			}
 			idx++;
 
@@ -332,8 +333,8 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 
 					_arr_data[i].self_invincibility		= STATUS_EFFECT_PROPERTY.SELF_INVINCIBILITY;
 					_arr_data[i].self_invincibility_trigger	= (STATUS_EFFECT_TRIGGER)Enum.Parse(typeof(STATUS_EFFECT_TRIGGER), splited[1]);
-					_arr_data[i].self_invincibility_delay		= float.Parse(splited[2]);
-					_arr_data[i].self_invincibility_range		= float.Parse(splited[3]);
+					_arr_data[i].self_invincibility_delay		= float.Parse(splited[2], CultureInfo.InvariantCulture);
+					_arr_data[i].self_invincibility_range		= float.Parse(splited[3], CultureInfo.InvariantCulture);
 				}
 			}
 			else
@@ -354,9 +355,9 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 			{
 				value_str = DevCommon.RemoveSpace(value_str);
 				string[]	value_splited = value_str.Split(new char[]{','});
-				_arr_data[i].self_invincibility_time = float.Parse(value_splited[0]);
+				_arr_data[i].self_invincibility_time = float.Parse(value_splited[0], CultureInfo.InvariantCulture);
 				_arr_data[i].self_invincibility_fx = value_splited[1];
-				_arr_data[i].self_invincibility_fx_offset = float.Parse(value_splited[2]);
+				_arr_data[i].self_invincibility_fx_offset = float.Parse(value_splited[2], CultureInfo.InvariantCulture);
 			}
 			idx++;
 
@@ -375,9 +376,9 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 						Debug.Log("범위공격은 항상 ALWAYSE 가 되어야 한다.");
 					}
 
-					_arr_data[i].range_damage_delay		= float.Parse(splited[2]);
-					_arr_data[i].range_damage_forward_point		= float.Parse(splited[3]);
-					_arr_data[i].range_damage_radius		= float.Parse(splited[4]);
+					_arr_data[i].range_damage_delay		= float.Parse(splited[2], CultureInfo.InvariantCulture);
+					_arr_data[i].range_damage_forward_point		= float.Parse(splited[3], CultureInfo.InvariantCulture);
+					_arr_data[i].range_damage_radius		= float.Parse(splited[4], CultureInfo.InvariantCulture);
 				}
 			}
 			else
@@ -398,9 +399,9 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 			{
 				value_str = DevCommon.RemoveSpace(value_str);
 				string[]	value_splited = value_str.Split(new char[]{','});
-				_arr_data[i].range_damage_rate = float.Parse(value_splited[0]);
+				_arr_data[i].range_damage_rate = float.Parse(value_splited[0], CultureInfo.InvariantCulture);
 				_arr_data[i].range_damage_fx = value_splited[1];
-				_arr_data[i].range_damage_fx_offset = float.Parse(value_splited[2]);
+				_arr_data[i].range_damage_fx_offset = float.Parse(value_splited[2], CultureInfo.InvariantCulture);
 			}
 			idx++;
 
@@ -420,8 +421,8 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 						Debug.Log("범위공격은 항상 ALWAYSE 가 되어야 한다.");
 					}
 
-					_arr_data[i].heal_delay		= float.Parse(splited[2]);
-					_arr_data[i].heal_range		= float.Parse(splited[3]);
+					_arr_data[i].heal_delay		= float.Parse(splited[2], CultureInfo.InvariantCulture);
+					_arr_data[i].heal_range		= float.Parse(splited[3], CultureInfo.InvariantCulture);
 				}
 			}
 			else
@@ -442,9 +443,9 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 			{
 				value_str = DevCommon.RemoveSpace(value_str);
 				string[]	value_splited = value_str.Split(new char[]{','});
-				_arr_data[i].heal_addratio = float.Parse(value_splited[0]);
+				_arr_data[i].heal_addratio = float.Parse(value_splited[0], CultureInfo.InvariantCulture);
 				_arr_data[i].heal_fx = value_splited[1];
-				_arr_data[i].heal_fx_offset = float.Parse(value_splited[2]);
+				_arr_data[i].heal_fx_offset = float.Parse(value_splited[2], CultureInfo.InvariantCulture);
 			}
 			idx++;
 
@@ -463,8 +464,8 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 						Debug.Log("Attack Provide은 항상 ALWAYSE 가 되어야 한다.");
 					}
 
-					_arr_data[i].attack_provide_delay		= float.Parse(splited[2]);
-					_arr_data[i].attack_provide_range		= float.Parse(splited[3]);
+					_arr_data[i].attack_provide_delay		= float.Parse(splited[2], CultureInfo.InvariantCulture);
+					_arr_data[i].attack_provide_range		= float.Parse(splited[3], CultureInfo.InvariantCulture);
 				}
 			}
 			else
@@ -485,10 +486,10 @@ public class Scriptable_StatusEffect_Property : ScriptableObject
 			{
 				value_str = DevCommon.RemoveSpace(value_str);
 				string[]	value_splited = value_str.Split(new char[]{','});
-				_arr_data[i].attack_provide_attackratio = float.Parse(value_splited[0]);
-				_arr_data[i].attack_provide_time = float.Parse(value_splited[1]);
+				_arr_data[i].attack_provide_attackratio = float.Parse(value_splited[0], CultureInfo.InvariantCulture);
+				_arr_data[i].attack_provide_time = float.Parse(value_splited[1], CultureInfo.InvariantCulture);
 				_arr_data[i].attack_provide_fx = value_splited[2];
-				_arr_data[i].attack_provide_fx_offset = float.Parse(value_splited[3]);
+				_arr_data[i].attack_provide_fx_offset = float.Parse(value_splited[3], CultureInfo.InvariantCulture);
 			}
 			idx++;
 
