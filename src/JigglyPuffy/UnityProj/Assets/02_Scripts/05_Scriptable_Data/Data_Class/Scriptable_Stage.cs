@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 [Serializable]
 public class Scriptable_Stage_Element {
@@ -76,7 +77,7 @@ public class Scriptable_Stage : ScriptableObject {
 				}
 				else
 				{
-					_arr_data[i].start_pos_1 = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str) : 0;
+					_arr_data[i].start_pos_1 = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str, CultureInfo.InvariantCulture) : 0;
 				}
 			}
 			else
@@ -113,7 +114,7 @@ public class Scriptable_Stage : ScriptableObject {
 				}
 				else
 				{
-					_arr_data[i].start_pos_2 = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str) : 0;
+					_arr_data[i].start_pos_2 = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str, CultureInfo.InvariantCulture) : 0;
 				}
 			}
 			else
@@ -150,7 +151,7 @@ public class Scriptable_Stage : ScriptableObject {
 				}
 				else
 				{
-					_arr_data[i].start_pos_3 = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str) : 0;
+					_arr_data[i].start_pos_3 = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str, CultureInfo.InvariantCulture) : 0;
 				}
 			}
 			else
@@ -188,7 +189,7 @@ public class Scriptable_Stage : ScriptableObject {
 				}
 				else
 				{
-					_arr_data[i].start_pos_4 = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str) : 0;
+					_arr_data[i].start_pos_4 = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str, CultureInfo.InvariantCulture) : 0;
 				}
 			}
 			else
@@ -225,7 +226,7 @@ public class Scriptable_Stage : ScriptableObject {
 				}
 				else
 				{
-					_arr_data[i].start_pos_5 = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str) : 0;
+					_arr_data[i].start_pos_5 = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str, CultureInfo.InvariantCulture) : 0;
 				}
 			}
 			else
