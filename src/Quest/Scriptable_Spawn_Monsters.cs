@@ -57,7 +57,7 @@ public class Scriptable_Spawn_Monsters : ScriptableObject
 			
 			_arr_data[i]._arr_infos = new Scriptable_Spawn_Monster_Info[array_count];
 			
-			for( int j = 0; j < array_count; j++ )
+			for( int j = 0, k = 0; j < 50; j++ )
 			{
 				Scriptable_Spawn_Monster_Info info = new Scriptable_Spawn_Monster_Info();
 				
@@ -76,7 +76,7 @@ public class Scriptable_Spawn_Monsters : ScriptableObject
 					info.state = param2[1];
 				}
 				
-				_arr_data[i]._arr_infos[j] = info;
+				if( param.Length > 0 ) _arr_data[i]._arr_infos[k++] = info;
 				
 				count++;
 			}
