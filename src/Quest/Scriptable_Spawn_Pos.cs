@@ -1,5 +1,6 @@
 using UnityEngine;
 using DevelopeCommon;
+using System.Globalization;
 
 [System.Serializable]
 public class Scriptable_Spawn_Pos_Info
@@ -51,7 +52,7 @@ public class Scriptable_Spawn_Pos : ScriptableObject
 				param2 = param.Split(',');
 
 				_arr_data[i].clear_condition = param2[0];
-				if( param2.Length >= 2 )_arr_data[i].clear_time_out = float.Parse( param2[1] );
+				if( param2.Length >= 2 )_arr_data[i].clear_time_out = float.Parse( param2[1], CultureInfo.InvariantCulture );
 			}
 			
 			count++;
@@ -73,7 +74,7 @@ public class Scriptable_Spawn_Pos : ScriptableObject
 			
 			_arr_data[i]._arr_infos = new Scriptable_Spawn_Pos_Info[array_count];
 			
-			for( int j = 0; j < array_count; j++ )
+			for( int j = 0, k = 0; j < 50 && k < array_count; j++ )
 			{
 				Scriptable_Spawn_Pos_Info info = new Scriptable_Spawn_Pos_Info();
 				
@@ -81,13 +82,16 @@ public class Scriptable_Spawn_Pos : ScriptableObject
 				if( json.keys[count] == par_name ) param = json.list[count].str;
 				else Debug.LogError( "weird" );
 
-				param = DevCommon.RemoveSpace(param);
-				param2 = param.Split(',');
+				if( param.Length > 0 )
+				{
+					param = DevCommon.RemoveSpace(param);
+					param2 = param.Split(',');
 
-				info.x = float.Parse( param2[0] );
-				info.delay = float.Parse( param2[1] );
+					info.x = float.Parse( param2[0], CultureInfo.InvariantCulture );
+					info.delay = float.Parse( param2[1], CultureInfo.InvariantCulture );
 				
-				_arr_data[i]._arr_infos[j] = info;
+					_arr_data[i]._arr_infos[k++] = info;
+				}
 				
 				count++;
 			}
