@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class MonsterStateSkill : MonsterStateBase, IStatusEffectSender
 {
@@ -275,6 +276,9 @@ public class MonsterStateSkill : MonsterStateBase, IStatusEffectSender
 			});
 
 		} else {
+			if (delay_status_2 != null) {
+				delay_status_extra.Add( delay_status_2 );
+			}
 			delay_status_2 = DevelopeCommon.DelayFunCallTimeChange.Inst.CallBack( delay_time, new DevelopeCommon.DelayParam(), (param) => {
 				IStatusEffectReceiver receiver = _monster_base as IStatusEffectReceiver;
 				if (receiver != null) {
@@ -286,6 +290,7 @@ public class MonsterStateSkill : MonsterStateBase, IStatusEffectSender
 		}
 	}
 	protected DevelopeCommon.DelayFunCallTimeChangeNode delay_status_2 = null;
+	private List<DevelopeCommon.DelayFunCallTimeChangeNode> delay_status_extra = new List<DevelopeCommon.DelayFunCallTimeChangeNode>();
 
 	void skill_Effect(){
 		// Start Effect
@@ -354,6 +359,10 @@ public class MonsterStateSkill : MonsterStateBase, IStatusEffectSender
 
 		if( delay_status_2 != null ) {
 			delay_status_2.Process(delta_time);
+		}
+
+		for( int i = 0; i < delay_status_extra.Count; ++i ) {
+			delay_status_extra[i].Process(delta_time);
 		}
 
 		// Animation Curve Apply.
@@ -438,6 +447,11 @@ public class MonsterStateSkill : MonsterStateBase, IStatusEffectSender
 			delay_status_2.ReleaseLock ();
 			delay_status_2 = null;
 		}
+
+		for (int i = 0; i < delay_status_extra.Count; ++i) {
+			delay_status_extra[i].ReleaseLock ();
+		}
+		delay_status_extra.Clear ();
 
 		// Etc
 		if( _fx_start_controller != null && _skill_element.is_Effect_Start_Attatched ) {
