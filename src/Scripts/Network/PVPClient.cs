@@ -112,6 +112,12 @@ public class PVPClient : MonoBehaviour
         {
             Is_Pvp_Connected = false;
             Output("Disconnected");
+
+            if(_callback_connect_Game != null)
+            {
+                _callback_connect_Game(false);
+                _callback_connect_Game = null;
+            }
         }
         else
         {
