@@ -188,6 +188,7 @@ public class Menu_MainMenu_GameStart : Menu
 
             _list_item_ingame_start[btn_index].ChangeBtnType(ITEM_INGAME_BTN_TYPE.USE);
             go.name = "btn_use_" + btn_index;
+            _list_item_use_index.Remove(btn_index);
         }
         else if(go.name.Contains("btn_buy_"))
         {
