@@ -316,7 +316,15 @@ public class Calc
             key = "pc_f_1_ab";
         }
 
-        float ret_value = Mathf.RoundToInt(StatGraphData.Inst.GetGraphValue(key, stat_type, point, CREATURE_TYPE.HERO, ATTDEF_TYPE.NONE));
+        float ret_value = 0;
+        if (stat_type == STAT_TYPE.CRITICAL_RATIO || stat_type == STAT_TYPE.DEFENCE || stat_type == STAT_TYPE.CRITICAL_DEFENCE_RATIO || stat_type == STAT_TYPE.ACCURACY || stat_type == STAT_TYPE.CRITICAL_PROBABILITY || stat_type == STAT_TYPE.AVOID)
+        {
+            ret_value = StatGraphData.Inst.GetGraphValue(key, stat_type, point, CREATURE_TYPE.HERO, ATTDEF_TYPE.NONE);
+        }
+        else
+        {
+            ret_value = Mathf.RoundToInt(StatGraphData.Inst.GetGraphValue(key, stat_type, point, CREATURE_TYPE.HERO, ATTDEF_TYPE.NONE));
+        }
 
         return ret_value;
     }
@@ -333,7 +341,15 @@ public class Calc
             point = hero_info.armor_stat_point;
         }
 
-        float ret_value = Mathf.RoundToInt(StatGraphData.Inst.GetEquipGraphValue(stat_type, point, hero_type));
+        float ret_value = 0;
+        if (stat_type == STAT_TYPE.CRITICAL_RATIO || stat_type == STAT_TYPE.DEFENCE || stat_type == STAT_TYPE.CRITICAL_DEFENCE_RATIO || stat_type == STAT_TYPE.ACCURACY || stat_type == STAT_TYPE.CRITICAL_PROBABILITY || stat_type == STAT_TYPE.AVOID)
+        {
+            ret_value = StatGraphData.Inst.GetEquipGraphValue(stat_type, point, hero_type);
+        }
+        else
+        {
+            ret_value = Mathf.RoundToInt(StatGraphData.Inst.GetEquipGraphValue(stat_type, point, hero_type));
+        }
 
         return ret_value;
     }
