@@ -105,6 +105,12 @@ public class ComboChainManager : MonoBehaviour
 
         Combo_Chain_UI_Ref.Reset();
 
+        if (combochain_count < 4)
+        {
+            is_combochain_check = true;
+            combochain_count += 1;
+        }
+
         SetComboKey();
     }
 
@@ -118,6 +124,12 @@ public class ComboChainManager : MonoBehaviour
         if (Combo_Chain_UI_Ref.InputComboKey(key) == false)
         {
             Stop();
+
+            if (combochain_count < 4)
+            {
+                is_combochain_check = true;
+                combochain_count += 1;
+            }
         }
         else
         {
