@@ -90,7 +90,7 @@ public static class Tools
 		public override void WriteLine(string value)
 		{
 			_out.WriteLine(value);
-			if (value.StartsWith("[error]") && ErrorUI.Inst != null) ErrorUI.Inst.Show(value);
+			if (value != null && value.StartsWith("[error]") && ErrorUI.Inst != null) ErrorUI.Inst.Show(value);
 		}
 	}
 
