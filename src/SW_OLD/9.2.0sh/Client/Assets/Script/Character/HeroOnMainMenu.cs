@@ -42,7 +42,8 @@ public class HeroOnMainMenu : MonoBehaviour
         _transform = (new System.WeakReference(this.transform)).Target as Transform;
         _animation = (new System.WeakReference(this.GetComponent<Animation>())).Target as Animation;
         
-        _local_weapon_trail_obj = DevelopeCommon.DevCommon.FindHierachyTmByNameEquals(_transform, "X-WeaponTrail").gameObject;
+        Transform weapon_trail_tm = DevelopeCommon.DevCommon.FindHierachyTmByNameEquals(_transform, "X-WeaponTrail");
+        _local_weapon_trail_obj = weapon_trail_tm != null ? weapon_trail_tm.gameObject : null;
         if (_local_weapon_trail_obj != null)
         {
             _local_weapon_trail = (new System.WeakReference(_local_weapon_trail_obj.GetComponent<Xft.XWeaponTrail>())).Target as Xft.XWeaponTrail;
