@@ -480,6 +480,7 @@ public class MonsterNormal : MonsterBase , IStatusEffectReceiver
                catch (Exception)
                {
                       Debug.LogError("MonsterNormal DoChangeState Exception : " + monster_state);
+                      return;
                   }
                if (monster_state == MONSTER_STATE.DEAD)
                {
