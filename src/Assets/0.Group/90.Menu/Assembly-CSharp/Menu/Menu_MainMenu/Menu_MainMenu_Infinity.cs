@@ -232,7 +232,7 @@ public class Menu_MainMenu_Infinity : Menu
             _list_item_ingame_start[btn_index].ChangeBtnType(ITEM_INGAME_BTN_TYPE.USE);
 
             go.name = "btn_use_" + btn_index;
-
+            _list_item_use_index.Remove(btn_index);
             
 
             return;
