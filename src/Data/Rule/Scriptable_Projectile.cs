@@ -1,5 +1,6 @@
 using UnityEngine;
 using DevelopeCommon;
+using System.Globalization;
 
 [System.Serializable]
 public class Scriptable_Projectile_Element
@@ -46,11 +47,11 @@ public class Scriptable_Projectile : ScriptableObject
 			else Debug.LogError( "weird" );
 			count++;
 			
-			if( json.keys[count] == "range" )	_arr_data[i].range = !string.IsNullOrEmpty(json.list[count].str) ? float.Parse( json.list[count].str ) : 0f;
+			if( json.keys[count] == "range" )	_arr_data[i].range = !string.IsNullOrEmpty(json.list[count].str) ? float.Parse( json.list[count].str , CultureInfo.InvariantCulture) : 0f;
 			else Debug.LogError( "weird" );
 			count++;
 			
-			if( json.keys[count] == "velocity" )	_arr_data[i].velocity = float.Parse( json.list[count].str );
+			if( json.keys[count] == "velocity" )	_arr_data[i].velocity = float.Parse( json.list[count].str , CultureInfo.InvariantCulture);
 			else Debug.LogError( "weird" );
 			count++;
 			
@@ -76,7 +77,7 @@ public class Scriptable_Projectile : ScriptableObject
 				string[] param = hit_sound.Split(',');
 
 				_arr_data[i].hit_sound = param[0];
-				_arr_data[i].hit_delay = float.Parse( param[1] );
+				_arr_data[i].hit_delay = float.Parse( param[1] , CultureInfo.InvariantCulture);
 			}
 			
 			count++;

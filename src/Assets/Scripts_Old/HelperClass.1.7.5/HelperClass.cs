@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Text;
 
 using DevelopeCommon;
+using System.Globalization;
 
 public static class HelperClass
 {
@@ -833,63 +834,63 @@ public static class HelperClass
 			switch (cur_stat_type)
             {
                 case "ATTACK":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.ATTACK) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.ATTACK, apply_stat_per);
                     break;
                 case "DEFENCE":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.DEFENCE) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.DEFENCE, apply_stat_per);
                     break;
                 case "HP":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.HP) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.HP, apply_stat_per);
                     break;
                 case "ACCURACY":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.ACCURACY) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.ACCURACY, apply_stat_per);
                     break;
                 case "AVOID":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.AVOID) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.AVOID, apply_stat_per);
                     break;
                 case "CRITICAL_PROBABILITY":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.CRITICAL_PROBABILITY) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.CRITICAL_PROBABILITY, apply_stat_per);
                     break;
                 case "CRITICAL_DEFENCE_RATIO":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.CRITICAL_DEFENCE_RATIO) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.CRITICAL_DEFENCE_RATIO, apply_stat_per);
                     break;
                 case "CRITICAL_RATIO":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.CRITICAL_RATIO) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.CRITICAL_RATIO, apply_stat_per);
                     break;
                 case "SPIRIT_RATE":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.SPIRIT_RATE) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.SPIRIT_RATE, apply_stat_per);
                     break;
                 case "EXP_RATE":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.EXP_RATE) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.EXP_RATE, apply_stat_per);
                     break;
                 case "ATTACK_PROPERY_RATE":
 					str_values_list = DevCommon.RemoveSpace(str_values).Split(',');
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.ATTACK_PROPERY_RATE) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.ATTACK_PROPERY_RATE, apply_stat_per);
                     break;
                 case "DEFENCE_PROPERTY_RATE":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.DEFENCE_PROPERTY_RATE) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.DEFENCE_PROPERTY_RATE, apply_stat_per);
                     break;
@@ -905,7 +906,7 @@ public static class HelperClass
 			string item_type_str = StaticClass_InGame.CONSUME_ITEM_LIST[item_type_i];
 			Scriptable_Item_Element scriptable_item_ele = scriptable_item.GetElement(item_type_str);
 			STAT_TYPE item_stat_type = scriptable_item_ele.stat_type;
-            float item_value = float.Parse(scriptable_item_ele.values);
+            float item_value = float.Parse(scriptable_item_ele.values, CultureInfo.InvariantCulture);
             i_stat_common.SetFloatStat(item_stat_type, item_value);
 		}
     }
@@ -979,63 +980,63 @@ public static class HelperClass
 			switch (cur_stat_type)
             {
                 case "ATTACK":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.ATTACK) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.ATTACK, apply_stat_per);
                     break;
                 case "DEFENCE":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.DEFENCE) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.DEFENCE, apply_stat_per);
                     break;
                 case "HP":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.HP) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.HP, apply_stat_per);
                     break;
                 case "ACCURACY":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.ACCURACY) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.ACCURACY, apply_stat_per);
                     break;
                 case "AVOID":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.AVOID) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.AVOID, apply_stat_per);
                     break;
                 case "CRITICAL_PROBABILITY":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.CRITICAL_PROBABILITY) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.CRITICAL_PROBABILITY, apply_stat_per);
                     break;
                 case "CRITICAL_DEFENCE_RATIO":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.CRITICAL_DEFENCE_RATIO) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.CRITICAL_DEFENCE_RATIO, apply_stat_per);
                     break;
                 case "CRITICAL_RATIO":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.CRITICAL_RATIO) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.CRITICAL_RATIO, apply_stat_per);
                     break;
                 case "SPIRIT_RATE":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.SPIRIT_RATE) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.SPIRIT_RATE, apply_stat_per);
                     break;
                 case "EXP_RATE":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.EXP_RATE) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.EXP_RATE, apply_stat_per);
                     break;
                 case "ATTACK_PROPERY_RATE":
                     str_values_list = DevCommon.RemoveSpace(str_values).Split(',');
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.ATTACK_PROPERY_RATE) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.ATTACK_PROPERY_RATE, apply_stat_per);
                     break;
                 case "DEFENCE_PROPERTY_RATE":
-                    apply_stat_per = (float.Parse(str_values_list[stat_type_i]) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
+                    apply_stat_per = (float.Parse(str_values_list[stat_type_i], CultureInfo.InvariantCulture) + ((petLevel - 1 >= 0 ? petLevel - 1 : 0) * 0.002f));
                     apply_stat_per = i_stat_common.GetFloatStat(STAT_TYPE.DEFENCE_PROPERTY_RATE) * apply_stat_per;
                     i_stat_common.AddFloatStat(STAT_TYPE.DEFENCE_PROPERTY_RATE, apply_stat_per);
                     break;
@@ -1050,7 +1051,7 @@ public static class HelperClass
 			string item_type_str = StaticClass_InGame.CONSUME_ITEM_LIST[item_type_i];
 			Scriptable_Item_Element scriptable_item_ele = scriptable_item.GetElement(item_type_str);
 			STAT_TYPE item_stat_type = scriptable_item_ele.stat_type;
-            float item_value = float.Parse(scriptable_item_ele.values);
+            float item_value = float.Parse(scriptable_item_ele.values, CultureInfo.InvariantCulture);
             i_stat_common.SetFloatStat(item_stat_type, item_value);
 		}
     }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 [System.Serializable]
 public class Scriptable_Boss_Element
@@ -212,7 +213,7 @@ public class Scriptable_Boss : ScriptableObject
 
 			//sprit_bonus_weight
 			if (sub_node.keys[index] == "sprit_bonus_weight") {
-				_arr_data[j].spirit_bonus_weight = float.Parse(sub_node.list[index].str);
+				_arr_data[j].spirit_bonus_weight = float.Parse(sub_node.list[index].str, CultureInfo.InvariantCulture);
 			} else {
 				Debug.LogError ("weird");
 			}
@@ -306,7 +307,7 @@ public class Scriptable_Boss : ScriptableObject
 			if (sub_node.keys[index] == "ani_walk") {
 				string[] array_string = sub_node.list[index].str.Split(',');
 				_arr_data[j].ani_walk = array_string[0];
-				_arr_data[j].ani_walk_speed = float.Parse(array_string[1]);
+				_arr_data[j].ani_walk_speed = float.Parse(array_string[1], CultureInfo.InvariantCulture);
 			} else {
 				Debug.LogError ("weird");
 			}
@@ -323,8 +324,8 @@ public class Scriptable_Boss : ScriptableObject
 			if (sub_node.keys[index] == "ani_attack_1") {
 				string[] array_string = sub_node.list[index].str.Split(',');
 				_arr_data[j].ani_attack_1 = array_string[0];
-				_arr_data[j].ani_attack_1_start_time = float.Parse(array_string[1]);
-				_arr_data[j].ani_attack_1_end_time = float.Parse(array_string[2]);
+				_arr_data[j].ani_attack_1_start_time = float.Parse(array_string[1], CultureInfo.InvariantCulture);
+				_arr_data[j].ani_attack_1_end_time = float.Parse(array_string[2], CultureInfo.InvariantCulture);
 			} else {
 				Debug.LogError ("weird");
 			}
@@ -339,8 +340,8 @@ public class Scriptable_Boss : ScriptableObject
 			if (sub_node.keys[index] == "ani_attack_2") {
 				string[] array_string = sub_node.list[index].str.Split(',');
 				_arr_data[j].ani_attack_2 = array_string[0];
-				_arr_data[j].ani_attack_2_start_time = float.Parse(array_string[1]);
-				_arr_data[j].ani_attack_2_end_time = float.Parse(array_string[2]);
+				_arr_data[j].ani_attack_2_start_time = float.Parse(array_string[1], CultureInfo.InvariantCulture);
+				_arr_data[j].ani_attack_2_end_time = float.Parse(array_string[2], CultureInfo.InvariantCulture);
 
 			} else {
 				Debug.LogError ("weird");
@@ -356,8 +357,8 @@ public class Scriptable_Boss : ScriptableObject
 			if (sub_node.keys[index] == "ani_attack_3") {
 				string[] array_string = sub_node.list[index].str.Split(',');
 				_arr_data[j].ani_attack_3 = array_string[0];
-				_arr_data[j].ani_attack_3_start_time = float.Parse(array_string[1]);
-				_arr_data[j].ani_attack_3_end_time = float.Parse(array_string[2]);
+				_arr_data[j].ani_attack_3_start_time = float.Parse(array_string[1], CultureInfo.InvariantCulture);
+				_arr_data[j].ani_attack_3_end_time = float.Parse(array_string[2], CultureInfo.InvariantCulture);
 			} else {
 				Debug.LogError ("weird");
 			}
@@ -456,7 +457,7 @@ public class Scriptable_Boss : ScriptableObject
 			++index;
 			//probability_1
 			if (sub_node.keys[index] == "probability_1") {
-				_arr_data[j].attack_1_probability = string.IsNullOrEmpty(sub_node.list[index].str) ? 0 : float.Parse(sub_node.list[index].str);
+				_arr_data[j].attack_1_probability = string.IsNullOrEmpty(sub_node.list[index].str) ? 0 : float.Parse(sub_node.list[index].str, CultureInfo.InvariantCulture);
 			} else {
 				Debug.LogError ("weird");
 			}
@@ -470,7 +471,7 @@ public class Scriptable_Boss : ScriptableObject
 			++index;
 			//attack_1_range
 			if (sub_node.keys[index] == "attack_1_range") {
-				_arr_data[j].attack_1_range = string.IsNullOrEmpty(sub_node.list[index].str) ? 0 : float.Parse(sub_node.list[index].str);
+				_arr_data[j].attack_1_range = string.IsNullOrEmpty(sub_node.list[index].str) ? 0 : float.Parse(sub_node.list[index].str, CultureInfo.InvariantCulture);
 			} else {
 				Debug.LogError ("weird");
 			}
@@ -486,7 +487,7 @@ public class Scriptable_Boss : ScriptableObject
 				value = DevelopeCommon.DevCommon.RemoveSpace(value);
 				string[] array_string = value.Split(',');
 				_arr_data[j].projectile_1 = array_string[0];
-				_arr_data[j].projectile_1_delay_time = float.Parse(array_string[1]);
+				_arr_data[j].projectile_1_delay_time = float.Parse(array_string[1], CultureInfo.InvariantCulture);
 				_arr_data[j].projectile_1_bone_type = (BONE_TYPE)System.Enum.Parse (typeof(BONE_TYPE), array_string[2]);
 			}
 			++index;
@@ -501,10 +502,10 @@ public class Scriptable_Boss : ScriptableObject
 				string[] array_string = value.Split(',');
 				_arr_data[j].magic_1_signal_fx = array_string[0];
 				_arr_data[j].magic_1_fx = array_string[1];
-				_arr_data[j].magic_1_random_radius = float.Parse(array_string[2]);
-				_arr_data[j].magic_1_delay_time = float.Parse(array_string[3]);
-				_arr_data[j].magic_1_damage_delay_time = float.Parse(array_string[4]);
-				_arr_data[j].magic_1_damage_range = float.Parse(array_string[5]);
+				_arr_data[j].magic_1_random_radius = float.Parse(array_string[2], CultureInfo.InvariantCulture);
+				_arr_data[j].magic_1_delay_time = float.Parse(array_string[3], CultureInfo.InvariantCulture);
+				_arr_data[j].magic_1_damage_delay_time = float.Parse(array_string[4], CultureInfo.InvariantCulture);
+				_arr_data[j].magic_1_damage_range = float.Parse(array_string[5], CultureInfo.InvariantCulture);
 			}
 			++index;
 			//attack_2
@@ -517,7 +518,7 @@ public class Scriptable_Boss : ScriptableObject
 			++index;
 			//probability_2
 			if (sub_node.keys[index] == "probability_2") {
-				_arr_data[j].attack_2_probability = string.IsNullOrEmpty(sub_node.list[index].str) ? 0 : float.Parse(sub_node.list[index].str);
+				_arr_data[j].attack_2_probability = string.IsNullOrEmpty(sub_node.list[index].str) ? 0 : float.Parse(sub_node.list[index].str, CultureInfo.InvariantCulture);
 			} else {
 				Debug.LogError ("weird");
 			}
@@ -531,7 +532,7 @@ public class Scriptable_Boss : ScriptableObject
 			++index;
 			//attack_2_range
 			if (sub_node.keys[index] == "attack_2_range") {
-				_arr_data[j].attack_2_range = string.IsNullOrEmpty(sub_node.list[index].str) ? 0 : float.Parse(sub_node.list[index].str);
+				_arr_data[j].attack_2_range = string.IsNullOrEmpty(sub_node.list[index].str) ? 0 : float.Parse(sub_node.list[index].str, CultureInfo.InvariantCulture);
 			} else {
 				Debug.LogError ("weird");
 			}
@@ -546,7 +547,7 @@ public class Scriptable_Boss : ScriptableObject
 				value = DevelopeCommon.DevCommon.RemoveSpace(value);
 				string[] array_string = value.Split(',');
 				_arr_data[j].projectile_2 = array_string[0];
-				_arr_data[j].projectile_2_delay_time = float.Parse(array_string[1]);
+				_arr_data[j].projectile_2_delay_time = float.Parse(array_string[1], CultureInfo.InvariantCulture);
 				_arr_data[j].projectile_2_bone_type = (BONE_TYPE)System.Enum.Parse (typeof(BONE_TYPE), array_string[2]);
 			}
 			++index;
@@ -561,10 +562,10 @@ public class Scriptable_Boss : ScriptableObject
 				string[] array_string = value.Split(',');
 				_arr_data[j].magic_2_signal_fx = array_string[0];
 				_arr_data[j].magic_2_fx = array_string[1];
-				_arr_data[j].magic_2_random_radius = float.Parse(array_string[2]);
-				_arr_data[j].magic_2_delay_time = float.Parse(array_string[3]);
-				_arr_data[j].magic_2_damage_delay_time = float.Parse(array_string[4]);
-				_arr_data[j].magic_2_damage_range = float.Parse(array_string[5]);
+				_arr_data[j].magic_2_random_radius = float.Parse(array_string[2], CultureInfo.InvariantCulture);
+				_arr_data[j].magic_2_delay_time = float.Parse(array_string[3], CultureInfo.InvariantCulture);
+				_arr_data[j].magic_2_damage_delay_time = float.Parse(array_string[4], CultureInfo.InvariantCulture);
+				_arr_data[j].magic_2_damage_range = float.Parse(array_string[5], CultureInfo.InvariantCulture);
 			}
 			++index;
 			//attack_3
@@ -576,7 +577,7 @@ public class Scriptable_Boss : ScriptableObject
 			++index;
 			//probability_3
 			if (sub_node.keys[index] == "probability_3") {
-				_arr_data[j].attack_3_probability = string.IsNullOrEmpty(sub_node.list[index].str) ? 0 : float.Parse(sub_node.list[index].str);
+				_arr_data[j].attack_3_probability = string.IsNullOrEmpty(sub_node.list[index].str) ? 0 : float.Parse(sub_node.list[index].str, CultureInfo.InvariantCulture);
 			} else {
 				Debug.LogError ("weird");
 			}
@@ -590,7 +591,7 @@ public class Scriptable_Boss : ScriptableObject
 			++index;
 			//attack_3_range
 			if (sub_node.keys[index] == "attack_3_range") {
-				_arr_data[j].attack_3_range = string.IsNullOrEmpty(sub_node.list[index].str) ? 0 : float.Parse(sub_node.list[index].str);
+				_arr_data[j].attack_3_range = string.IsNullOrEmpty(sub_node.list[index].str) ? 0 : float.Parse(sub_node.list[index].str, CultureInfo.InvariantCulture);
 			} else {
 				Debug.LogError ("weird");
 			}
@@ -605,7 +606,7 @@ public class Scriptable_Boss : ScriptableObject
 				value = DevelopeCommon.DevCommon.RemoveSpace(value);
 				string[] array_string = value.Split(',');
 				_arr_data[j].projectile_3 = array_string[0];
-				_arr_data[j].projectile_3_delay_time = float.Parse(array_string[1]);
+				_arr_data[j].projectile_3_delay_time = float.Parse(array_string[1], CultureInfo.InvariantCulture);
 				_arr_data[j].projectile_3_bone_type = (BONE_TYPE)System.Enum.Parse (typeof(BONE_TYPE), array_string[2]);
 			}
 			++index;
@@ -620,10 +621,10 @@ public class Scriptable_Boss : ScriptableObject
 				string[] array_string = value.Split(',');
 				_arr_data[j].magic_3_signal_fx = array_string[0];
 				_arr_data[j].magic_3_fx = array_string[1];
-				_arr_data[j].magic_3_random_radius = float.Parse(array_string[2]);
-				_arr_data[j].magic_3_delay_time = float.Parse(array_string[3]);
-				_arr_data[j].magic_3_damage_delay_time = float.Parse(array_string[4]);
-				_arr_data[j].magic_3_damage_range = float.Parse(array_string[5]);
+				_arr_data[j].magic_3_random_radius = float.Parse(array_string[2], CultureInfo.InvariantCulture);
+				_arr_data[j].magic_3_delay_time = float.Parse(array_string[3], CultureInfo.InvariantCulture);
+				_arr_data[j].magic_3_damage_delay_time = float.Parse(array_string[4], CultureInfo.InvariantCulture);
+				_arr_data[j].magic_3_damage_range = float.Parse(array_string[5], CultureInfo.InvariantCulture);
 			}
 			++index;
 		}
@@ -650,10 +651,10 @@ public class Scriptable_Boss : ScriptableObject
 				string[] array_string = value.Split(',');
 				_arr_data[j].attack_1_sound_count = array_string.Length / 2;
 				_arr_data[j].attack_1_sound_1 = array_string[0];
-				_arr_data[j].attack_1_delay_1 = float.Parse(array_string[1]);
+				_arr_data[j].attack_1_delay_1 = float.Parse(array_string[1], CultureInfo.InvariantCulture);
 				if (array_string.Length > 2) {
 					_arr_data[j].attack_1_sound_2 = array_string[2];
-					_arr_data[j].attack_1_delay_2 = float.Parse(array_string[3]);
+					_arr_data[j].attack_1_delay_2 = float.Parse(array_string[3], CultureInfo.InvariantCulture);
 				}
 			}
 			++index;
@@ -669,10 +670,10 @@ public class Scriptable_Boss : ScriptableObject
 				string[] array_string = value.Split(',');
 				_arr_data[j].attack_2_sound_count = array_string.Length / 2;
 				_arr_data[j].attack_2_sound_1 = array_string[0];
-				_arr_data[j].attack_2_delay_1 = float.Parse(array_string[1]);
+				_arr_data[j].attack_2_delay_1 = float.Parse(array_string[1], CultureInfo.InvariantCulture);
 				if (array_string.Length > 2) {
 					_arr_data[j].attack_2_sound_2 = array_string[2];
-					_arr_data[j].attack_2_delay_2 = float.Parse(array_string[3]);
+					_arr_data[j].attack_2_delay_2 = float.Parse(array_string[3], CultureInfo.InvariantCulture);
 				}
 			}
 			++index;
@@ -688,10 +689,10 @@ public class Scriptable_Boss : ScriptableObject
 				string[] array_string = value.Split(',');
 				_arr_data[j].attack_3_sound_count = array_string.Length / 2;
 				_arr_data[j].attack_3_sound_1 = array_string[0];
-				_arr_data[j].attack_3_delay_1 = float.Parse(array_string[1]);
+				_arr_data[j].attack_3_delay_1 = float.Parse(array_string[1], CultureInfo.InvariantCulture);
 				if (array_string.Length > 2) {
 					_arr_data[j].attack_3_sound_2 = array_string[2];
-					_arr_data[j].attack_3_delay_2 = float.Parse(array_string[3]);
+					_arr_data[j].attack_3_delay_2 = float.Parse(array_string[3], CultureInfo.InvariantCulture);
 				}
 			}
 			++index;
@@ -706,14 +707,14 @@ public class Scriptable_Boss : ScriptableObject
 				string[] array_string = value.Split(',');
 				_arr_data[j].skill_1_sound_count = array_string.Length / 2;
 				_arr_data[j].skill_1_sound_1 = array_string[0];
-				_arr_data[j].skill_1_delay_1 = float.Parse(array_string[1]);
+				_arr_data[j].skill_1_delay_1 = float.Parse(array_string[1], CultureInfo.InvariantCulture);
 				if (array_string.Length > 2) {
 					_arr_data[j].skill_1_sound_2 = array_string[2];
-					_arr_data[j].skill_1_delay_2 = float.Parse(array_string[3]);
+					_arr_data[j].skill_1_delay_2 = float.Parse(array_string[3], CultureInfo.InvariantCulture);
 				}
 				if (array_string.Length > 4) {
 					_arr_data[j].skill_1_sound_3 = array_string[4];
-					_arr_data[j].skill_1_delay_3 = float.Parse(array_string[5]);
+					_arr_data[j].skill_1_delay_3 = float.Parse(array_string[5], CultureInfo.InvariantCulture);
 				}
 			}
 			++index;
@@ -728,14 +729,14 @@ public class Scriptable_Boss : ScriptableObject
 				string[] array_string = value.Split(',');
 				_arr_data[j].skill_2_sound_count = array_string.Length / 2;
 				_arr_data[j].skill_2_sound_1 = array_string[0];
-				_arr_data[j].skill_2_delay_1 = float.Parse(array_string[1]);
+				_arr_data[j].skill_2_delay_1 = float.Parse(array_string[1], CultureInfo.InvariantCulture);
 				if (array_string.Length > 2) {
 					_arr_data[j].skill_2_sound_2 = array_string[2];
-					_arr_data[j].skill_2_delay_2 = float.Parse(array_string[3]);
+					_arr_data[j].skill_2_delay_2 = float.Parse(array_string[3], CultureInfo.InvariantCulture);
 				}
 				if (array_string.Length > 4) {
 					_arr_data[j].skill_2_sound_3 = array_string[4];
-					_arr_data[j].skill_2_delay_3 = float.Parse(array_string[5]);
+					_arr_data[j].skill_2_delay_3 = float.Parse(array_string[5], CultureInfo.InvariantCulture);
 				}
 			}
 			++index;
@@ -750,14 +751,14 @@ public class Scriptable_Boss : ScriptableObject
 				string[] array_string = value.Split(',');
 				_arr_data[j].skill_3_sound_count = array_string.Length / 2;
 				_arr_data[j].skill_3_sound_1 = array_string[0];
-				_arr_data[j].skill_3_delay_1 = float.Parse(array_string[1]);
+				_arr_data[j].skill_3_delay_1 = float.Parse(array_string[1], CultureInfo.InvariantCulture);
 				if (array_string.Length > 2) {
 					_arr_data[j].skill_3_sound_2 = array_string[2];
-					_arr_data[j].skill_3_delay_2 = float.Parse(array_string[3]);
+					_arr_data[j].skill_3_delay_2 = float.Parse(array_string[3], CultureInfo.InvariantCulture);
 				}
 				if (array_string.Length > 4) {
 					_arr_data[j].skill_3_sound_3 = array_string[4];
-					_arr_data[j].skill_3_delay_3 = float.Parse(array_string[5]);
+					_arr_data[j].skill_3_delay_3 = float.Parse(array_string[5], CultureInfo.InvariantCulture);
 				}
 			}
 			++index;
@@ -772,14 +773,14 @@ public class Scriptable_Boss : ScriptableObject
 				string[] array_string = value.Split(',');
 				_arr_data[j].skill_4_sound_count = array_string.Length / 2;
 				_arr_data[j].skill_4_sound_1 = array_string[0];
-				_arr_data[j].skill_4_delay_1 = float.Parse(array_string[1]);
+				_arr_data[j].skill_4_delay_1 = float.Parse(array_string[1], CultureInfo.InvariantCulture);
 				if (array_string.Length > 2) {
 					_arr_data[j].skill_4_sound_2 = array_string[2];
-					_arr_data[j].skill_4_delay_2 = float.Parse(array_string[3]);
+					_arr_data[j].skill_4_delay_2 = float.Parse(array_string[3], CultureInfo.InvariantCulture);
 				}
 				if (array_string.Length > 4) {
 					_arr_data[j].skill_4_sound_3 = array_string[4];
-					_arr_data[j].skill_4_delay_3 = float.Parse(array_string[5]);
+					_arr_data[j].skill_4_delay_3 = float.Parse(array_string[5], CultureInfo.InvariantCulture);
 				}
 			}
 			++index;
@@ -793,7 +794,7 @@ public class Scriptable_Boss : ScriptableObject
 				value = DevelopeCommon.DevCommon.RemoveSpace(value);
 				string[] array_string = value.Split(',');
 				_arr_data[j].dead_sound = array_string[0];
-				_arr_data[j].dead_delay = float.Parse(array_string[1]);
+				_arr_data[j].dead_delay = float.Parse(array_string[1], CultureInfo.InvariantCulture);
 			}
 			++index;
 		}

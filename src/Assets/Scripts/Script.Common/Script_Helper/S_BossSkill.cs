@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 [System.Serializable]
 public class Scriptable_BossSkill_Element
@@ -54,17 +55,17 @@ public class Scriptable_BossSkill : ScriptableObject, IScriptableObject
             idx++; if (item.keys[idx].Equals("attack_range")) { _arr_data[i].attack_range = item.list[idx].str.Length > 0 ? int.Parse(item.list[idx].str) : 0; } else { Debug.LogError("weird"); }
             idx++; if (item.keys[idx].Equals("id_status_effect")) { _arr_data[i].id_status_effect = item.list[idx].str; } else { Debug.LogError("weird"); }
             idx++; if (item.keys[idx].Equals("id_projectile")) { _arr_data[i].id_projectile = item.list[idx].str; } else { Debug.LogError("weird"); }
-            idx++; if (item.keys[idx].Equals("projectile_start_time")) { _arr_data[i].projectile_start_time = item.list[idx].str.Length > 0 ? float.Parse(item.list[idx].str) : 0; } else { Debug.LogError("weird"); }
+            idx++; if (item.keys[idx].Equals("projectile_start_time")) { _arr_data[i].projectile_start_time = item.list[idx].str.Length > 0 ? float.Parse(item.list[idx].str, CultureInfo.InvariantCulture) : 0; } else { Debug.LogError("weird"); }
             idx++; if (item.keys[idx].Equals("projectile_attach_bone")) { if (!string.IsNullOrEmpty(item.list[idx].str)) { _arr_data[i].projectile_attach_bone = (BONE_TYPE)System.Enum.Parse(typeof(BONE_TYPE), item.list[idx].str.ToUpper()); } } else { Debug.LogError("weird"); }
             idx++; if (item.keys[idx].Equals("effect_start_name")) { _arr_data[i].effect_start_name = item.list[idx].str; } else { Debug.LogError("weird"); }
-            idx++; if (item.keys[idx].Equals("effect_start_time")) { _arr_data[i].effect_start_time = item.list[idx].str.Length > 0 ? float.Parse(item.list[idx].str) : 0; } else { Debug.LogError("weird"); }
+            idx++; if (item.keys[idx].Equals("effect_start_time")) { _arr_data[i].effect_start_time = item.list[idx].str.Length > 0 ? float.Parse(item.list[idx].str, CultureInfo.InvariantCulture) : 0; } else { Debug.LogError("weird"); }
             idx++; if (item.keys[idx].Equals("effect_start_attach_bone")) { if (!string.IsNullOrEmpty(item.list[idx].str)) { _arr_data[i].effect_start_attach_bone = (BONE_TYPE)System.Enum.Parse(typeof(BONE_TYPE), item.list[idx].str.ToUpper()); } } else { Debug.LogError("weird"); }
-            idx++; if (item.keys[idx].Equals("effect_start_offset")) { if (!string.IsNullOrEmpty(item.list[idx].str)) { var temp = DevelopeCommon.DevCommon.RemoveSpace(item.list[idx].str).Split(','); _arr_data[i].effect_start_offset.x = float.Parse(temp[0]); _arr_data[i].effect_start_offset.y = float.Parse(temp[1]); _arr_data[i].effect_start_offset.z = float.Parse(temp[2]); } } else { Debug.LogError("weird"); }
+            idx++; if (item.keys[idx].Equals("effect_start_offset")) { if (!string.IsNullOrEmpty(item.list[idx].str)) { var temp = DevelopeCommon.DevCommon.RemoveSpace(item.list[idx].str).Split(','); _arr_data[i].effect_start_offset.x = float.Parse(temp[0], CultureInfo.InvariantCulture); _arr_data[i].effect_start_offset.y = float.Parse(temp[1], CultureInfo.InvariantCulture); _arr_data[i].effect_start_offset.z = float.Parse(temp[2], CultureInfo.InvariantCulture); } } else { Debug.LogError("weird"); }
             idx++; if (item.keys[idx].Equals("is_Effect_Start_Attatched")) { _arr_data[i].is_Effect_Start_Attatched = string.IsNullOrEmpty(item.list[idx].str) ? false : true; } else { Debug.LogError("weird"); }
             idx++; if (item.keys[idx].Equals("effect_end_name")) { _arr_data[i].effect_end_name = item.list[idx].str; } else { Debug.LogError("weird"); }
-            idx++; if (item.keys[idx].Equals("effect_end_time")) { _arr_data[i].effect_end_time = item.list[idx].str.Length > 0 ? float.Parse(item.list[idx].str) : 0; } else { Debug.LogError("weird"); }
+            idx++; if (item.keys[idx].Equals("effect_end_time")) { _arr_data[i].effect_end_time = item.list[idx].str.Length > 0 ? float.Parse(item.list[idx].str, CultureInfo.InvariantCulture) : 0; } else { Debug.LogError("weird"); }
             idx++; if (item.keys[idx].Equals("effect_end_attach_bone")) { if (!string.IsNullOrEmpty(item.list[idx].str)) { _arr_data[i].effect_end_attach_bone = (BONE_TYPE)System.Enum.Parse(typeof(BONE_TYPE), item.list[idx].str.ToUpper()); } } else { Debug.LogError("weird"); }
-            idx++; if (item.keys[idx].Equals("effect_end_offset")) { if (!string.IsNullOrEmpty(item.list[idx].str)) { var temp = DevelopeCommon.DevCommon.RemoveSpace(item.list[idx].str).Split(','); _arr_data[i].effect_end_offset.x = float.Parse(temp[0]); _arr_data[i].effect_end_offset.y = float.Parse(temp[1]); _arr_data[i].effect_end_offset.z = float.Parse(temp[2]); } } else { Debug.LogError("weird"); }
+            idx++; if (item.keys[idx].Equals("effect_end_offset")) { if (!string.IsNullOrEmpty(item.list[idx].str)) { var temp = DevelopeCommon.DevCommon.RemoveSpace(item.list[idx].str).Split(','); _arr_data[i].effect_end_offset.x = float.Parse(temp[0], CultureInfo.InvariantCulture); _arr_data[i].effect_end_offset.y = float.Parse(temp[1], CultureInfo.InvariantCulture); _arr_data[i].effect_end_offset.z = float.Parse(temp[2], CultureInfo.InvariantCulture); } } else { Debug.LogError("weird"); }
             idx++; if (item.keys[idx].Equals("is_Effect_End_Attatched")) { _arr_data[i].is_Effect_End_Attatched = string.IsNullOrEmpty(item.list[idx].str) ? false : true; } else { Debug.LogError("weird"); }
             idx++;
         }

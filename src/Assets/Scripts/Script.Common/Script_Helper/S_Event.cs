@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 [System.Serializable]
 public class Scriptable_Event_Element
@@ -28,7 +29,7 @@ public class Scriptable_Event : ScriptableObject , IScriptableObject
             int idx = 0;
             if (item.keys[idx].Equals("event_type")) { _arr_data[i].event_type = item.list[idx].str; } else { Debug.LogError("weird"); }
             idx++; if (item.keys[idx].Equals("index")) { _arr_data[i].index = item.list[idx].str.Length > 0 ? int.Parse(item.list[idx].str) : 0; } else { Debug.LogError("weird"); }
-            idx++; if (item.keys[idx].Equals("value")) { _arr_data[i].value = item.list[idx].str.Length > 0 ? float.Parse(item.list[idx].str) : 0; } else { Debug.LogError("weird"); }
+            idx++; if (item.keys[idx].Equals("value")) { _arr_data[i].value = item.list[idx].str.Length > 0 ? float.Parse(item.list[idx].str, CultureInfo.InvariantCulture) : 0; } else { Debug.LogError("weird"); }
             idx++;
         }
 	}

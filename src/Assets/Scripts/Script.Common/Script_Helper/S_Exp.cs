@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 [System.Serializable]
 public class Scriptable_Exp_Element
@@ -26,7 +27,7 @@ public class Scriptable_Exp : ScriptableObject , IScriptableObject
             JSONObject item = obj.list[i];
             int idx = 0;
             if (item.keys[idx].Equals("level")) { _arr_data[i].level = item.list[idx].str.Length > 0 ? int.Parse(item.list[idx].str) : 0; } else { Debug.LogError("weird"); }
-            idx++; if (item.keys[idx].Equals("exp")) { _arr_data[i].exp = item.list[idx].str.Length > 0 ? float.Parse(item.list[idx].str) : 0; } else { Debug.LogError("weird"); }
+            idx++; if (item.keys[idx].Equals("exp")) { _arr_data[i].exp = item.list[idx].str.Length > 0 ? float.Parse(item.list[idx].str, CultureInfo.InvariantCulture) : 0; } else { Debug.LogError("weird"); }
             idx++;
         }
 	}

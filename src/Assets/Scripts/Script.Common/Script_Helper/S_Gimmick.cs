@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 [System.Serializable]
 public class Scriptable_Gimmick_Element
@@ -35,8 +36,8 @@ public class Scriptable_Gimmick : ScriptableObject
             idx++; if (item.keys[idx].Equals("resource_object_id")) { _arr_data[i].resource_object_id = item.list[idx].str; } else { Debug.LogError("weird"); }
             idx++; if (item.keys[idx].Equals("status_effect_id")) { _arr_data[i].status_effect_id = item.list[idx].str; } else { Debug.LogError("weird"); }
             idx++; if (item.keys[idx].Equals("disappear_fx")) { _arr_data[i].disappear_fx = item.list[idx].str; } else { Debug.LogError("weird"); }
-            idx++; if (item.keys[idx].Equals("move_speed")) { _arr_data[i].move_speed = item.list[idx].str.Length > 0 ? float.Parse(item.list[idx].str) : 0; } else { Debug.LogError("weird"); }
-            idx++; if (item.keys[idx].Equals("attack_power")) { _arr_data[i].attack_power = item.list[idx].str.Length > 0 ? float.Parse(item.list[idx].str) : 0; } else { Debug.LogError("weird"); }
+            idx++; if (item.keys[idx].Equals("move_speed")) { _arr_data[i].move_speed = item.list[idx].str.Length > 0 ? float.Parse(item.list[idx].str, CultureInfo.InvariantCulture) : 0; } else { Debug.LogError("weird"); }
+            idx++; if (item.keys[idx].Equals("attack_power")) { _arr_data[i].attack_power = item.list[idx].str.Length > 0 ? float.Parse(item.list[idx].str, CultureInfo.InvariantCulture) : 0; } else { Debug.LogError("weird"); }
             idx++;
         }
 	}

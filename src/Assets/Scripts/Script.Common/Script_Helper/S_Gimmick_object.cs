@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 [System.Serializable]
 public class Scriptable_Gimmick_object_Element
@@ -38,8 +39,8 @@ public class Scriptable_Gimmick_object : ScriptableObject , IScriptableObject
             idx++; if (item.keys[idx].Equals("id")) { _arr_data[i].id = item.list[idx].str; } else { Debug.LogError("weird"); }
             idx++; if (item.keys[idx].Equals("type")) { _arr_data[i].type = item.list[idx].str; } else { Debug.LogError("weird"); }
             idx++; if (item.keys[idx].Equals("stage_rate")) { _arr_data[i].stage_rate = item.list[idx].str.Length > 0 ? int.Parse(item.list[idx].str) : 0; } else { Debug.LogError("weird"); }
-            idx++; if (item.keys[idx].Equals("stage_boss_rate")) { _arr_data[i].stage_boss_rate = item.list[idx].str.Length > 0 ? float.Parse(item.list[idx].str) : 0; } else { Debug.LogError("weird"); }
-            idx++; if (item.keys[idx].Equals("stage_infinite_rate")) { _arr_data[i].stage_infinite_rate = item.list[idx].str.Length > 0 ? float.Parse(item.list[idx].str) : 0; } else { Debug.LogError("weird"); }
+            idx++; if (item.keys[idx].Equals("stage_boss_rate")) { _arr_data[i].stage_boss_rate = item.list[idx].str.Length > 0 ? float.Parse(item.list[idx].str, CultureInfo.InvariantCulture) : 0; } else { Debug.LogError("weird"); }
+            idx++; if (item.keys[idx].Equals("stage_infinite_rate")) { _arr_data[i].stage_infinite_rate = item.list[idx].str.Length > 0 ? float.Parse(item.list[idx].str, CultureInfo.InvariantCulture) : 0; } else { Debug.LogError("weird"); }
             idx++; if (item.keys[idx].Equals("effect_name")) { _arr_data[i].effect_name = item.list[idx].str; } else { Debug.LogError("weird"); }
             idx++; if (item.keys[idx].Equals("effect_start_attach_bone")) { _arr_data[i].effect_attach_bone = item.list[idx].str; } else { Debug.LogError("weird"); }
             idx++; if (item.keys[idx].Equals("status_effect_id")) { _arr_data[i].status_effect_id = item.list[idx].str; } else { Debug.LogError("weird"); }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using DevelopeCommon;
+using System.Globalization;
 
 [System.Serializable]
 public class Scriptable_Monster_Element
@@ -192,7 +193,7 @@ public class Scriptable_Monster : ScriptableObject
 			k++;
 			//Key <SpiritStoneBonusWeight>
 			if (data.keys [k] == "sprit_bonus_weight") {
-				_arr_data [row].spirit_bonus_weight = float.Parse (data.list [k].str);
+				_arr_data [row].spirit_bonus_weight = float.Parse (data.list [k].str, CultureInfo.InvariantCulture);
 			} else {
 				Debug.LogError ("weird");
 			}
@@ -234,7 +235,7 @@ public class Scriptable_Monster : ScriptableObject
 				// ex) walk, 0.5
 				string[] arr = data.list [k].str.Split (new char[]{',' }); 
 				_arr_data [row].ani_walk = arr [0];
-				_arr_data [row].ani_walk_speed = float.Parse (arr [1]);
+				_arr_data [row].ani_walk_speed = float.Parse (arr [1], CultureInfo.InvariantCulture);
 			} else {
 				Debug.LogError ("weird");
 			}
@@ -250,8 +251,8 @@ public class Scriptable_Monster : ScriptableObject
 				// Attack_01, 0.46, 0.57
 				string[] arr = data.list [k].str.Split (new char[]{',' }); 
 				_arr_data [row].ani_attack_1 = arr [0];
-				_arr_data [row].ani_attack_1_start_time = float.Parse (arr [1]);
-				_arr_data [row].ani_attack_1_end_time = float.Parse (arr [2]);			
+				_arr_data [row].ani_attack_1_start_time = float.Parse (arr [1], CultureInfo.InvariantCulture);
+				_arr_data [row].ani_attack_1_end_time = float.Parse (arr [2], CultureInfo.InvariantCulture);			
 			} else {
 				Debug.LogError ("weird");
 			}
@@ -267,8 +268,8 @@ public class Scriptable_Monster : ScriptableObject
 				// Attack_02, 0.22, 0.75
 				string[] arr = data.list [k].str.Split (new char[]{',' }); 
 				_arr_data [row].ani_attack_2 = arr [0];
-				_arr_data [row].ani_attack_2_start_time = float.Parse (arr [1]);
-				_arr_data [row].ani_attack_2_end_time = float.Parse (arr [2]);
+				_arr_data [row].ani_attack_2_start_time = float.Parse (arr [1], CultureInfo.InvariantCulture);
+				_arr_data [row].ani_attack_2_end_time = float.Parse (arr [2], CultureInfo.InvariantCulture);
 			} else {
 				Debug.LogError ("weird");
 			}
@@ -314,7 +315,7 @@ public class Scriptable_Monster : ScriptableObject
 			}
 			k++;
 			if (data.keys [k] == "probability_1") {
-				_arr_data [row].attack_1_probability = !string.IsNullOrEmpty (data.list [k].str) ? float.Parse (data.list [k].str) : 0;
+				_arr_data [row].attack_1_probability = !string.IsNullOrEmpty (data.list [k].str) ? float.Parse (data.list [k].str, CultureInfo.InvariantCulture) : 0;
 			} else {
 				Debug.LogError ("weird");
 			}
@@ -326,7 +327,7 @@ public class Scriptable_Monster : ScriptableObject
 			}
 			k++;
 			if (data.keys [k] == "attack_1_range") {
-				_arr_data [row].attack_1_range = !string.IsNullOrEmpty (data.list [k].str) ? float.Parse (data.list [k].str) : 0;
+				_arr_data [row].attack_1_range = !string.IsNullOrEmpty (data.list [k].str) ? float.Parse (data.list [k].str, CultureInfo.InvariantCulture) : 0;
 			} else {
 				Debug.LogError ("weird");
 			}
@@ -341,7 +342,7 @@ public class Scriptable_Monster : ScriptableObject
 				needparse = DevCommon.RemoveSpace (needparse);
 				string[] arr = needparse.Split (new char[]{',' }); 
 				_arr_data [row].projectile_1 = arr [0];
-				_arr_data [row].projectile_1_delay_time = float.Parse (arr [1]);
+				_arr_data [row].projectile_1_delay_time = float.Parse (arr [1], CultureInfo.InvariantCulture);
 				_arr_data [row].projectile_1_bone_type = (BONE_TYPE)System.Enum.Parse (typeof(BONE_TYPE), arr [2]);
 			}
 			k++;
@@ -355,10 +356,10 @@ public class Scriptable_Monster : ScriptableObject
 				string[] arr = needparse.Split (new char[]{',' }); 
 				_arr_data [row].magic_1_signal_fx = arr [0];
 				_arr_data [row].magic_1_fx = arr [1];
-				_arr_data [row].magic_1_random_radius = float.Parse (arr [2]);
-				_arr_data [row].magic_1_delay_time = float.Parse (arr [3]);
-				_arr_data [row].magic_1_damage_delay_time = float.Parse (arr [4]);
-				_arr_data [row].magic_1_damage_range = float.Parse (arr [5]);
+				_arr_data [row].magic_1_random_radius = float.Parse (arr [2], CultureInfo.InvariantCulture);
+				_arr_data [row].magic_1_delay_time = float.Parse (arr [3], CultureInfo.InvariantCulture);
+				_arr_data [row].magic_1_damage_delay_time = float.Parse (arr [4], CultureInfo.InvariantCulture);
+				_arr_data [row].magic_1_damage_range = float.Parse (arr [5], CultureInfo.InvariantCulture);
 			}
 			k++;
 			if (data.keys [k] == "id_status_1_effect") {
@@ -375,7 +376,7 @@ public class Scriptable_Monster : ScriptableObject
 			}
 			k++;
 			if (data.keys [k] == "probability_2") {
-				_arr_data [row].attack_2_probability = !string.IsNullOrEmpty (data.list [k].str) ? float.Parse (data.list [k].str) : 0;
+				_arr_data [row].attack_2_probability = !string.IsNullOrEmpty (data.list [k].str) ? float.Parse (data.list [k].str, CultureInfo.InvariantCulture) : 0;
 			} else {
 				Debug.LogError ("weird");
 			}
@@ -387,7 +388,7 @@ public class Scriptable_Monster : ScriptableObject
 			}
 			k++;
 			if (data.keys [k] == "attack_2_range") {
-				_arr_data [row].attack_2_range = !string.IsNullOrEmpty (data.list [k].str) ? float.Parse (data.list [k].str) : 0;
+				_arr_data [row].attack_2_range = !string.IsNullOrEmpty (data.list [k].str) ? float.Parse (data.list [k].str, CultureInfo.InvariantCulture) : 0;
 			} else {
 				Debug.LogError ("weird");
 			}
@@ -401,7 +402,7 @@ public class Scriptable_Monster : ScriptableObject
 				needparse = DevCommon.RemoveSpace (needparse);
 				string[] arr = needparse.Split (new char[]{',' }); 
 				_arr_data [row].projectile_2 = arr [0];
-				_arr_data [row].projectile_2_delay_time = float.Parse (arr [1]);
+				_arr_data [row].projectile_2_delay_time = float.Parse (arr [1], CultureInfo.InvariantCulture);
 				_arr_data [row].projectile_2_bone_type = (BONE_TYPE)System.Enum.Parse (typeof(BONE_TYPE), arr [2]);
 			}
 			k++;
@@ -415,10 +416,10 @@ public class Scriptable_Monster : ScriptableObject
 				string[] arr = needparse.Split (new char[]{',' }); 
 				_arr_data [row].magic_2_signal_fx = arr [0];
 				_arr_data [row].magic_2_fx = arr [1];
-				_arr_data [row].magic_2_random_radius = float.Parse (arr [2]);
-				_arr_data [row].magic_2_delay_time = float.Parse (arr [3]);
-				_arr_data [row].magic_2_damage_delay_time = float.Parse (arr [4]);
-				_arr_data [row].magic_2_damage_range = float.Parse (arr [5]);
+				_arr_data [row].magic_2_random_radius = float.Parse (arr [2], CultureInfo.InvariantCulture);
+				_arr_data [row].magic_2_delay_time = float.Parse (arr [3], CultureInfo.InvariantCulture);
+				_arr_data [row].magic_2_damage_delay_time = float.Parse (arr [4], CultureInfo.InvariantCulture);
+				_arr_data [row].magic_2_damage_range = float.Parse (arr [5], CultureInfo.InvariantCulture);
 			}
 			k++;
 			if (data.keys [k] == "id_status_2_effect") {
@@ -452,10 +453,10 @@ public class Scriptable_Monster : ScriptableObject
 				string[] arr = needparse.Split (new char[]{',' }); 
 				_arr_data [row].attack_1_sound_count = arr.Length / 2;
 				_arr_data [row].attack_1_sound_1 = arr [0];
-				_arr_data [row].attack_1_delay_1 = float.Parse (arr [1]);
+				_arr_data [row].attack_1_delay_1 = float.Parse (arr [1], CultureInfo.InvariantCulture);
 				if (arr.Length > 2) {
 					_arr_data [row].attack_1_sound_2 = arr [2];
-					_arr_data [row].attack_1_delay_2 = float.Parse (arr [3]);
+					_arr_data [row].attack_1_delay_2 = float.Parse (arr [3], CultureInfo.InvariantCulture);
 				}
 			}
 			k++;
@@ -470,7 +471,7 @@ public class Scriptable_Monster : ScriptableObject
 				needparse = DevCommon.RemoveSpace (needparse);
 				string[] arr = needparse.Split (new char[]{',' }); 
 				_arr_data [row].attack_2_sound = arr [0];
-				_arr_data [row].attack_2_delay = float.Parse (arr [1]);
+				_arr_data [row].attack_2_delay = float.Parse (arr [1], CultureInfo.InvariantCulture);
 			}
 			k++;
 
@@ -484,7 +485,7 @@ public class Scriptable_Monster : ScriptableObject
 				needparse = DevCommon.RemoveSpace (needparse);
 				string[] arr = needparse.Split (new char[]{',' }); 
 				_arr_data [row].hit_sound = arr [0];
-				_arr_data [row].hit_delay = float.Parse (arr [1]);
+				_arr_data [row].hit_delay = float.Parse (arr [1], CultureInfo.InvariantCulture);
 			}
 			k++;
 
@@ -498,7 +499,7 @@ public class Scriptable_Monster : ScriptableObject
 				needparse = DevCommon.RemoveSpace (needparse);
 				string[] arr = needparse.Split (new char[]{',' }); 
 				_arr_data [row].dead_sound = arr [0];
-				_arr_data [row].dead_delay = float.Parse (arr [1]);
+				_arr_data [row].dead_delay = float.Parse (arr [1], CultureInfo.InvariantCulture);
 			}
 			k++;
 		}

@@ -1,5 +1,6 @@
 using UnityEngine;
 using DevelopeCommon;
+using System.Globalization;
 
 [System.Serializable]
 public class Scriptable_Hero_Element
@@ -168,10 +169,10 @@ public class Scriptable_Hero : ScriptableObject
 				string[] split_data = data_str.Split(',');
 				_arr_data[data_count].ani_attack_1 = split_data[0];
 				_arr_data[data_count].is_attack1_curve = (split_data[1] == "TRUE") ? true : false;
-				_arr_data[data_count].ani_attack_start_1_1 = float.Parse(split_data[2]);
-				_arr_data[data_count].ani_attack_end_1_1 = float.Parse(split_data[3]);
-				_arr_data[data_count].ani_attack_start_1_2 = float.Parse(split_data[4]);
-				_arr_data[data_count].ani_attack_end_1_2 = float.Parse(split_data[5]);
+				_arr_data[data_count].ani_attack_start_1_1 = float.Parse(split_data[2], CultureInfo.InvariantCulture);
+				_arr_data[data_count].ani_attack_end_1_1 = float.Parse(split_data[3], CultureInfo.InvariantCulture);
+				_arr_data[data_count].ani_attack_start_1_2 = float.Parse(split_data[4], CultureInfo.InvariantCulture);
+				_arr_data[data_count].ani_attack_end_1_2 = float.Parse(split_data[5], CultureInfo.InvariantCulture);
 			}
 			row_count++;
 
@@ -191,10 +192,10 @@ public class Scriptable_Hero : ScriptableObject
 				string[] split_data = data_str.Split(',');
 				_arr_data[data_count].ani_attack_2 = split_data[0];
 				_arr_data[data_count].is_attack2_curve = (split_data[1] == "TRUE") ? true : false;
-				_arr_data[data_count].ani_attack_start_2_1 = float.Parse(split_data[2]);
-				_arr_data[data_count].ani_attack_end_2_1 = float.Parse(split_data[3]);
-				_arr_data[data_count].ani_attack_start_2_2 = float.Parse(split_data[4]);
-				_arr_data[data_count].ani_attack_end_2_2 = float.Parse(split_data[5]);
+				_arr_data[data_count].ani_attack_start_2_1 = float.Parse(split_data[2], CultureInfo.InvariantCulture);
+				_arr_data[data_count].ani_attack_end_2_1 = float.Parse(split_data[3], CultureInfo.InvariantCulture);
+				_arr_data[data_count].ani_attack_start_2_2 = float.Parse(split_data[4], CultureInfo.InvariantCulture);
+				_arr_data[data_count].ani_attack_end_2_2 = float.Parse(split_data[5], CultureInfo.InvariantCulture);
 			}
 			row_count++;
 
@@ -214,10 +215,10 @@ public class Scriptable_Hero : ScriptableObject
 				string[] split_data = data_str.Split(',');
 				_arr_data[data_count].ani_attack_3 = split_data[0];
 				_arr_data[data_count].is_attack3_curve = (split_data[1] == "TRUE") ? true : false;
-				_arr_data[data_count].ani_attack_start_3_1 = float.Parse(split_data[2]);
-				_arr_data[data_count].ani_attack_end_3_1 = float.Parse(split_data[3]);
-				_arr_data[data_count].ani_attack_start_3_2 = float.Parse(split_data[4]);
-				_arr_data[data_count].ani_attack_end_3_2 = float.Parse(split_data[5]);
+				_arr_data[data_count].ani_attack_start_3_1 = float.Parse(split_data[2], CultureInfo.InvariantCulture);
+				_arr_data[data_count].ani_attack_end_3_1 = float.Parse(split_data[3], CultureInfo.InvariantCulture);
+				_arr_data[data_count].ani_attack_start_3_2 = float.Parse(split_data[4], CultureInfo.InvariantCulture);
+				_arr_data[data_count].ani_attack_end_3_2 = float.Parse(split_data[5], CultureInfo.InvariantCulture);
 			}
 			row_count++;
 
@@ -237,10 +238,10 @@ public class Scriptable_Hero : ScriptableObject
 				string[] split_data = data_str.Split(',');
 				_arr_data[data_count].ani_attack_4 = split_data[0];
 				_arr_data[data_count].is_attack4_curve = (split_data[1] == "TRUE") ? true : false;
-				_arr_data[data_count].ani_attack_start_4_1 = float.Parse(split_data[2]);
-				_arr_data[data_count].ani_attack_end_4_1 = float.Parse(split_data[3]);
-				_arr_data[data_count].ani_attack_start_4_2 = float.Parse(split_data[4]);
-				_arr_data[data_count].ani_attack_end_4_2 = float.Parse(split_data[5]);
+				_arr_data[data_count].ani_attack_start_4_1 = float.Parse(split_data[2], CultureInfo.InvariantCulture);
+				_arr_data[data_count].ani_attack_end_4_1 = float.Parse(split_data[3], CultureInfo.InvariantCulture);
+				_arr_data[data_count].ani_attack_start_4_2 = float.Parse(split_data[4], CultureInfo.InvariantCulture);
+				_arr_data[data_count].ani_attack_end_4_2 = float.Parse(split_data[5], CultureInfo.InvariantCulture);
 			}
 			row_count++;
 
@@ -441,7 +442,7 @@ public class Scriptable_Hero : ScriptableObject
 				data_str = DevCommon.RemoveSpace(data_str);
 				string[] split_data = data_str.Split(',');
 				_arr_data[data_count].attack_1_effect_name = split_data[0];
-				_arr_data[data_count].attack_1_effect_delay_time = float.Parse(split_data[1]);
+				_arr_data[data_count].attack_1_effect_delay_time = float.Parse(split_data[1], CultureInfo.InvariantCulture);
 			}
 			row_count++;
 
@@ -460,7 +461,7 @@ public class Scriptable_Hero : ScriptableObject
 				data_str = DevCommon.RemoveSpace(data_str);
 				string[] split_data = data_str.Split(',');
 				_arr_data[data_count].attack_2_effect_name = split_data[0];
-				_arr_data[data_count].attack_2_effect_delay_time = float.Parse(split_data[1]);
+				_arr_data[data_count].attack_2_effect_delay_time = float.Parse(split_data[1], CultureInfo.InvariantCulture);
 			}
 			row_count++;
 
@@ -479,7 +480,7 @@ public class Scriptable_Hero : ScriptableObject
 				data_str = DevCommon.RemoveSpace(data_str);
 				string[] split_data = data_str.Split(',');
 				_arr_data[data_count].attack_3_effect_name = split_data[0];
-				_arr_data[data_count].attack_3_effect_delay_time = float.Parse(split_data[1]);
+				_arr_data[data_count].attack_3_effect_delay_time = float.Parse(split_data[1], CultureInfo.InvariantCulture);
 			}
 			row_count++;
 
@@ -498,7 +499,7 @@ public class Scriptable_Hero : ScriptableObject
 				data_str = DevCommon.RemoveSpace(data_str);
 				string[] split_data = data_str.Split(',');
 				_arr_data[data_count].attack_4_effect_name = split_data[0];
-				_arr_data[data_count].attack_4_effect_delay_time = float.Parse(split_data[1]);
+				_arr_data[data_count].attack_4_effect_delay_time = float.Parse(split_data[1], CultureInfo.InvariantCulture);
 			}
 			row_count++;
 		}
@@ -533,7 +534,7 @@ public class Scriptable_Hero : ScriptableObject
 				string[] split_data = data_str.Split(',');
 				_arr_data[data_count].attack_1_sound_count = split_data.Length / 2;
 				_arr_data[data_count].attack_1_sound_1 = split_data[0];
-				_arr_data[data_count].attack_1_delay_1 = float.Parse(split_data[1]);
+				_arr_data[data_count].attack_1_delay_1 = float.Parse(split_data[1], CultureInfo.InvariantCulture);
 			}
 			row_count++;
 
@@ -553,7 +554,7 @@ public class Scriptable_Hero : ScriptableObject
 				string[] split_data = data_str.Split(',');
 				_arr_data[data_count].attack_2_sound_count = split_data.Length / 2;
 				_arr_data[data_count].attack_2_sound_1 = split_data[0];
-				_arr_data[data_count].attack_2_delay_1 = float.Parse(split_data[1]);
+				_arr_data[data_count].attack_2_delay_1 = float.Parse(split_data[1], CultureInfo.InvariantCulture);
 			}
 			row_count++;
 
@@ -573,11 +574,11 @@ public class Scriptable_Hero : ScriptableObject
 				string[] split_data = data_str.Split(',');
 				_arr_data[data_count].attack_3_sound_count = split_data.Length / 2;
 				_arr_data[data_count].attack_3_sound_1 = split_data[0];
-				_arr_data[data_count].attack_3_delay_1 = float.Parse(split_data[1]);
+				_arr_data[data_count].attack_3_delay_1 = float.Parse(split_data[1], CultureInfo.InvariantCulture);
 				if(split_data.Length > 2)
 				{
 					_arr_data[data_count].attack_3_sound_2 = split_data[2];
-					_arr_data[data_count].attack_3_delay_2 = float.Parse(split_data[3]);
+					_arr_data[data_count].attack_3_delay_2 = float.Parse(split_data[3], CultureInfo.InvariantCulture);
 				}
 			}
 
@@ -599,12 +600,12 @@ public class Scriptable_Hero : ScriptableObject
 				string[] split_data = data_str.Split(',');
 				_arr_data[data_count].attack_4_sound_count = split_data.Length / 2;
 				_arr_data[data_count].attack_4_sound_1 = split_data[0];
-				_arr_data[data_count].attack_4_delay_1 = float.Parse(split_data[1]);
+				_arr_data[data_count].attack_4_delay_1 = float.Parse(split_data[1], CultureInfo.InvariantCulture);
 
 				if(split_data.Length > 2)
 				{
 					_arr_data[data_count].attack_4_sound_2 = split_data[2];
-					_arr_data[data_count].attack_4_delay_2 = float.Parse(split_data[3]);
+					_arr_data[data_count].attack_4_delay_2 = float.Parse(split_data[3], CultureInfo.InvariantCulture);
 				}
 			}
 			row_count++;
@@ -625,24 +626,24 @@ public class Scriptable_Hero : ScriptableObject
 				string[] split_data = data_str.Split(',');
 				_arr_data[data_count].skill_1_sound_count = split_data.Length / 2;
 				_arr_data[data_count].skill_1_sound_1 = split_data[0];
-				_arr_data[data_count].skill_1_delay_1 = float.Parse(split_data[1]);
+				_arr_data[data_count].skill_1_delay_1 = float.Parse(split_data[1], CultureInfo.InvariantCulture);
 
 				if(split_data.Length > 2)
 				{
 					_arr_data[data_count].skill_1_sound_2 = split_data[2];
-					_arr_data[data_count].skill_1_delay_2 = float.Parse(split_data[3]);
+					_arr_data[data_count].skill_1_delay_2 = float.Parse(split_data[3], CultureInfo.InvariantCulture);
 				}
 
 				if(split_data.Length > 4)
 				{
 					_arr_data[data_count].skill_1_sound_3 = split_data[4];
-					_arr_data[data_count].skill_1_delay_3 = float.Parse(split_data[5]);
+					_arr_data[data_count].skill_1_delay_3 = float.Parse(split_data[5], CultureInfo.InvariantCulture);
 				}
 
 				if(split_data.Length > 6)
 				{
 					_arr_data[data_count].skill_1_sound_4 = split_data[6];
-					_arr_data[data_count].skill_1_delay_4 = float.Parse(split_data[7]);
+					_arr_data[data_count].skill_1_delay_4 = float.Parse(split_data[7], CultureInfo.InvariantCulture);
 				}
 			}
 			row_count++;
@@ -663,12 +664,12 @@ public class Scriptable_Hero : ScriptableObject
 				string[] split_data = data_str.Split(',');
 				_arr_data[data_count].skill_2_sound_count = split_data.Length / 2;
 				_arr_data[data_count].skill_2_sound_1 = split_data[0];
-				_arr_data[data_count].skill_2_delay_1 = float.Parse(split_data[1]);
+				_arr_data[data_count].skill_2_delay_1 = float.Parse(split_data[1], CultureInfo.InvariantCulture);
 
 				if(split_data.Length > 2)
 				{
 					_arr_data[data_count].skill_2_sound_2 = split_data[2];
-					_arr_data[data_count].skill_2_delay_2 = float.Parse(split_data[3]);
+					_arr_data[data_count].skill_2_delay_2 = float.Parse(split_data[3], CultureInfo.InvariantCulture);
 				}
 			}
 			row_count++;
@@ -689,12 +690,12 @@ public class Scriptable_Hero : ScriptableObject
 				string[] split_data = data_str.Split(',');
 				_arr_data[data_count].skill_3_sound_count = split_data.Length / 2;
 				_arr_data[data_count].skill_3_sound_1 = split_data[0];
-				_arr_data[data_count].skill_3_delay_1 = float.Parse(split_data[1]);
+				_arr_data[data_count].skill_3_delay_1 = float.Parse(split_data[1], CultureInfo.InvariantCulture);
 
 				if(split_data.Length > 2)
 				{
 					_arr_data[data_count].skill_3_sound_2 = split_data[2];
-					_arr_data[data_count].skill_3_delay_2 = float.Parse(split_data[3]);
+					_arr_data[data_count].skill_3_delay_2 = float.Parse(split_data[3], CultureInfo.InvariantCulture);
 				}
 			}
 			row_count++;
@@ -715,12 +716,12 @@ public class Scriptable_Hero : ScriptableObject
 				string[] split_data = data_str.Split(',');
 				_arr_data[data_count].skill_4_sound_count = split_data.Length / 2;
 				_arr_data[data_count].skill_4_sound_1 = split_data[0];
-				_arr_data[data_count].skill_4_delay_1 = float.Parse(split_data[1]);
+				_arr_data[data_count].skill_4_delay_1 = float.Parse(split_data[1], CultureInfo.InvariantCulture);
 
 				if(split_data.Length > 2)
 				{
 					_arr_data[data_count].skill_4_sound_2 = split_data[2];
-					_arr_data[data_count].skill_4_delay_2 = float.Parse(split_data[3]);
+					_arr_data[data_count].skill_4_delay_2 = float.Parse(split_data[3], CultureInfo.InvariantCulture);
 				}
 			}
 			row_count++;
@@ -741,7 +742,7 @@ public class Scriptable_Hero : ScriptableObject
 				string[] split_data = data_str.Split(',');
 				_arr_data[data_count].skill_5_sound_count = split_data.Length / 2;
 				_arr_data[data_count].skill_5_sound_1 = split_data[0];
-				_arr_data[data_count].skill_5_delay_1 = float.Parse(split_data[1]);
+				_arr_data[data_count].skill_5_delay_1 = float.Parse(split_data[1], CultureInfo.InvariantCulture);
 			}
 			row_count++;
 
@@ -760,7 +761,7 @@ public class Scriptable_Hero : ScriptableObject
 				data_str = DevCommon.RemoveSpace(data_str);
 				string[] split_data = data_str.Split(',');
 				_arr_data[data_count].dead_sound = split_data[0];
-				_arr_data[data_count].dead_delay = float.Parse(split_data[1]);
+				_arr_data[data_count].dead_delay = float.Parse(split_data[1], CultureInfo.InvariantCulture);
 			}
 			row_count++;
 

@@ -4,6 +4,7 @@ using DevelopeCommon;
 using System.Collections.Generic;
 using System.Text;
 using System;
+using System.Globalization;
 
 public class Menu_MainMenu_Pet : Menu
 {
@@ -584,7 +585,7 @@ public class Menu_MainMenu_Pet : Menu
                 case "ATTACK":
                     {
                         // 기준수치 + ((펫레벨 -1) * 상수값)
-                        float stat_value = float.Parse(values_splited[i]) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
+                        float stat_value = float.Parse(values_splited[i], CultureInfo.InvariantCulture) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
                         if (i == 0)
                         {
                             // 첫번째통과
@@ -603,7 +604,7 @@ public class Menu_MainMenu_Pet : Menu
                     }
                 case "DEFENCE":
                     {
-                        float stat_value = float.Parse(values_splited[i]) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
+                        float stat_value = float.Parse(values_splited[i], CultureInfo.InvariantCulture) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
                         if (i == 0)
                         {
                             // 첫번째통과
@@ -621,7 +622,7 @@ public class Menu_MainMenu_Pet : Menu
                     }
                 case "HP":
                     {
-                        float stat_value = float.Parse(values_splited[i]) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
+                        float stat_value = float.Parse(values_splited[i], CultureInfo.InvariantCulture) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
                         if (i == 0)
                         {
                             // 첫번째통과
@@ -639,7 +640,7 @@ public class Menu_MainMenu_Pet : Menu
                     }
                 case "ACCURACY":
                     {
-                        float stat_value = float.Parse(values_splited[i]) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
+                        float stat_value = float.Parse(values_splited[i], CultureInfo.InvariantCulture) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
                         if (i == 0)
                         {
                             // 첫번째통과
@@ -655,7 +656,7 @@ public class Menu_MainMenu_Pet : Menu
                     }
                 case "AVOID":
                     {
-                        float stat_value = float.Parse(values_splited[i]) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
+                        float stat_value = float.Parse(values_splited[i], CultureInfo.InvariantCulture) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
                         if (i == 0)
                         {
                             // 첫번째통과
@@ -671,7 +672,7 @@ public class Menu_MainMenu_Pet : Menu
                     }
                 case "CRITICAL_PROBABILITY":
                     {
-                        float stat_value = float.Parse(values_splited[i]) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
+                        float stat_value = float.Parse(values_splited[i], CultureInfo.InvariantCulture) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
                         if (i == 0)
                         {
                             _lb_pet_desc.text = stat_type +
@@ -686,7 +687,7 @@ public class Menu_MainMenu_Pet : Menu
                     }
                 case "CRITICAL_DEFENCE_RATIO":
                     {
-                        float stat_value = float.Parse(values_splited[i]) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
+                        float stat_value = float.Parse(values_splited[i], CultureInfo.InvariantCulture) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
                         if (i == 0)
                         {
                             // 첫번째통과
@@ -702,7 +703,7 @@ public class Menu_MainMenu_Pet : Menu
                     }
                 case "CRITICAL_RATIO":
                     {
-                        float stat_value = float.Parse(values_splited[i]) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
+                        float stat_value = float.Parse(values_splited[i], CultureInfo.InvariantCulture) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
                         if (i == 0)
                         {
                             // 첫번째통과
@@ -718,7 +719,7 @@ public class Menu_MainMenu_Pet : Menu
                     }
                 case "SPIRIT_RATE":
                     {
-                        float stat_value = float.Parse(values_splited[i]) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
+                        float stat_value = float.Parse(values_splited[i], CultureInfo.InvariantCulture) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
                         if (i == 0)
                         {
                             // 첫번째통과
@@ -734,7 +735,7 @@ public class Menu_MainMenu_Pet : Menu
                     }
                 case "EXP_RATE":
                     {
-                        float stat_value = float.Parse(values_splited[i]) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
+                        float stat_value = float.Parse(values_splited[i], CultureInfo.InvariantCulture) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
                         if (i == 0)
                         {
                             // 첫번째통과
@@ -752,7 +753,7 @@ public class Menu_MainMenu_Pet : Menu
 					{
 						values_splited = DevCommon.RemoveSpace(values).Split(',');
 
-						float stat_value = float.Parse(values_splited[i]) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
+						float stat_value = float.Parse(values_splited[i], CultureInfo.InvariantCulture) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
                         if (i == 0)
                         {
                             // 첫번째통과
@@ -770,7 +771,7 @@ public class Menu_MainMenu_Pet : Menu
 					}
 				case "DEFENCE_PROPERTY_RATE":
 					{
-                        float stat_value = float.Parse(values_splited[i]) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
+                        float stat_value = float.Parse(values_splited[i], CultureInfo.InvariantCulture) + ((pet_level - 1 >= 0 ? pet_level - 1 : 0) * 0.002f);
                         if (i == 0)
                         {
                             // 첫번째통과

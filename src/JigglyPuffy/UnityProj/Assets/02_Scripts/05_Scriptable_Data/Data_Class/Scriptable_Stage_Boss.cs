@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 [Serializable]
 public class Scriptable_Stage_Boss_Element {
@@ -66,7 +67,7 @@ public class Scriptable_Stage_Boss : ScriptableObject, IScriptableObject {
 
 			if (jsonData_stage.keys[key_index] == "mob_spawn_time_interval")
 			{
-				_arr_data[i].mob_spawn_time_interval = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str) : 0;
+				_arr_data[i].mob_spawn_time_interval = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str, CultureInfo.InvariantCulture) : 0;
 			}
 			else
 			{

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 [Serializable]
 public class Scriptable_Infinite_Element {
@@ -77,7 +78,7 @@ public class Scriptable_Stage_Infinite : ScriptableObject, IScriptableObject {
 				}
 				else
 				{
-					_arr_data[i].start_pos_1 = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str) : 0;
+					_arr_data[i].start_pos_1 = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str, CultureInfo.InvariantCulture) : 0;
 				}
 			}
 			else
@@ -114,7 +115,7 @@ public class Scriptable_Stage_Infinite : ScriptableObject, IScriptableObject {
 				}
 				else
 				{
-					_arr_data[i].start_pos_2 = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str) : 0;
+					_arr_data[i].start_pos_2 = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str, CultureInfo.InvariantCulture) : 0;
 				}
 			}
 			else
@@ -151,7 +152,7 @@ public class Scriptable_Stage_Infinite : ScriptableObject, IScriptableObject {
 				}
 				else
 				{
-					_arr_data[i].start_pos_3 = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str) : 0;
+					_arr_data[i].start_pos_3 = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str, CultureInfo.InvariantCulture) : 0;
 				}
 			}
 			else
@@ -189,7 +190,7 @@ public class Scriptable_Stage_Infinite : ScriptableObject, IScriptableObject {
 				}
 				else
 				{
-					_arr_data[i].start_pos_4 = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str) : 0;
+					_arr_data[i].start_pos_4 = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str, CultureInfo.InvariantCulture) : 0;
 				}
 			}
 			else
@@ -226,7 +227,7 @@ public class Scriptable_Stage_Infinite : ScriptableObject, IScriptableObject {
 				}
 				else
 				{
-					_arr_data[i].start_pos_5 = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str) : 0;
+					_arr_data[i].start_pos_5 = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str, CultureInfo.InvariantCulture) : 0;
 				}
 			}
 			else

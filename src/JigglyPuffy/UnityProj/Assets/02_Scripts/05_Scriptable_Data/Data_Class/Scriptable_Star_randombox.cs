@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 [Serializable]
 public class Scriptable_Star_randombox_Element {
@@ -36,7 +37,7 @@ public class Scriptable_Star_randombox : ScriptableObject, IScriptableObject {
 			
 			if (jsonData_stage.keys[key_index] == "min")
 			{
-				_arr_data[i].min = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str) : 0;
+				_arr_data[i].min = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str, CultureInfo.InvariantCulture) : 0;
 			}
 			else
 			{
@@ -46,7 +47,7 @@ public class Scriptable_Star_randombox : ScriptableObject, IScriptableObject {
 			
 			if (jsonData_stage.keys[key_index] == "max")
 			{
-				_arr_data[i].max = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str) : 0;
+				_arr_data[i].max = jsonData_stage[key_index].str.Length > 0 ? float.Parse(jsonData_stage[key_index].str, CultureInfo.InvariantCulture) : 0;
 			}
 			else
 			{
