@@ -45,6 +45,9 @@ public class BattleTests : IDisposable
 	static readonly object[] StageOne = { "click Center_btn", "wait 2", "click btn_normal_stage_1", "wait 2", "click btn_normal_stage_start", "wait 8",
 		"click character_back", "wait 1", "click villein_back" };
 
+	// the first raid is open on Mondays, Thursdays and Sundays; on the other days the test opens its button as those days do
+	static readonly Action FirstRaidOpen = () => GameObject.Find("UI Root_Layer2/ui_select_boss_stage/btn_boss_1").GetComponent<UIButton>().isEnabled = true;
+
 	static object[] Then(object[] first, params object[] then) { return first.Concat(then).ToArray(); }
 
 	// a first run leaves a level 99 fighter in the save; the second run logs in again and starts the first boss raid
@@ -54,7 +57,7 @@ public class BattleTests : IDisposable
 		SavedData.Inst._hero_stat_1.level_index = 99;
 		SavedData.Inst.SaveAll();
 		return Run(Then(new object[] { "wait 5", "click btn_start_guest_center", "wait 6", "click Left_btn", "wait 1", "click Center_btn", "wait 2",
-			"look", "click btn_boss_1", "wait 2", "click btn_normal_stage_start" }, script));
+			FirstRaidOpen, "look", "click btn_boss_1", "wait 2", "click btn_normal_stage_start" }, script));
 	}
 
 	static void Clean(string run)
@@ -142,7 +145,7 @@ public class BattleTests : IDisposable
 	[Fact]
 	public void BossRaidOnAutoWithAFreshHeroEndsInTheBossResultAndSavesTheClear()
 	{
-		string run = Play("click Left_btn", "wait 1", "click Center_btn", "wait 2", "look", "click btn_boss_1", "wait 2", "click btn_normal_stage_start", "wait 100", "look");
+		string run = Play("click Left_btn", "wait 1", "click Center_btn", "wait 2", FirstRaidOpen, "look", "click btn_boss_1", "wait 2", "click btn_normal_stage_start", "wait 100", "look");
 		Clean(run);
 		Assert.Contains("ui_select_boss_stage/btn_boss_1 [button]", run);
 		Assert.Contains("ui_boss_result_sucess/content/sprite_reward_element1/icon [icon_elemental_fire]", run);
@@ -151,7 +154,7 @@ public class BattleTests : IDisposable
 		Assert.Equal(18, SavedData.Inst._user_stat.heart);
 		Assert.True(SavedData.Inst.GetInvenItemCount(ITEM_TYPE.ELEMENTAL_FIRE) > 50);
 		Assert.Contains("ui_game_result_fail/btn_to_replay [button]", Run("wait 5", "click btn_start_guest_center", "wait 6", "click Left_btn", "wait 1", "click Center_btn",
-			"wait 2", "click btn_boss_1", "wait 2", "click btn_normal_stage_start", "wait 3", "click btn_lobby_auto", "wait 150", "look"));
+			"wait 2", FirstRaidOpen, "click btn_boss_1", "wait 2", "click btn_normal_stage_start", "wait 3", "click btn_lobby_auto", "wait 150", "look"));
 	}
 
 	[Fact]
