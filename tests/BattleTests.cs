@@ -149,6 +149,7 @@ public class BattleTests : IDisposable
 		Clean(run);
 		Assert.Contains("ui_select_boss_stage/btn_boss_1 [button]", run);
 		Assert.Contains("ui_boss_result_sucess/content/sprite_reward_element1/icon [icon_elemental_fire]", run);
+		Assert.Contains("ui_boss_result_sucess/content/label_nujeok_combo \"" + Menu_Game_NumericCombo.max_combo_count + "\"", run);
 		Assert.Equal(1, SavedData.Inst._hero_stat_1.stage_boss_1_clear_count);
 		Assert.Equal(1, SavedData.Inst._hero_stat_1.stage_boss_1_challenge_count);
 		Assert.Equal(18, SavedData.Inst._user_stat.heart);
@@ -236,12 +237,12 @@ public class BattleTests : IDisposable
 	}
 
 	// hearts: a start spends one and stamps HeartInfo.dat; a later run adds one per 5 minutes since the stamp, the lobby's countdown one more, up to 20
-	void StampHearts(int heart, DateTime at)
+	void StampHearts(int heart, DateTime at, int remain_minutes = 4)
 	{
 		SavedData.Inst._user_stat.heart = heart;
 		SavedData.Inst.SaveAll();
 		using (var w = new BinaryWriter(File.Create(Path.Combine(_save, "HeartInfo.dat"))))
-			foreach (int v in new[] { at.Day, at.Hour, at.Minute, at.Second, 4, 30 }) w.Write(v);
+			foreach (int v in new[] { at.Day, at.Hour, at.Minute, at.Second, remain_minutes, 30 }) w.Write(v);
 	}
 
 	[Fact]
@@ -257,6 +258,12 @@ public class BattleTests : IDisposable
 		string[] screens = later.Split("> look");
 		Assert.Contains("panel_heart/label \"" + (before.Day == DateTime.Now.Day ? 16 : 20) + "\"", screens[1]);	// a new day fills them
 		Assert.Contains("panel_heart/label \"" + (before.Day == DateTime.Now.Day ? 17 : 20) + "\"", screens[2]);
+		DateTime past_countdown = DateTime.Now.AddMinutes(-8);	// more minutes gone than the countdown had left
+		StampHearts(14, past_countdown, 1);
+		string over = Run("wait 5", "click btn_start_guest_center", "wait 6", "look", "quit");
+		bool same_day = past_countdown.Day == DateTime.Now.Day;
+		Assert.Contains("panel_heart/label \"" + (same_day ? 16 : 20) + "\"", over);
+		Assert.Contains("panel_heart/Time/Label \"" + (same_day ? "03:" : "--:--"), over);	// the next heart is 11.5 minutes after the stamp
 		StampHearts(19, DateTime.Now.AddMinutes(-12));
 		Run("wait 5", "click btn_start_guest_center", "wait 6", "quit");
 		Assert.Equal(20, SavedData.Inst._user_stat.heart);
@@ -374,28 +381,34 @@ public class BattleTests : IDisposable
 	public void ComboChainOpensWhenTheHeroLosesAQuarterAndTheRightKeysCutTheBoss()
 	{
 		float boss_hp = 0, boss_hp_after = 0;
-		bool early = true, success = false;
+		bool early = true, success = false, second = false;
 		HERO_STATE hero_state = HERO_STATE.NONE;
-		Action open_and_answer = () =>
+		Func<float, bool> open_and_answer = hp_ratio =>
 		{
 			Hero hero = MainGame.Inst.HeroMain;
-			ComboChainManager.Inst.SetComboKey(SKILL_BTN_TYPE.SKILL_1);	// the chain is not open yet: ignored
-			early = ComboChainManager.Inst.IsAllComboSuccess();
-			hero._cur_hp = hero._hp * 0.7f;
+			hero._cur_hp = hero._hp * hp_ratio;
 			EngineLoop.RunFrames(2);
-			boss_hp = MainGame.Inst.Boss_Monster_Ref.GetFloatStat(STAT_TYPE.HP);
 			foreach (int i in new[] { 1, 2, 3 })
 			{
 				string key = GameObject.Find("UI Root_Layer1/ui_game_ab/panel_combo_chain/combo_panel/combo_0" + i + "/Label").GetComponent<UILabel>().text;
 				ComboChainManager.Inst.SetComboKey((SKILL_BTN_TYPE)Enum.Parse(typeof(SKILL_BTN_TYPE), "SKILL_" + key));
 			}
-			success = ComboChainManager.Inst.IsAllComboSuccess();
+			return ComboChainManager.Inst.IsAllComboSuccess();
 		};
-		string run = PlayBossWithAStrongHero("wait 3", "click btn_lobby_auto", "wait 0.5", open_and_answer, "wait 0.6",
-			(Action)(() => { boss_hp_after = MainGame.Inst.Boss_Monster_Ref.GetFloatStat(STAT_TYPE.HP); hero_state = MainGame.Inst.HeroMain.GetStateEnum(); }));
+		Action first = () =>
+		{
+			ComboChainManager.Inst.SetComboKey(SKILL_BTN_TYPE.SKILL_1);	// the chain is not open yet: ignored
+			early = ComboChainManager.Inst.IsAllComboSuccess();
+			boss_hp = MainGame.Inst.Boss_Monster_Ref.GetFloatStat(STAT_TYPE.HP);
+			success = open_and_answer(0.7f);
+		};
+		string run = PlayBossWithAStrongHero("wait 3", "click btn_lobby_auto", "wait 0.5", first, "wait 0.6",
+			(Action)(() => { boss_hp_after = MainGame.Inst.Boss_Monster_Ref.GetFloatStat(STAT_TYPE.HP); hero_state = MainGame.Inst.HeroMain.GetStateEnum(); }),
+			"wait 0.6", (Action)(() => second = open_and_answer(0.45f)));	// after a success the next chain opens at half the hp
 		Clean(run);
 		Assert.False(early);
 		Assert.True(success);
+		Assert.True(second);
 		Assert.True(boss_hp - boss_hp_after >= (int)(boss_hp * 0.05f));	// the chain's cut: 5% of the boss's hp
 		Assert.Equal(HERO_STATE.COMBO_SUCCESS, hero_state);
 	}

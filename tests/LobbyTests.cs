@@ -166,6 +166,9 @@ public class LobbyTests : IDisposable
 		run = Again(() => { User.spirit_count = 99; User.ABC_count = 3; }, "click btn_gawi_bawi_bo", "wait 1", "click btn_start", "look");
 		Assert.Contains(HelperClass.GetText(ENUM_TEXT.id_text_not_enough_spirit), run);
 		Assert.Equal(new[] { 99, 3 }, new[] { User.spirit_count, User.ABC_count });
+		// a streak left saved by an earlier popup gives no free round
+		Again(() => { User.spirit_count = 100; User.ABC_win = 2; }, "click btn_gawi_bawi_bo", "wait 1", "click btn_start", "wait 1");
+		Assert.Equal(new[] { 0, 2 }, new[] { User.spirit_count, User.ABC_count });
 	}
 
 	[Fact]
