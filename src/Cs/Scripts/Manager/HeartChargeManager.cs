@@ -56,7 +56,7 @@ public class HeartChargeManager : MonoBehaviour
     public void FirstChagre()
     {
         SetTimer(5 * 60);
-        SavedData.Inst._user_stat.heart = 20;
+        SavedData.Inst._user_stat.heart = HEART_MAX_COUNT;
 
         DateTime c  = System.DateTime.Now;
         heartinfo.day   = c.Day;
@@ -75,7 +75,7 @@ public class HeartChargeManager : MonoBehaviour
 
         DateTime c       = System.DateTime.Now;
 
-        if (SavedData.Inst._user_stat.heart >= 20)
+        if (SavedData.Inst._user_stat.heart >= HEART_MAX_COUNT)
         {
             _label_heart_time.text = "--:--";
             _label_heart.text = SavedData.Inst._user_stat.heart.ToString();
@@ -113,24 +113,24 @@ public class HeartChargeManager : MonoBehaviour
             else
                 SavedData.Inst._user_stat.heart = next_heart;
         }
-        else if (SavedData.Inst._user_stat.heart < 20)
+        else if (SavedData.Inst._user_stat.heart < HEART_MAX_COUNT)
         {
             SavedData.Inst._user_stat.heart = HEART_MAX_COUNT;
         }
 
         if (next_day == true &&
-            SavedData.Inst._user_stat.heart < 20)
+            SavedData.Inst._user_stat.heart < HEART_MAX_COUNT)
         {
             SavedData.Inst._user_stat.heart = HEART_MAX_COUNT;
         }
 
         if (heartinfo.day != c.Day &&
-            SavedData.Inst._user_stat.heart < 20)
+            SavedData.Inst._user_stat.heart < HEART_MAX_COUNT)
         {
             SavedData.Inst._user_stat.heart = HEART_MAX_COUNT;
         }
 
-        if (SavedData.Inst._user_stat.heart >= 20)
+        if (SavedData.Inst._user_stat.heart >= HEART_MAX_COUNT)
         {
             _label_heart_time.text = "--:--";
         }
@@ -226,7 +226,7 @@ public class HeartChargeManager : MonoBehaviour
             if (_label_heart_time == null) return;
         }
 
-        if (SavedData.Inst._user_stat.heart >= 20)
+        if (SavedData.Inst._user_stat.heart >= HEART_MAX_COUNT)
         {
             _label_heart.text = SavedData.Inst._user_stat.heart.ToString();
             _label_heart_time.text = "--:--";
@@ -263,7 +263,7 @@ public class HeartChargeManager : MonoBehaviour
 
                         SaveFile();
 
-                        if (SavedData.Inst._user_stat.heart > 20)
+                        if (SavedData.Inst._user_stat.heart > HEART_MAX_COUNT)
                         {
                             SavedData.Inst._user_stat.heart = HEART_MAX_COUNT;
                             IsUpdate = false;
