@@ -1077,9 +1077,6 @@ public class StateGame : State
 			Menu_Game_NumericCombo.max_combo_count = Menu_Game_NumericCombo.combo_count;
 		}
 
-		System.Text.StringBuilder time = new System.Text.StringBuilder(10);
-		time.AppendFormat("{0} : {1:00}", (int)((60f - _menu_game.GetCurrentTimeSecond())/ 60f),  (int)((60f - _menu_game.GetCurrentTimeSecond()) % 60f));
-
 		obj.GetComponent<Menu_Boss_Result_Sucess> ().clearTime.text = _menu_game.GetCurrentTime().text;
 		obj.GetComponent<Menu_Boss_Result_Sucess> ().maxCombo.text = Menu_Game_NumericCombo.max_combo_count.ToString();
 		
