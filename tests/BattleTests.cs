@@ -204,6 +204,22 @@ public class BattleTests : IDisposable
 	}
 
 	[Fact]
+	public void PvpAttacksThatMissDealNoDamage()
+	{
+		var hp = new List<float>();
+		Action blind = () =>
+		{
+			foreach (var hero in new[] { MainGame.Inst.HeroMain, MainGame.Inst.HeroPVP })
+			{
+				hero.SetFloatStat(STAT_TYPE.ACCURACY, 0);
+				hp.Add(hero._cur_hp);
+			}
+		};
+		Play("click Right_btn", "wait 1", "click Center_btn", "wait 2", "click btn_pvp_start", "wait 3", blind, "wait 20", blind, "quit");
+		Assert.Equal(hp.Take(2), hp.Skip(2));
+	}
+
+	[Fact]
 	public void AutoButtonsHandTheHeroToAutoControllerAndBack()
 	{
 		var auto = new List<bool>();

@@ -84,6 +84,9 @@ public class HeroWeapon : MonoBehaviour
         IStatCommon enemy_status = other.GetComponent<IStatCommon>();
 
         bool is_attack_success = Calc.CheckAttackSuccess( my_status, enemy_status );
+        if (is_attack_success == false)
+            return;
+
         bool is_critical = false;
         float damage = Calc.AttackDamage(my_status, enemy_status, out is_critical);
         
