@@ -372,6 +372,36 @@ public class BattleTests : IDisposable
 		Assert.True(effects.All(e => !e.Is_Operation));
 	}
 
+	class Sender : IStatusEffectSender
+	{
+		readonly Scriptable_StatusEffect_Property_Element _property;
+		public Sender(Scriptable_StatusEffect_Property_Element property) { _property = property; }
+		public string GetName() { return "sender"; }
+		public Transform GetTransform() { return null; }
+		public void SetStatusEffectSenderProperty(Scriptable_StatusEffect_Property_Element element, OBJECT_TYPE parent_object_type) { }
+		public Scriptable_StatusEffect_Property_Element GetStatusEffectSenderProperty() { return _property; }
+	}
+
+	// the goblin a gimmick box lets out: a stun stops it, then it runs on and idles as before
+	[Fact]
+	public void AStunnedGoblinStandsThenRunsOn()
+	{
+		MonsterBase goblin = null;
+		var states = new List<string>();
+		Action record = () => states.Add(goblin.GetCurState().GetType().Name);
+		Action stun = () =>
+		{
+			goblin = MonsterManager.Inst.GetMonster(MONSTER_SCRIPT_TYPE.MONSTER_ETC, "mon_etc_1391");
+			goblin.SetInstanceStaus(INSTANCE_STATUS.ACTIVE);
+			goblin.SetPos(MainGame.Inst.HeroMain.TransformRef.position + Vector3.right * 5);
+			var property = new Scriptable_StatusEffect_Property_Element { stun = STATUS_EFFECT_PROPERTY.STUN, stun_trigger = STATUS_EFFECT_TRIGGER.COLLIDER, stun_time = 1f };
+			((IStatusEffectReceiver)goblin).ApplyStatusEffect(new Sender(property), STATUS_EFFECT_TRIGGER.COLLIDER, 0f);
+			record();
+		};
+		Clean(Play(Then(StageOne, "click btn_lobby_auto", "wait 1", stun, "wait 1.5", record, "wait 2.5", record)));
+		Assert.Equal(new[] { "MonsterStateStun", "MonsterStateEscape", "MonsterStateIdle" }, states);
+	}
+
 	[Fact]
 	public void SpawnWavesFollowTheStageRowsAndTheLastKillEndsTheStage()
 	{

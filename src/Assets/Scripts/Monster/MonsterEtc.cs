@@ -19,6 +19,7 @@ public class MonsterEtc : MonsterBase
 	MonsterStateEscape 		_state_escape 		= new MonsterStateEscape();
 	MonsterStateIdle		_state_idle			= new MonsterStateIdle();
 	MonsterStateExit		_state_exit			= new MonsterStateExit();
+	MonsterStateEscape		_state_move			= new MonsterStateEscape();
 
 	protected List<StatusEffectBase> 				_list_status_effect = new List<StatusEffectBase>();
 	protected StatusEffectAttackPowerUp				_status_effect_damage		=new StatusEffectAttackPowerUp();
@@ -405,6 +406,7 @@ public class MonsterEtc : MonsterBase
 		_dic_animation_name.Add(MONSTER_ANIMATION_TYPE.HIT, 		scriptable_monster_element.ani_hit);
 		_dic_animation_name.Add(MONSTER_ANIMATION_TYPE.WALK, 		scriptable_monster_element.ani_walk);
 		_dic_animation_name.Add(MONSTER_ANIMATION_TYPE.DEAD, 	    scriptable_monster_element.ani_dead);
+		_dic_animation_name.Add(MONSTER_ANIMATION_TYPE.STUN, 		scriptable_monster_element.ani_stun);
 		
 		_list_monster_state.Clear();
 		_dic_monster_state.Clear();
@@ -416,6 +418,8 @@ public class MonsterEtc : MonsterBase
 		addState(MONSTER_STATE.ESCAPE,			MONSTER_ANIMATION_TYPE.WALK,		_state_escape);
 		addState(MONSTER_STATE.IDLE,			MONSTER_ANIMATION_TYPE.IDLE_2,		_state_idle);
 		addState(MONSTER_STATE.EXIT,			MONSTER_ANIMATION_TYPE.WALK,		_state_exit);
+		addState(MONSTER_STATE.MOVE,			MONSTER_ANIMATION_TYPE.WALK,		_state_move);
+		addState(MONSTER_STATE.STUN,			MONSTER_ANIMATION_TYPE.STUN,		_state_stun);
 
         if (MainGame.Inst != null)
         {
