@@ -402,6 +402,27 @@ public class BattleTests : IDisposable
 		Assert.Equal(new[] { "MonsterStateStun", "MonsterStateEscape", "MonsterStateIdle" }, states);
 	}
 
+	// a giant ball rolls over what isn't the hero and is spent on the hero
+	[Fact]
+	public void GiantBallPassesAMonsterAndIsSpentOnTheHero()
+	{
+		var states = new List<INSTANCE_STATUS>();
+		Action roll = () =>
+		{
+			GimmickBase ball = GimmickManager.Inst.GetGimmick("giant_ball", "giant_ball_skull");
+			ball.SetInstanceStaus(INSTANCE_STATUS.ACTIVE);
+			ball.Scriptable_Gimmick_Element_Ref = ((Scriptable_Gimmick)MainGame.Inst.GetScriptableObject("gimmick")).GetElement("gm_giant_ball");
+			ball.SetStatusEffectSenderProperty(((Scriptable_StatusEffect_Property)MainGame.Inst.GetScriptableObject("status_effect_property")).GetElement("se_knock_back"), OBJECT_TYPE.MONSTER);
+			var trigger = ball.GameObjectRef.AddComponent<GimmickCollider>();
+			trigger.OnTriggerEnter(MonsterSpawnManager.Inst.CurSpawnedList[0].GetComponent<Collider>());
+			states.Add(ball.GetInstanceStatus());
+			trigger.OnTriggerEnter(MainGame.Inst.HeroMain.GetComponent<Collider>());
+			states.Add(ball.GetInstanceStatus());
+		};
+		Clean(Play(Then(StageOne, "click btn_lobby_auto", "wait 2.5", roll)));
+		Assert.Equal(new[] { INSTANCE_STATUS.ACTIVE, INSTANCE_STATUS.INACTIVE }, states);
+	}
+
 	[Fact]
 	public void SpawnWavesFollowTheStageRowsAndTheLastKillEndsTheStage()
 	{

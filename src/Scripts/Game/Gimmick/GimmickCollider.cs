@@ -30,11 +30,11 @@ public class GimmickCollider : MonoBehaviour
 
     private void checkCollision(Collider other)
     {
-        _is_check_collision = false;
-
         IHero hero = other.gameObject.GetComponent<IHero>();
         if (ReferenceEquals(hero, null) == false)
         {
+            _is_check_collision = false;
+
             GimmickBase base_gimmick = this.GetComponent<GimmickBase>();
             base_gimmick.SetInstanceStaus(INSTANCE_STATUS.INACTIVE);
 
