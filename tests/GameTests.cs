@@ -107,6 +107,9 @@ public class GameTests : IDisposable
 		Assert.Equal(50, SavedData.Inst.GetInvenItemCount(ITEM_TYPE.ELEMENTAL_FIRE));
 		Assert.Contains("btn_start_guest_center [button]", third);
 		Assert.True(File.Exists(Path.Combine(_save, "PvPCount.dat")));
+		string stored = PlayerPrefs.GetString(SavedData.Inst._user_stat.key);
+		SavedData.Inst.SaveAll();
+		Assert.NotEqual(stored, PlayerPrefs.GetString(SavedData.Inst._user_stat.key));	// the same save, written with a fresh IV
 	}
 
 	[Fact]

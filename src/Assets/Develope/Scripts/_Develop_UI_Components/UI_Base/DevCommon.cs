@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using UnityEngine;
@@ -193,10 +194,10 @@ namespace DevelopeCommon
 			using (Aes aes = Aes.Create())
 			{
 				aes.Key = Encoding.UTF8.GetBytes(key);
-				aes.Mode = CipherMode.ECB;
 				byte[] plain = Encoding.UTF8.GetBytes(plain_text);
 				byte[] encrypted = aes.CreateEncryptor().TransformFinalBlock(plain, 0, plain.Length);
-				return System.Convert.ToBase64String(encrypted);
+				// a fresh IV each time, stored before the cipher text
+				return System.Convert.ToBase64String(aes.IV.Concat(encrypted).ToArray());
 			}
 		}
 
@@ -205,9 +206,9 @@ namespace DevelopeCommon
 			using (Aes aes = Aes.Create())
 			{
 				aes.Key = Encoding.UTF8.GetBytes(key);
-				aes.Mode = CipherMode.ECB;
 				byte[] encrypted = System.Convert.FromBase64String(encrypted_text);
-				byte[] decrypted = aes.CreateDecryptor().TransformFinalBlock(encrypted, 0, encrypted.Length);
+				aes.IV = encrypted.Take(aes.BlockSize / 8).ToArray();
+				byte[] decrypted = aes.CreateDecryptor().TransformFinalBlock(encrypted, aes.IV.Length, encrypted.Length - aes.IV.Length);
 				return Encoding.UTF8.GetString(decrypted);
 			}
 		}
