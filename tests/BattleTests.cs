@@ -372,16 +372,6 @@ public class BattleTests : IDisposable
 		Assert.True(effects.All(e => !e.Is_Operation));
 	}
 
-	class Sender : IStatusEffectSender
-	{
-		readonly Scriptable_StatusEffect_Property_Element _property;
-		public Sender(Scriptable_StatusEffect_Property_Element property) { _property = property; }
-		public string GetName() { return "sender"; }
-		public Transform GetTransform() { return null; }
-		public void SetStatusEffectSenderProperty(Scriptable_StatusEffect_Property_Element element, OBJECT_TYPE parent_object_type) { }
-		public Scriptable_StatusEffect_Property_Element GetStatusEffectSenderProperty() { return _property; }
-	}
-
 	// the goblin a gimmick box lets out: a stun stops it, then it runs on and idles as before
 	[Fact]
 	public void AStunnedGoblinStandsThenRunsOn()
@@ -395,7 +385,9 @@ public class BattleTests : IDisposable
 			goblin.SetInstanceStaus(INSTANCE_STATUS.ACTIVE);
 			goblin.SetPos(MainGame.Inst.HeroMain.TransformRef.position + Vector3.right * 5);
 			var property = new Scriptable_StatusEffect_Property_Element { stun = STATUS_EFFECT_PROPERTY.STUN, stun_trigger = STATUS_EFFECT_TRIGGER.COLLIDER, stun_time = 1f };
-			((IStatusEffectReceiver)goblin).ApplyStatusEffect(new Sender(property), STATUS_EFFECT_TRIGGER.COLLIDER, 0f);
+			GimmickBase box = GimmickManager.Inst.GetGimmick("box", "gimmick_box");
+			box.SetStatusEffectSenderProperty(property, OBJECT_TYPE.MONSTER);
+			((IStatusEffectReceiver)goblin).ApplyStatusEffect(box, STATUS_EFFECT_TRIGGER.COLLIDER, 0f);
 			record();
 		};
 		Clean(Play(Then(StageOne, "click btn_lobby_auto", "wait 1", stun, "wait 1.5", record, "wait 2.5", record)));
